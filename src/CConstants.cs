@@ -391,3 +391,15 @@ public enum HelpIdDefines
     HID_History = 1062
 }
 #endregion //HelpIdDefines
+
+/// <summary>Help topic ids of the datapoint input.</summary>
+public enum ISmithHelp
+{
+    scDataPoints = HelpIdDefines.HID_InputOfDatapoints
+}
+
+/// <summary>Help topic ids of the S-parameter windows.</summary>
+public enum ISmithHelpDE
+{
+    scsParameterMainWindow = HelpIdDefines.HID_SPlot
+}

@@ -190,4 +190,10 @@ namespace SmithChart {
             penPolar.Dispose();
         }
     } // class DrawPolarPlot
+
+    /// <summary>How a polar plot shows its data.</summary>
+    public enum TypLinPolar
+    {
+        dbPolar = 1
+    }
 } // namespace

@@ -14,34 +14,6 @@ namespace SmithChart
 {
     public partial class FormMain : Form
     {
-        private PrintDocument printDocument1;
-        private FrmS12 S12W;
-        private FrmS21 S21W;
-        private FrmS22 S22W;
-        private FrmS11 S11W;
-        private PrintDocument ThePrintDocument;
-        private FrmSmithChart SC;
-        private ToolStripMenuItem menuItem15;
-        private ToolStripMenuItem menuItemsConvertS2HParameterFile;
-        private ToolStripMenuItem menuItem18;
-        private ToolStripMenuItem menuItem19;
-        private ToolStripMenuItem menuItem20;
-        private ToolStripMenuItem menuItem22;
-        private ToolStripMenuItem menuItem23;
-
-        private PrintDialog dlgPrintOut;
-        private ToolStripMenuItem menuItemClose;
-        private ToolStripMenuItem menuItemRecentFiles;
-        private PrintPreviewDialog dlgPreview;
-        private FrmGainGraphs GainGraph;
-        private FrmGainTable GainTable;
-        private FrmReturnLossGraph ReturnLoss;
-        private FrmInfoWindow InfoWindow;
-        /// <summary>
-        /// Holds the design that menuItemSave_Click serializes. Its lists are replaced by the
-        /// current CArrayList lists before each save.
-        /// </summary>
-        private CSmithChartDesign CopyStaticClass;
 
         //opens an file with a name which had been passed via the commandline
         private void MenuItemOpenFromArgs(string arg)

@@ -1,5 +1,4 @@
 using DevComponents.DotNetBar;
-using SmithChart.Helper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
 using System;
 using System.Drawing;

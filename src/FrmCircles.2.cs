@@ -1,11 +1,8 @@
-using Chart.Controls.Fields.Editors;
-using ZenraRoLib.Math;
 using Smith_Chart;
 using System;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using Utilitys;
 
 namespace SmithChart
 {

@@ -11,22 +11,6 @@ namespace SmithChart
 {
 	public partial class FrmCircles : Form
 	{
-		private static double s11reTemp;
-
-		private static double s11imTemp;
-
-		private static double s12reTemp;
-
-		private static double s12imTemp;
-
-		private static double s21reTemp;
-
-		private static double s21imTemp;
-
-		private static double s22reTemp;
-
-		private static double s22imTemp;
-
 		/// <summary>
 		/// Shows the last entered S-parameters in each stability group. In polar mode this is
 		/// magnitude and angle in degrees via Atan2, which gives −180..180; otherwise it is Re and

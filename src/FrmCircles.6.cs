@@ -46,18 +46,18 @@ namespace SmithChart
             // Polar takes magnitude and angle in degrees, so 0.5 at 90° gives Re 0 and Im 0.5.
             if (rbGainS11Polar.Checked)// Eingabe in Polar Kootdinaten
             {
-                this.s11reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
-                this.s11imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
+                s11reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
+                s11imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
             }
             else if (this.rbGainS11Carth.Checked)// Eingabe in Karthesische Längen
             {
-                this.s11reTemp = Re;
-                this.s11imTemp = Im;
+                s11reTemp = Re;
+                s11imTemp = Im;
             }
             else if (this.rbGainS11dB.Checked)//Eingabe in db und Phase
             {
-                this.s11reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
-                this.s11imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
+                s11reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
+                s11imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
             }
             #endregion
             #region überprüfen und einlesen der Werte von S12
@@ -80,18 +80,18 @@ namespace SmithChart
             }
             if (this.rbGainS12Polar.Checked)// Eingabe in Polar Kootdinaten
             {
-                this.s12reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
-                this.s12imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
+                s12reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
+                s12imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
             }
             else if (this.rbGainS12Carth.Checked)// Eingabe in Karthesische Längen
             {
-                this.s12reTemp = Re;
-                this.s12imTemp = Im;
+                s12reTemp = Re;
+                s12imTemp = Im;
             }
             else if (this.rbGainS12dB.Checked)//Eingabe in db und Phase
             {
-                this.s12reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
-                this.s12imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
+                s12reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
+                s12imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
             }
             #endregion
             #region überprüfen und einlesen der Werte von S21
@@ -109,18 +109,18 @@ namespace SmithChart
 
             if (this.rbGainS21Polar.Checked)// Eingabe in Polar Kootdinaten
             {
-                this.s21reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
-                this.s21imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
+                s21reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
+                s21imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
             }
             else if (this.rbGainS21Carth.Checked)// Eingabe in Karthesische Längen
             {
-                this.s21reTemp = Re;
-                this.s21imTemp = Im;
+                s21reTemp = Re;
+                s21imTemp = Im;
             }
             else if (this.rbGainS21dB.Checked)//Eingabe in db und Phase
             {
-                this.s21reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
-                this.s21imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
+                s21reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
+                s21imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
             }
             #endregion
             #region überprüfen und einlesen der Werte von S22
@@ -139,37 +139,37 @@ namespace SmithChart
             }
             if (rbGainS22Polar.Checked)// Eingabe in Polar Kootdinaten
             {
-                this.s22reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
-                this.s22imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
+                s22reTemp = Re * Math.Cos((Im / 360) * 2 * Math.PI);
+                s22imTemp = Re * Math.Sin((Im / 360) * 2 * Math.PI);
             }
             else if (rbGainS22Carth.Checked)// Eingabe in Karthesische Längen
             {
-                this.s22reTemp = Re;
-                this.s22imTemp = Im;
+                s22reTemp = Re;
+                s22imTemp = Im;
             }
             else if (rbGainS22dB.Checked)//Eingabe in db und Phase
             {
-                this.s22reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
-                this.s22imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
+                s22reTemp = Math.Pow(10, Re / 20) * Math.Cos(2 * Math.PI * Im / 360);
+                s22imTemp = Math.Pow(10, Re / 20) * Math.Sin(2 * Math.PI * Im / 360);
             }
             #endregion
 
             #region Parameter für Gain-Berechnung
             // The complex fields are written only after all four parameters are read, so
             // everything below uses one consistent set.
-            this.s11.x = this.s11reTemp;
-            this.s11.y = this.s11imTemp;
+            this.s11.x = s11reTemp;
+            this.s11.y = s11imTemp;
 
-            this.s12.x = this.s12reTemp;
-            this.s12.y = this.s12imTemp;
-
-
-            this.s21.x = this.s21reTemp;
-            this.s21.y = this.s21imTemp;
+            this.s12.x = s12reTemp;
+            this.s12.y = s12imTemp;
 
 
-            this.s22.x = this.s22reTemp;
-            this.s22.y = this.s22imTemp;
+            this.s21.x = s21reTemp;
+            this.s21.y = s21imTemp;
+
+
+            this.s22.x = s22reTemp;
+            this.s22.y = s22imTemp;
 
 
             #endregion

@@ -1,5 +1,4 @@
 using DevComponents.DotNetBar.Validator;
-using SmithChart.Common;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -197,21 +196,6 @@ namespace SmithChart
         private Highlighter highlighter1;
         public Button buttonQClearAll;
 
-        /// <summary>
-        /// These statics are never assigned in this form, so the s-parameter fields below start at
-        /// their default values.
-        /// </summary>
-        private static double s11reTemp;
-        private static double s11imTemp;
-        private static double s12reTemp;
-        private static double s12imTemp;
-        private static double s21reTemp;
-        private static double s21imTemp;
-        private static double s22reTemp;
-        private static double s22imTemp;
-
-
-        public delegate void UpdateHandler(object traveller); // − Declaring the Delegate.
         public event UpdateHandler UpdateEvent; // − Declaring the Event.
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Printing;
 
-using Smith_Chart.Input.Datapoints;
 
 namespace SmithChart {
 	/// <summary>

@@ -7,12 +7,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using SmithChart;
 
-using SmithChart_Control;
-using DevComponents.Editors;
-using DevComponents.DotNetBar.Controls;
-using DevComponents.AdvTree;
-using DevComponents.Editors.DateTimeAdv;
-using static SmithChart.General_Procedures;
 using Smith_Chart;
 
 namespace SmithChart

@@ -1,14 +1,11 @@
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Rendering;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using System.Windows.Input;
 using Smith_Chart;
-using MessageBox = System.Windows.MessageBox;
 using Cursor = System.Windows.Forms.Cursor;
 using Cursors = System.Windows.Forms.Cursors;
 using Point = System.Drawing.Point;

@@ -9,6 +9,12 @@ public
 
     partial class FrmSmithChart : Form
 {
+    /// <summary>Arc kinds drawn on the printer; the values are the element codes the screen drawing tests.</summary>
+    enum Component { err = 0, Serie = 2, Parallel = 3, shuntR = 4, phiTrans = 5, refLine = 6, TransInEl = 7, transVSWR = 8, NoiseImpInterpol = 9, transLineInShuntStub = 20, modRet = 30 }
+
+    /// <summary>The element being placed, as ActualPart.ActualElement holds it.</summary>
+    enum ElementProp { Series = 2, Parallel = 3, ShuntR = 4, phi = 5, ZRef = 6, Theta = 7, Rho = 8, RefImpedance = 9, TransStubLine = 20, S3PToRn = 30 }
+
     private static void CyrcleSegmentToPrinter(int component, System.Drawing.Printing.PrintPageEventArgs e, int iCenterX, int iCenterY, int iBeginX, int iBeginY, int iEndX, int iEndY, int iRadius,
         Graphics gImage)
     {

@@ -311,7 +311,7 @@ namespace SmithChart
 
                 if (gain.Visible)
                 {
-                    if (Smith_Chart.CSettings.GetCirclesLabels())
+                    if (CSettings.GetCirclesLabels())
                     {
                         // The label sits at the bottom edge of the circle, at the centre offset by
                         // nRadGain in y, and uses Radius for both coordinates.

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Smith_Chart;
 using System.Globalization;
-using ProjektMappe;
 
 namespace SmithChart
 {

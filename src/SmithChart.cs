@@ -10,10 +10,10 @@ using System.Windows.Forms;
 
 namespace SmithChart
 {
-    public class SmithChart
+    public partial class SmithChart
   
     {
-        private int Radius1;
+        private int iRadius1;
         private int iMiddleX;
         private int iMiddleY;
         private int Width;
@@ -54,8 +54,8 @@ namespace SmithChart
 
         public double Radius
         {
-            get => Radius1;
-            set => Radius1 = (int)value;
+            get => iRadius1;
+            set => iRadius1 = (int)value;
         }
 
         internal void DrawConstantQCircles(PaintEventArgs e, double iRadiusSmith, Graphics gImage)
@@ -128,10 +128,10 @@ namespace SmithChart
 
                 foreach (object s in CArrayList.Q)
                 {
-                    // This uses the Radius1 field for the arcs, but the label position below uses
+                    // This uses the iRadius1 field for the arcs, but the label position below uses
                     // the iRadiusSmith argument. The two must agree, or labels drift off the arcs.
-                    double CenterOffset = Radius1 / Convert.ToDouble(s, NumberFormatInfo.InvariantInfo);
-                    float CircleRadius = Radius1 * (float)Sqrt(Convert.ToDouble(s, NumberFormatInfo.InvariantInfo) * Convert.ToDouble(s, NumberFormatInfo.InvariantInfo) + 1) / (float)Convert.ToDouble(s, NumberFormatInfo.InvariantInfo);
+                    double CenterOffset = iRadius1 / Convert.ToDouble(s, NumberFormatInfo.InvariantInfo);
+                    float CircleRadius = iRadius1 * (float)Sqrt(Convert.ToDouble(s, NumberFormatInfo.InvariantInfo) * Convert.ToDouble(s, NumberFormatInfo.InvariantInfo) + 1) / (float)Convert.ToDouble(s, NumberFormatInfo.InvariantInfo);
                     double phi = 180 / PI * Asin(CenterOffset / CircleRadius);
                     e.Graphics.DrawArc(new Pen(Smith_Chart.Settings.Default.ColorQEllipses, float.Parse(Smith_Chart.Settings.Default.WidthQEllipses.ToString())), -CircleRadius, ((float)CenterOffset - CircleRadius), 2 * CircleRadius, 2 * CircleRadius, (float)(180 + phi), (float)(180 - 2 * phi));
                     e.Graphics.DrawArc(new Pen(Smith_Chart.Settings.Default.ColorQEllipses, float.Parse(Smith_Chart.Settings.Default.WidthQEllipses.ToString())), -CircleRadius, (-CircleRadius - (float)CenterOffset), 2 * CircleRadius, 2 * CircleRadius, (float)phi, (float)(180 - 2 * phi));
@@ -160,7 +160,7 @@ namespace SmithChart
             int width = Width;
             int height = Height;
             CComplex gammaopt;
-            Rn = Radius1 * GammaS1;
+            Rn = iRadius1 * GammaS1;
              int i = 0;
             foreach (Noise group in CArrayList.Noise)
             {
@@ -238,7 +238,7 @@ namespace SmithChart
                 int width = Width;
                 int height = Height;
                 CComplex gammaopt;
-                Rn = Radius1 * GammaS1;
+                Rn = iRadius1 * GammaS1;
                 int i = 0;
                 foreach (Noise group in CArrayList.Noise)
                 {

@@ -138,6 +138,36 @@ namespace SmithChart
             SplotS22
         }
 
+        /// <summary>Element codes, the values of Element.Typ.</summary>
+        public enum ElementC
+        {
+            CSerie = 2,
+            CParallel = 3,
+            LSerie = 4,
+            LParallel = 5,
+            RSerie = 6,
+            RParallel = 7,
+            LineSerie = 8,
+            LineParallelOpen = 9,
+            RLCSerie = 12,
+            RLCParallel = 13,
+            Trafo = 20,
+            LineParallelShort = 30
+        }
+
+        public enum Gain
+        {
+            Non = 0,
+            GainS21S12 = 1,
+            GainS12 = 2
+        }
+
+        public enum DataSetInUse
+        {
+            Default = 0,
+            FromFile = 1
+        }
+
 
         #endregion
 

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace SmithChart
+{
+    public class FrmCirclesOverview : Form
+    {
+    }
+}

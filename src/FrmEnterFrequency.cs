@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace SmithChart
+{
+    public class FrmEnterFrequency : Form
+    {
+        public double DFrequency;
+    }
+}

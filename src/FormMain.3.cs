@@ -435,7 +435,7 @@ namespace SmithChart
 			SPara.S11Exist = false;
 			SPara.S12Exist = false;
 			SPara.S21Exist = false;
-			SPara.S21Exist = false;
+			SPara.S22Exist = false;
 
 			count = SPlotFile.CompleteData.Count;
 			SPlotFile.CompleteData.RemoveRange(0, count);

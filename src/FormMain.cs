@@ -247,6 +247,7 @@ namespace SmithChart
             // This makes the chart a child of this MDI host. It requires the form to be an MDI
             // container, otherwise Windows Forms throws.
             SC.MdiParent = this;
+            JoinWindows();
         }
 
         /// <summary>

@@ -4,5 +4,7 @@ namespace SmithChart
 {
     public class FrmCirclesOverview : Form
     {
+        public void SendCirclesToOverviewFN(System.Collections.ArrayList list) { }
+        internal void PrintDocument(object sender, System.Drawing.Printing.PrintPageEventArgs e) { }
     }
 }

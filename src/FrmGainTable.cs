@@ -5,6 +5,7 @@ namespace SmithChart
 {
     public class FrmGainTable : Form
     {
+        internal void PrintDocument(object sender, System.Drawing.Printing.PrintPageEventArgs e) { }
         public void UpdateBangaloreAirlinesRout(object traveller) { }
     }
 }

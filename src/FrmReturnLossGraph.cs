@@ -5,6 +5,7 @@ namespace SmithChart
 {
     public class FrmReturnLossGraph : Form
     {
+        internal void PrintDocument(object sender, System.Drawing.Printing.PrintPageEventArgs e) { }
         public void ClearGraph() { }
     }
 }

@@ -281,7 +281,7 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("100")]
+        [DefaultSettingValue("600")]
         public int DataPointsOverviewX
         {
             get => (int)this["DataPointsOverviewX"];
@@ -289,7 +289,7 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("100")]
+        [DefaultSettingValue("300")]
         public int DataPointsOverviewY
         {
             get => (int)this["DataPointsOverviewY"];
@@ -297,7 +297,7 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("100")]
+        [DefaultSettingValue("600")]
         public int SchematicWindowPositionX
         {
             get => (int)this["SchematicWindowPositionX"];
@@ -305,7 +305,7 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("100")]
+        [DefaultSettingValue("0")]
         public int SchematicWindowPositionY
         {
             get => (int)this["SchematicWindowPositionY"];
@@ -313,7 +313,7 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("100")]
+        [DefaultSettingValue("0")]
         public int SmithChartWindowPositionX
         {
             get => (int)this["SmithChartWindowPositionX"];
@@ -321,7 +321,7 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("100")]
+        [DefaultSettingValue("0")]
         public int SmithChartWindowPositionY
         {
             get => (int)this["SmithChartWindowPositionY"];
@@ -481,7 +481,7 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("500, 250")]
+        [DefaultSettingValue("500, 300")]
         public System.Drawing.Size SizeSchematicsWindow
         {
             get => (System.Drawing.Size)this["SizeSchematicsWindow"];

@@ -1,0 +1,207 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SmithChart
+{
+    public partial class FormMain
+    {
+        /// <summary>
+        /// Creates the windows that no designer creates and joins the callbacks, print events and
+        /// observers between them. Runs once SC exists.
+        /// </summary>
+        private void JoinWindows()
+        {
+            schematic = new FrmSchematic(EditElement);
+            S11W = new FrmS11();
+            S12W = new FrmS12();
+            S21W = new FrmS21();
+            S22W = new FrmS22();
+            foreach (Form child in new Form[] { schematic, DataPointsOverview, CW, S11W, S12W, S21W, S22W, GainTable, GainGraph, ReturnLoss, InfoWindow, CirclesOverview, Tune })
+                child.MdiParent = this;
+
+            SC.SetParameterValueCallback = CW.SetParamValueCallbackFN;
+            SC.SendDataPointToOverviewCallback = DataPointsOverview.SendDataPointToOverviewFN;
+            SC.SendDataToSchematic = schematic.SendDataToSchematic;
+            SC.SendDataToTuneWindow = Tune.SendInfoToTuneWindow;
+            schematic.SetParameterValueCallbackTune = Tune.SetParamValueCallbackTune;
+            Circles.SendDataPointToOverviewCallback = CirclesOverview.SendCirclesToOverviewFN;
+
+            SendPrintCommandToSmithChart += SC.PrintDocument;
+            SendPrintCommandToSchematic += schematic.PrintDocument;
+            SendPrintCommandToDatapointsOverview += DataPointsOverview.PrintDocument;
+            SendPrintCommandToCirclesOverview += CirclesOverview.PrintDocument;
+            SendPrintCommandToS11 += S11W.PrintDocument;
+            SendPrintCommandToS12 += S12W.PrintDocument;
+            SendPrintCommandToS21 += S21W.PrintDocument;
+            SendPrintCommandToS22 += S22W.PrintDocument;
+            SendPrintCommandToGainTable += GainTable.PrintDocument;
+            SendPrintCommandToGainGraph += GainGraph.PrintDocument;
+            SendPrintCommandToReturnLossGraph += ReturnLoss.PrintDocument;
+            SendPrintCommandToSPlotInfo += InfoWindow.PrintDocument;
+            SendPrintCommandToFileInfo += InfoWindow.PrintDocumentFileInfo;
+
+            UpdateEvent += SC.UpdateBangaloreAirlinesRout;
+            UpdateEvent += schematic.UpdateBangaloreAirlinesRout;
+            UpdateEvent += DataPointsOverview.UpdateBangaloreAirlinesRout;
+            UpdateEvent += S11W.UpdateBangaloreAirlinesRout;
+            UpdateEvent += S12W.UpdateBangaloreAirlinesRout;
+            UpdateEvent += S21W.UpdateBangaloreAirlinesRout;
+            UpdateEvent += S22W.UpdateBangaloreAirlinesRout;
+            UpdateEvent += GainTable.UpdateBangaloreAirlinesRout;
+            Circles.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
+            SC.UpdateEvent += DataPointsOverview.UpdateBangaloreAirlinesRout;
+            DataPointsOverview.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
+            Tune.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
+            Tune.UpdateEvent += schematic.UpdateBangaloreAirlinesRout;
+        }
+
+        /// <summary>
+        /// The saved start mode picks the windows shown first; a licence-free copy keeps the
+        /// toolbar Save off, as the mode switch does.
+        /// </summary>
+        private void FormMain_Load(object sender, EventArgs e)
+        {
+            buttonItem23.Enabled = !SmithGlobals.DemoVersion;
+            if (CSettings.GetDefaultStartModeSmithChart())
+                menuItemModeSmithChart_Click(sender, e);
+            else
+                menuItemModeSPlot_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Opens a file named on the command line, in S-plot mode.
+        /// </summary>
+        internal void OpenFromArgs(string file)
+        {
+            menuItemModeSPlot_Click(this, EventArgs.Empty);
+            MenuItemOpenFromArgs(file);
+        }
+
+        /// <summary>
+        /// Starts an empty design: the same lists are cleared as when S11 from file is answered
+        /// with No, and the design file is forgotten.
+        /// </summary>
+        private void menuItemNew_Click(object sender, EventArgs e)
+        {
+            CArrayList.Components.Clear();
+            CArrayList.Datapoint.Clear();
+            CArrayList.SweepDatapoint.Clear();
+            SmithGlobals.FrequencySweep = 0;
+            ActualPart.ActualElement = 99;
+            SmithGlobals.ButtonPressed = 0;
+            CFile.BSmithChartFileOpen = false;
+            SmithGlobals.SmithNeedToBeSaved = false;
+            RefreshDesign();
+        }
+
+        /// <summary>
+        /// Opens a design file (.xmlsc or .smc) and adds it to the recent files of chart mode.
+        /// </summary>
+        private void menuItemOpen_Click(object sender, EventArgs e)
+        {
+            CFile objFile = new CFile();
+            if (objFile.FileSelect() != DialogResult.OK)
+                return;
+            OpenDesign(objFile);
+        }
+
+        private void OpenDesign(CFile objFile)
+        {
+            objFile.ReadData();
+            if (SmithGlobals.QueueSmithChartFiles.Count == 3)
+            {
+                SmithGlobals.QueueSmithChartFiles.Dequeue();
+                menuItemRecentFiles.DropDownItems.RemoveAt(0);
+            }
+            SmithGlobals.QueueSmithChartFiles.Enqueue(CFile.CSmithChartFile);
+            Smith_Chart.Settings.Default.RecentFilesSmithChart = SmithGlobals.QueueSmithChartFiles;
+            Smith_Chart.Settings.Default.Save();
+            menuItemRecentFiles.DropDownItems.Add(CFile.CSmithChartFile).Click += new EventHandler(menuItemRecent_Click);
+            menuItemExtrasRemoveSweep.Enabled = CArrayList.SweepDatapoint.Count > 0;
+            buttonItem30.Enabled = CArrayList.SweepDatapoint.Count > 0;
+            RefreshDesign();
+        }
+
+        /// <summary>
+        /// Opens the file that the clicked recent-files entry names, in the current mode.
+        /// </summary>
+        private void menuItemRecent_Click(object sender, EventArgs e)
+        {
+            string file = ((ToolStripItem)sender).Text;
+            if (SmithGlobals.ModeSmithChart)
+            {
+                CFile.CSmithChartFile = file;
+                OpenDesign(new CFile());
+            }
+            else
+            {
+                MenuItemOpenFromArgs(file);
+            }
+        }
+
+        private void RefreshDesign()
+        {
+            SC.Refresh();
+            schematic.UpdateBangaloreAirlinesRout(null);
+            DataPointsOverview.SendDataPointToOverviewFN(CArrayList.Datapoint);
+        }
+
+        private void menuItemSettings_Click(object sender, EventArgs e)
+        {
+            SettingsForm.ShowDialog();
+            Refresh();
+        }
+
+        /// <summary>
+        /// Each window copies itself to the clipboard in its Paint when the code is its own.
+        /// </summary>
+        private void menuItemCopyToClipboard_Click(object sender, EventArgs e)
+        {
+            Form active = ActiveMdiChild;
+            Form[] windows = { SC, schematic, DataPointsOverview, CirclesOverview, InfoWindow, GainTable, GainGraph, ReturnLoss, S11W, S12W, S21W, S22W };
+            int code = Array.IndexOf(windows, active) + 1;
+            if (code == 0)
+                return;
+            SmithGlobals.ICopyToClipboard = code;
+            active.Refresh();
+        }
+
+        private void menuItemModeSmithChart_Click(object sender, EventArgs e)
+        {
+            SmithGlobals.ModeSmithChart = true;
+            foreach (Form f in SPlotWindows())
+                f.Hide();
+            var settings = Smith_Chart.Settings.Default;
+            ShowAt(SC, new Point(settings.SmithChartWindowPositionX, settings.SmithChartWindowPositionY), settings.SizeSmithChartWindow);
+            ShowAt(schematic, new Point(settings.SchematicWindowPositionX, settings.SchematicWindowPositionY), settings.SizeSchematicsWindow);
+            ShowAt(DataPointsOverview, new Point(settings.DataPointsOverviewX, settings.DataPointsOverviewY), settings.SizeDataPointsOverview);
+            ShowAt(CW, new Point(settings.SmithChartWindowPositionX, settings.SmithChartWindowPositionY + settings.SizeSmithChartWindow.Height), CW.Size);
+            menuItem14.Enabled = false;
+            SC.Activate();
+        }
+
+        private void menuItemModeSPlot_Click(object sender, EventArgs e)
+        {
+            SmithGlobals.ModeSmithChart = false;
+            foreach (Form f in new Form[] { SC, schematic, DataPointsOverview, CW, CirclesOverview })
+                f.Hide();
+            foreach (Form f in SPlotWindows())
+                f.Show();
+            menuItem14.Enabled = true;
+        }
+
+        private Form[] SPlotWindows()
+        {
+            return new Form[] { S11W, S12W, S21W, S22W, GainTable, GainGraph, ReturnLoss, InfoWindow };
+        }
+
+        private static void ShowAt(Form window, Point location, Size size)
+        {
+            window.StartPosition = FormStartPosition.Manual;
+            window.Location = location;
+            window.Size = size;
+            window.Show();
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SmithChart.Tests
+{
+    /// <summary>Starts the main window as Program.Main does, behind the licence check.</summary>
+    public static class Start
+    {
+        public static FormMain MainWindow()
+        {
+            GlobalFunctions.CheckLicence();
+            var main = new FormMain();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        public static void Call(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+    }
+
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowStartsWithTheChartWindows()
+        {
+            Design.Clear();
+            var main = Start.MainWindow();
+            try
+            {
+                Assert.True(SmithGlobals.ModeSmithChart);
+                var shown = main.MdiChildren.Where(f => f.Visible).Select(f => f.GetType()).ToList();
+                Assert.Contains(typeof(FrmSmithChart), shown);
+                Assert.Contains(typeof(FrmSchematic), shown);
+                Assert.Contains(typeof(FrmDataPointsOverview), shown);
+                Assert.Contains(typeof(FrmCurrentPoint), shown);
+                Start.Field<FrmSmithChart>(main, "SC").Refresh();
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ModeSwitchShowsTheWindowsOfEachMode()
+        {
+            var main = Start.MainWindow();
+            try
+            {
+                Start.Call(main, "menuItemModeSPlot_Click", main, EventArgs.Empty);
+                Assert.False(SmithGlobals.ModeSmithChart);
+                Assert.True(Start.Field<FrmS11>(main, "S11W").Visible);
+                Assert.False(Start.Field<FrmSmithChart>(main, "SC").Visible);
+
+                Start.Call(main, "menuItemModeSmithChart_Click", main, EventArgs.Empty);
+                Assert.True(SmithGlobals.ModeSmithChart);
+                Assert.False(Start.Field<FrmS11>(main, "S11W").Visible);
+                Assert.True(Start.Field<FrmSmithChart>(main, "SC").Visible);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
+    }
+}

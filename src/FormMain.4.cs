@@ -158,6 +158,8 @@ namespace SmithChart
 		private void menuItemFrequencySweep_Click(object sender, EventArgs e)
 		{
 			FrequencySweep.ShowDialog();
+			Refresh();
+			DataPointsOverview.SendDataPointToOverviewFN(CArrayList.Datapoint);
 			// ShowDialog blocks, so this check sees the sweep points as the dialog left them.
 			if(CArrayList.SweepDatapoint.Count > 0)
 			{

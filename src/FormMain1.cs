@@ -221,6 +221,8 @@ namespace SmithChart
             if (b.Name == "buttonItem29")
             {
                 FrequencySweep.ShowDialog();
+                Refresh();
+                DataPointsOverview.SendDataPointToOverviewFN(CArrayList.Datapoint);
                 // The remove-sweep controls follow whatever the modal sweep dialog left behind:
                 // they are enabled for any nonzero sweep count.
                 menuItemExtrasRemoveSweep.Enabled = Convert.ToBoolean(CArrayList.SweepDatapoint.Count);

@@ -8,16 +8,18 @@ using System.Text.RegularExpressions;
 
 namespace SmithChart
 {
-    public class UserControlTuneElementSingleElement : UserControl
+    /// <summary>
+    /// Gemeinsamer Teil der Tune-Controls (Einzelelement, RLC, Leitung): Events, Remove,
+    /// Schieberegler -> Wert und Neuberechnung der Schaltung.
+    /// </summary>
+    public class UserControlTuneElement : UserControl
     {
-       public delegate void UpdateHandler(object sender);
        public event EventHandler MyEvent;
        public event EventHandler MyEvent2;
-        private double NeuerWert;
-        private Element element;
+        protected Element element;
         private Button button;
 
-       private void MyButton_OnClick(Object sender, EventArgs e)
+       protected void MyButton_OnClick(Object sender, EventArgs e)
        {
             if (MyEvent != null)
             {
@@ -34,6 +36,96 @@ namespace SmithChart
 
         }
 
+        /// <summary>
+        /// Max is 120% of the value and min is 80%, e.g. a value of 100 gives 1.2E+2 and 8E+1;
+        /// slider position 50 then maps back to the value.
+        /// </summary>
+        internal static void SetMinMax(TextBox textBoxMax, TextBox textBoxMin, double value)
+        {
+            textBoxMax.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.###E+0}", Convert.ToDouble(value * 1.2));// Vorbesetzung 20%
+            textBoxMin.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.###E+0}", Convert.ToDouble(value * 0.8));// Vorbesetzung 20%
+        }
+
+        /// <summary>
+        /// Maps slider position 0..100 linearly onto min..max. Min is derived from max rather than
+        /// read from its own box: max / 120 * 80, so a max of 1.2E+2 gives a min of 80.
+        /// </summary>
+        internal static double SliderValue(int i, string maxText, out double d_min)
+        {
+            double d_max = 0;
+            d_min = 0;
+            try
+            {
+                d_max = Convert.ToDouble(maxText, CultureInfo.CurrentCulture);
+                d_min = d_max / 120.0;
+                d_min = d_min * 80.0;
+            }
+            catch { }
+            // Each slider step is 1% of the range, e.g. min 80, max 120, position 75 gives 80 + 75
+            // * 0.4 = 110.
+            return d_min + (double)i * ((d_max - d_min) / 100.0);
+        }
+
+        /// <summary>
+        /// The same for a slider with its own max and min box: min is written back into its box.
+        /// </summary>
+        internal static double SliderValue(TrackBar trackBar, TextBox textBoxMax, TextBox textBoxMin)
+        {
+            double d_min;
+            double value = SliderValue(trackBar.Value, textBoxMax.Text, out d_min);
+            textBoxMin.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.###E+0}", d_min);
+            return value;
+        }
+
+        /// <summary>
+        /// Puts the changed element back into the component list, recalculates the circuit and
+        /// any active sweep and raises MyEvent.
+        /// </summary>
+        protected void ApplyElement(object sender, EventArgs e)
+        {
+            // The element is removed from and reinserted into the component list at the same
+            // index, so the list sees the changed value in place.
+            CArrayList.Components.RemoveAt(element.PosInSchematic);
+            CArrayList.Components.Insert(element.PosInSchematic, element);
+            this.Refresh();
+            // Argument 0 keeps this change out of the history, so slider moves create no undo
+            // entries.
+            GlobalFunctions.RecalculateCircuit(0); // no history
+            if (SmithGlobals.FrequencySweep != 0)
+            {
+                if (SmithGlobals.FrequencySweep == 1)
+                {
+                        GlobalFunctions.CalculateCircuitDatapointSweep(0);
+                }
+                else if (SmithGlobals.FrequencySweep == 2)
+                {
+                        GlobalFunctions.CalculateCircuitFrequencySweep(SmithGlobals.FrequencySweepStart,
+                        SmithGlobals.FrequencySweepStop, SmithGlobals.FrequencySweepStep);
+                }
+            }
+            // Raises MyEvent after every recalculation so listeners can redraw.
+            MyButton_OnClick(sender, e);
+        }
+
+        internal void btnRemoveControl_Click(object sender, EventArgs e)
+        {
+            button = (Button)sender;
+            // The button Tag must hold a boxed int schematic position, otherwise the cast throws.
+            SmithGlobals.PosinSchematic = (int)((Button)sender).Tag;
+            SmithGlobals.ControlToRemove = (Control)((Button)sender).Parent;
+
+            // MyEvent2 goes out before MyEvent, so listeners see the removal target already set in
+            // SmithGlobals.
+            MyButton2_OnClick(sender, e, button);
+            MyButton_OnClick(sender, e);
+        }
+    }
+
+    public class UserControlTuneElementSingleElement : UserControlTuneElement
+    {
+       public delegate void UpdateHandler(object sender);
+        private double NeuerWert;
+
         public UserControlTuneElementSingleElement(Element elem)
         {
             InitializeComponent();
@@ -49,10 +141,7 @@ namespace SmithChart
                 trackBar1.Scroll -= new System.EventHandler(this.trackBar1_Scroll);
                 textBoxMaxValue.TextChanged -= new System.EventHandler(this.textBoxMaxValue_TextChanged);
                 textBoxMinValue.TextChanged -= new System.EventHandler(this.textBoxMinValue_TextChanged);
-                // Max is 120% of the current value and min is 80%, e.g. a value of 100 gives
-                // 1.2E+2 and 8E+1; slider position 50 then maps back to the start value.
-                textBoxMaxValue.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.###E+0}", Convert.ToDouble(element.Value * 1.2));// Vorbesetzung 20%
-                textBoxMinValue.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.###E+0}", Convert.ToDouble(element.Value * 0.8));// Vorbesetzung 20%
+                SetMinMax(textBoxMaxValue, textBoxMinValue, element.Value);
                 trackBar1.Value = 50;
                 // Handlers are re-attached only after both boxes and the slider are set, so one
                 // ResetMinMax causes no recalculation by itself.
@@ -71,7 +160,7 @@ namespace SmithChart
         {
             int i = trackBar1.Value;
             double ext_wert = element.Value;
-            double d_max = 0, d_min = 0;
+            double d_min;
             try
             {
                 // Parse failures leave ext_wert at element.Value; it is overwritten by the slider
@@ -79,18 +168,7 @@ namespace SmithChart
                 ext_wert = Double.Parse(new Regex(@".*?([-]{0,1} *\d+.\d+)").Match(textBoxAktuellerWert.Text).Value, CultureInfo.CurrentCulture);
             }
             catch { }
-            try
-            {
-                d_max = Convert.ToDouble(textBoxMaxValue.Text, CultureInfo.CurrentCulture);
-                // Min is derived from max rather than read from its own box: max / 120 * 80, so a
-                // max of 1.2E+2 gives a min of 80.
-                d_min = d_max / 120.0;
-                d_min = d_min * 80.0;
-            }
-            catch { }
-            // Each slider step is 1% of the range, e.g. min 80, max 120, position 75 gives 80 + 75
-            // * 0.4 = 110.
-            ext_wert = d_min + (double)i * ((d_max - d_min) / 100.0);
+            ext_wert = SliderValue(i, textBoxMaxValue.Text, out d_min);
             if ((element.Typ == 6) || (element.Typ == 7)) // resistor
             {
                 // The number part comes from the new value, but the unit prefix comes from
@@ -118,29 +196,8 @@ namespace SmithChart
                 textBoxAktuellerWert.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.00}", NeuerWert);
             }
 
-            // The element is removed from and reinserted into the component list at the same
-            // index, so the list sees the changed value in place.
             element.Value = NeuerWert;
-            CArrayList.Components.RemoveAt(element.PosInSchematic);
-            CArrayList.Components.Insert(element.PosInSchematic, element);
-            this.Refresh();
-            // Argument 0 keeps this change out of the history, so slider moves create no undo
-            // entries.
-            GlobalFunctions.RecalculateCircuit(0); // no history
-            if (SmithGlobals.FrequencySweep != 0)
-            {
-                if (SmithGlobals.FrequencySweep == 1)
-                {
-                        GlobalFunctions.CalculateCircuitDatapointSweep(0);
-                }
-                else if (SmithGlobals.FrequencySweep == 2)
-                {
-                        GlobalFunctions.CalculateCircuitFrequencySweep(SmithGlobals.FrequencySweepStart,
-                        SmithGlobals.FrequencySweepStop, SmithGlobals.FrequencySweepStep);
-                }
-            }
-            // Raises MyEvent after every recalculation so listeners can redraw.
-            MyButton_OnClick(sender, e);
+            ApplyElement(sender, e);
         }
 
 
@@ -163,19 +220,6 @@ namespace SmithChart
 
 
 
-
-        internal void btnRemoveControl_Click(object sender, EventArgs e)
-        {
-            button = (Button)sender;
-            // The button Tag must hold a boxed int schematic position, otherwise the cast throws.
-            SmithGlobals.PosinSchematic = (int)((Button)sender).Tag;
-            SmithGlobals.ControlToRemove = (Control)((Button)sender).Parent;
-
-            // MyEvent2 goes out before MyEvent, so listeners see the removal target already set in
-            // SmithGlobals.
-            MyButton2_OnClick(sender, e, button);
-            MyButton_OnClick(sender, e);
-        }
 
         private void textBoxMaxValue_TextChanged(object sender, EventArgs e)
         {

@@ -12,7 +12,7 @@ namespace SmithChart
         : Form
     {
         private IContainer components;
-        private PictureBox pictureBox1;
+        protected PictureBox pictureBox1;
         private TextBox textBox1;
         private TextBox textBox2;
         private TextBox textBox3;
@@ -50,9 +50,7 @@ namespace SmithChart
             double actL = 1;
             double actC = 1;
             double tst;
-            CComplex actY;
             CComplex Z;
-            double FreqTest;
 
             //Reset Colors
             textBox1.BackColor = SystemColors.Control;
@@ -146,6 +144,9 @@ namespace SmithChart
                     case 1:
                         actR = 1000;
                         break;
+                    case 2:
+                        actR = 1000000;
+                        break;
                 }
             }
             tst = Convert.ToDouble(textBox2.Text.ToString(CultureInfo.CurrentCulture), NumberFormatInfo.InvariantInfo);
@@ -199,8 +200,9 @@ namespace SmithChart
 
             Element tmpElement = new Element();
 
-            // This is set to 13 while the component is built and returns to 99 once it is added.
-            ActualPart.ActualElement = 13; // set actual element to RLC serie
+            // This is set to the element's Typ while the component is built and returns to 99 once
+            // it is added.
+            ActualPart.ActualElement = RlcTyp; // set actual element to RLC serie
 
             // The entered value is scaled by the unit multiplier and kept at single precision. For
             // example, "2.2" with kΩ gives 2200.
@@ -256,21 +258,12 @@ namespace SmithChart
             // This assumes the datapoint list is not empty, since the index is read without the
             // count check used above.
             tmpDatapoint1 = (Datapoint)CArrayList.Datapoint[GlobalFunctions.FindStartDatapointNumber()];
-            // Angular frequency ω = 2π·f of the start datapoint gives the net susceptance B = ωC −
-            // 1/(ωL). For example, ωC = 0.02 and 1/(ωL) = 0.01 give B = 0.01.
-            FreqTest = 2 * System.Math.PI * tmpDatapoint1.Frequency * actC - 1 / (2 * System.Math.PI * tmpDatapoint1.Frequency * actL);
-
-            // The component's impedance is 1/(1/R + jB). For example, R = 50 with B = 0 gives 50 +
-            // j0.
-            actY = CComplex.CDiv(new CComplex(1, 0), new CComplex(1 / actR, FreqTest));
-            // The initializer overwrites the (1, 0) with the start point, so the new end point is
-            // the start point plus the component's impedance.
-            Z = new CComplex(1, 0) {x = tx, y = ty};
-            Z = CComplex.CAdd(Z, actY);
+            // The end point is computed at the angular frequency ω = 2π·f of the start datapoint.
+            Z = RlcEnd(new CComplex(tx, ty), 2 * System.Math.PI * tmpDatapoint1.Frequency, actR, actL, actC);
 
             tmpElement.Rend = Z.x;
             tmpElement.Xend = Z.y;
-            tmpElement.Typ = 13;  // serie RLC
+            tmpElement.Typ = RlcTyp;  // serie RLC
             // This is set before the new datapoint is added, so it refers to the last datapoint as
             // it was before the add.
             tmpElement.PosInSchematic = CArrayList.Datapoint.Count - 1;
@@ -301,6 +294,27 @@ namespace SmithChart
 
             Close();
 
+        }
+
+        /// <summary>
+        /// Typ of the element this dialog adds: 13, a parallel R-L-C put in series
+        /// (FrmRlcParallel adds Typ 12).
+        /// </summary>
+        internal virtual int RlcTyp
+        {
+            get { return 13; }
+        }
+
+        /// <summary>
+        /// End point of the element from the start point z at the angular frequency w.
+        /// </summary>
+        internal virtual CComplex RlcEnd(CComplex z, double w, double r, double l, double c)
+        {
+            // The net susceptance is B = ωC − 1/(ωL). For example, ωC = 0.02 and 1/(ωL) = 0.01
+            // give B = 0.01. The component's impedance 1/(1/R + jB) is added to the start point;
+            // for example, R = 50 with B = 0 adds 50 + j0.
+            CComplex actY = CComplex.CDiv(new CComplex(1, 0), new CComplex(1 / r, w * c - 1 / (w * l)));
+            return CComplex.CAdd(z, actY);
         }
 
         private void frmRLC_Load(System.Object sender, EventArgs e)

@@ -1639,6 +1639,7 @@ namespace SmithChart
                     // dereferenced here.
                     EditElement.Location = new Point((MdiParent.Width - (int)(Width * 1.2)), 0);
                     EditElement.ShowDialog();
+                    MdiParent.Refresh();
                 }
             }
             else
@@ -1649,6 +1650,7 @@ namespace SmithChart
                     SmithGlobals.ClickedElement = clickedElement;
                     EditElement.Location = new Point((MdiParent.Width - (int)(Width * 1.2)), 0);
                     EditElement.ShowDialog();
+                    MdiParent.Refresh();
                 }
             }
         }

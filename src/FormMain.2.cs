@@ -52,105 +52,115 @@ namespace SmithChart
             // in it. CITI is tested first and wins when several patterns match. SplotFileType
             // records the branch taken: 1 for one-port, 2 for two-port, 3 for CITI and 4 for EZNEC
             // text.
-            if (arg.Contains(".CITI") || arg.Contains(".citi") || arg.Contains(".CTI") ||
-                arg.Contains(".cti"))
+            try
             {
-                // A CITI file only enables menuItem15 and repaints the form. It leaves
-                // SPlotFileOpen and the conversion and parameter menus as they were.
-                objFile.ReadCitiFile(arg);
-                SmithGlobals.SplotFileType = 3;
-                GainTable.UpdateBangaloreAirlinesRout(null);
-                menuItem15.Enabled = true;
-                menuItem15.Visible = true;
-                Refresh();
+                if (arg.Contains(".CITI") || arg.Contains(".citi") || arg.Contains(".CTI") ||
+                    arg.Contains(".cti"))
+                {
+                    // A CITI file only enables menuItem15 and repaints the form. It leaves
+                    // SPlotFileOpen and the conversion and parameter menus as they were.
+                    objFile.ReadCitiFile(arg);
+                    SmithGlobals.SplotFileType = 3;
+                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    menuItem15.Enabled = true;
+                    menuItem15.Visible = true;
+                    Refresh();
+                }
+                else if (arg.Contains(".s1p") || arg.Contains(".S1P") ||
+                         arg.Contains(".S1p") || arg.Contains(".s1P"))
+                {
+                    objFile.ReadS1PFile(arg);
+                    SmithGlobals.SplotFileType = 1;
+                    ActualPart.ActualElement = 99;
+                    S11W.Invalidate();
+                    S22W.Invalidate();
+                    S12W.Invalidate();
+                    S21W.Invalidate();
+                    InfoWindow.Invalidate();
+
+                    GainGraph.Invalidate();
+                    GainTable.Invalidate();
+                    ReturnLoss.Invalidate();
+                    GainTable.Invalidate();
+                    GainGraph.Invalidate();
+                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    SPlotFile.SPlotFileOpen = true;
+                    // The H conversion and the Z conversion behind menuItem18 both read
+                    // SPlotFile.SPara. They are enabled only after a non-CITI read has filled that
+                    // list.
+                    menuItemsConvertS2HParameterFile.Enabled = true;
+
+                    // menuItem15 calls ReadCitiFileInTos2p, so it stays visible but disabled for every
+                    // file type except CITI.
+                    menuItem15.Visible = true;
+                    menuItem15.Enabled = false;
+                    menuItem18.Enabled = true;
+                    menuItem19.Enabled = true;
+                    menuItem20.Enabled = true;
+                    menuItem22.Enabled = true;
+                    menuItem23.Enabled = true;
+                }
+                else if (arg.Contains(".s2p") || arg.Contains(".S2P"))
+                {
+                    objFile.ReadSplotFile(arg);
+                    SmithGlobals.SplotFileType = 2;
+                    ActualPart.ActualElement = 99;
+                    S11W.Invalidate();
+                    S22W.Invalidate();
+                    S12W.Invalidate();
+                    S21W.Invalidate();
+                    InfoWindow.Invalidate();
+
+                    GainGraph.Invalidate();
+                    ReturnLoss.Invalidate();
+                    GainTable.Invalidate();
+                    GainGraph.Invalidate();
+                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    SPlotFile.SPlotFileOpen = true;
+                    menuItemsConvertS2HParameterFile.Enabled = true;
+
+                    menuItem15.Visible = true;
+                    menuItem15.Enabled = false;
+                    menuItem18.Enabled = true;
+                    menuItem19.Enabled = true;
+                    menuItem20.Enabled = true;
+                    menuItem22.Enabled = true;
+                    menuItem23.Enabled = true;
+                }
+                else if (arg.Contains(".txt") || arg.Contains(".TXT"))
+                {
+                    objFile.ReadEznecFile(arg);
+                    SmithGlobals.SplotFileType = 4;
+                    ActualPart.ActualElement = 99;
+                    S11W.Invalidate();
+                    S22W.Invalidate();
+                    S12W.Invalidate();
+                    S21W.Invalidate();
+                    InfoWindow.Invalidate();
+
+                    GainGraph.Invalidate();
+                    ReturnLoss.Invalidate();
+                    GainTable.Invalidate();
+                    GainGraph.Invalidate();
+                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    SPlotFile.SPlotFileOpen = true;
+                    menuItemsConvertS2HParameterFile.Enabled = true;
+
+                    menuItem15.Visible = true;
+                    menuItem15.Enabled = false;
+                    menuItem18.Enabled = true;
+                    menuItem19.Enabled = true;
+                    menuItem20.Enabled = true;
+                    menuItem22.Enabled = true;
+                    menuItem23.Enabled = true;
+                }
             }
-            else if (arg.Contains(".s1p") || arg.Contains(".S1P") ||
-                     arg.Contains(".S1p") || arg.Contains(".s1P"))
+            catch (Exception)
             {
-                objFile.ReadS1PFile(arg);
-                SmithGlobals.SplotFileType = 1;
-                ActualPart.ActualElement = 99;
-                S11W.Invalidate();
-                S22W.Invalidate();
-                S12W.Invalidate();
-                S21W.Invalidate();
-                InfoWindow.Invalidate();
-
-                GainGraph.Invalidate();
-                GainTable.Invalidate();
-                ReturnLoss.Invalidate();
-                GainTable.Invalidate();
-                GainGraph.Invalidate();
-                GainTable.UpdateBangaloreAirlinesRout(null);
-                SPlotFile.SPlotFileOpen = true;
-                // The H conversion and the Z conversion behind menuItem18 both read
-                // SPlotFile.SPara. They are enabled only after a non-CITI read has filled that
-                // list.
-                menuItemsConvertS2HParameterFile.Enabled = true;
-
-                // menuItem15 calls ReadCitiFileInTos2p, so it stays visible but disabled for every
-                // file type except CITI.
-                menuItem15.Visible = true;
-                menuItem15.Enabled = false;
-                menuItem18.Enabled = true;
-                menuItem19.Enabled = true;
-                menuItem20.Enabled = true;
-                menuItem22.Enabled = true;
-                menuItem23.Enabled = true;
-            }
-            else if (arg.Contains(".s2p") || arg.Contains(".S2P"))
-            {
-                objFile.ReadSplotFile(arg);
-                SmithGlobals.SplotFileType = 2;
-                ActualPart.ActualElement = 99;
-                S11W.Invalidate();
-                S22W.Invalidate();
-                S12W.Invalidate();
-                S21W.Invalidate();
-                InfoWindow.Invalidate();
-
-                GainGraph.Invalidate();
-                ReturnLoss.Invalidate();
-                GainTable.Invalidate();
-                GainGraph.Invalidate();
-                GainTable.UpdateBangaloreAirlinesRout(null);
-                SPlotFile.SPlotFileOpen = true;
-                menuItemsConvertS2HParameterFile.Enabled = true;
-
-                menuItem15.Visible = true;
-                menuItem15.Enabled = false;
-                menuItem18.Enabled = true;
-                menuItem19.Enabled = true;
-                menuItem20.Enabled = true;
-                menuItem22.Enabled = true;
-                menuItem23.Enabled = true;
-            }
-            else if (arg.Contains(".txt") || arg.Contains(".TXT"))
-            {
-                objFile.ReadEznecFile(arg);
-                SmithGlobals.SplotFileType = 4;
-                ActualPart.ActualElement = 99;
-                S11W.Invalidate();
-                S22W.Invalidate();
-                S12W.Invalidate();
-                S21W.Invalidate();
-                InfoWindow.Invalidate();
-
-                GainGraph.Invalidate();
-                ReturnLoss.Invalidate();
-                GainTable.Invalidate();
-                GainGraph.Invalidate();
-                GainTable.UpdateBangaloreAirlinesRout(null);
-                SPlotFile.SPlotFileOpen = true;
-                menuItemsConvertS2HParameterFile.Enabled = true;
-
-                menuItem15.Visible = true;
-                menuItem15.Enabled = false;
-                menuItem18.Enabled = true;
-                menuItem19.Enabled = true;
-                menuItem20.Enabled = true;
-                menuItem22.Enabled = true;
-                menuItem23.Enabled = true;
+                // A file that can't be read is refused and everything read from it dropped.
+                menuItemClose_Click(this, EventArgs.Empty);
+                MessageBox.Show(Smith_Chart.Settings.Default.MessageInvalidFile, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             // UpdateEvent subscribers are notified after every load, including when no extension
             // matched.
@@ -195,99 +205,109 @@ namespace SmithChart
                     new EventHandler(menuItemRecent_Click);
                 menuItemClose.Enabled = true;
                 // Same matching rules and precedence as in MenuItemOpenFromArgs.
-                if (dlgOpenFile.FileName.Contains(".CITI") || dlgOpenFile.FileName.Contains(".citi") ||
-                    dlgOpenFile.FileName.Contains(".CTI") || dlgOpenFile.FileName.Contains(".cti"))
+                try
                 {
-                    // As with a CITI file passed on the command line, only menuItem15 is enabled.
-                    objFile.ReadCitiFile(dlgOpenFile.FileName);
-                    SmithGlobals.SplotFileType = 3;
-                    GainTable.UpdateBangaloreAirlinesRout(null);
-                    menuItem15.Enabled = true;
-                    menuItem15.Visible = true;
-                    Refresh();
+                    if (dlgOpenFile.FileName.Contains(".CITI") || dlgOpenFile.FileName.Contains(".citi") ||
+                        dlgOpenFile.FileName.Contains(".CTI") || dlgOpenFile.FileName.Contains(".cti"))
+                    {
+                        // As with a CITI file passed on the command line, only menuItem15 is enabled.
+                        objFile.ReadCitiFile(dlgOpenFile.FileName);
+                        SmithGlobals.SplotFileType = 3;
+                        GainTable.UpdateBangaloreAirlinesRout(null);
+                        menuItem15.Enabled = true;
+                        menuItem15.Visible = true;
+                        Refresh();
+                    }
+                    else if (dlgOpenFile.FileName.Contains(".s1p") || dlgOpenFile.FileName.Contains(".S1P") ||
+                             dlgOpenFile.FileName.Contains(".S1p") || dlgOpenFile.FileName.Contains(".s1P"))
+                    {
+                        objFile.ReadS1PFile(dlgOpenFile.FileName);
+                        SmithGlobals.SplotFileType = 1;
+                        ActualPart.ActualElement = 99;
+                        S11W.Invalidate();
+                        S22W.Invalidate();
+                        S12W.Invalidate();
+                        S21W.Invalidate();
+                        InfoWindow.Invalidate();
+
+                        GainGraph.Invalidate();
+                        GainTable.Invalidate();
+                        ReturnLoss.Invalidate();
+                        GainTable.Invalidate();
+                        GainGraph.Invalidate();
+                        GainTable.UpdateBangaloreAirlinesRout(null);
+                        SPlotFile.SPlotFileOpen = true;
+                        menuItemsConvertS2HParameterFile.Enabled = true;
+                        menuItem15.Visible = true;
+                        menuItem15.Enabled = false;
+
+                        menuItem18.Enabled = true;
+                        menuItem19.Enabled = true;
+                        menuItem20.Enabled = true;
+                        menuItem22.Enabled = true;
+                        menuItem23.Enabled = true;
+                    }
+                    else if (dlgOpenFile.FileName.Contains(".s2p") || dlgOpenFile.FileName.Contains(".S2P"))
+                    {
+                        objFile.ReadSplotFile(dlgOpenFile.FileName);
+                        SmithGlobals.SplotFileType = 2;
+                        ActualPart.ActualElement = 99;
+                        S11W.Invalidate();
+                        S22W.Invalidate();
+                        S12W.Invalidate();
+                        S21W.Invalidate();
+                        InfoWindow.Invalidate();
+
+                        GainGraph.Invalidate();
+                        ReturnLoss.Invalidate();
+                        GainTable.Invalidate();
+                        GainGraph.Invalidate();
+                        GainTable.UpdateBangaloreAirlinesRout(null);
+                        SPlotFile.SPlotFileOpen = true;
+                        menuItemsConvertS2HParameterFile.Enabled = true;
+
+                        menuItem15.Visible = true;
+                        menuItem15.Enabled = false;
+                        menuItem18.Enabled = true;
+                        menuItem19.Enabled = true;
+                        menuItem20.Enabled = true;
+                        menuItem22.Enabled = true;
+                        menuItem23.Enabled = true;
+                    }
+                    else if (dlgOpenFile.FileName.Contains(".txt") || dlgOpenFile.FileName.Contains(".TXT"))
+                    {
+                        objFile.ReadEznecFile(dlgOpenFile.FileName);
+                        SmithGlobals.SplotFileType = 4;
+                        ActualPart.ActualElement = 99;
+                        S11W.Invalidate();
+                        S22W.Invalidate();
+                        S12W.Invalidate();
+                        S21W.Invalidate();
+                        InfoWindow.Invalidate();
+
+                        GainGraph.Invalidate();
+                        ReturnLoss.Invalidate();
+                        GainTable.Invalidate();
+                        GainGraph.Invalidate();
+                        GainTable.UpdateBangaloreAirlinesRout(null);
+                        SPlotFile.SPlotFileOpen = true;
+                        menuItemsConvertS2HParameterFile.Enabled = true;
+                        menuItem15.Visible = true;
+                        menuItem15.Enabled = false;
+
+                        menuItem18.Enabled = true;
+                        menuItem19.Enabled = true;
+                        menuItem20.Enabled = true;
+                        menuItem22.Enabled = true;
+                        menuItem23.Enabled = true;
+                    }
                 }
-                else if (dlgOpenFile.FileName.Contains(".s1p") || dlgOpenFile.FileName.Contains(".S1P") ||
-                         dlgOpenFile.FileName.Contains(".S1p") || dlgOpenFile.FileName.Contains(".s1P"))
+                catch (Exception)
                 {
-                    objFile.ReadS1PFile(dlgOpenFile.FileName);
-                    SmithGlobals.SplotFileType = 1;
-                    ActualPart.ActualElement = 99;
-                    S11W.Invalidate();
-                    S22W.Invalidate();
-                    S12W.Invalidate();
-                    S21W.Invalidate();
-                    InfoWindow.Invalidate();
-
-                    GainGraph.Invalidate();
-                    GainTable.Invalidate();
-                    ReturnLoss.Invalidate();
-                    GainTable.Invalidate();
-                    GainGraph.Invalidate();
-                    GainTable.UpdateBangaloreAirlinesRout(null);
-                    SPlotFile.SPlotFileOpen = true;
-                    menuItemsConvertS2HParameterFile.Enabled = true;
-                    menuItem15.Visible = true;
-                    menuItem15.Enabled = false;
-
-                    menuItem18.Enabled = true;
-                    menuItem19.Enabled = true;
-                    menuItem20.Enabled = true;
-                    menuItem22.Enabled = true;
-                    menuItem23.Enabled = true;
-                }
-                else if (dlgOpenFile.FileName.Contains(".s2p") || dlgOpenFile.FileName.Contains(".S2P"))
-                {
-                    objFile.ReadSplotFile(dlgOpenFile.FileName);
-                    SmithGlobals.SplotFileType = 2;
-                    ActualPart.ActualElement = 99;
-                    S11W.Invalidate();
-                    S22W.Invalidate();
-                    S12W.Invalidate();
-                    S21W.Invalidate();
-                    InfoWindow.Invalidate();
-
-                    GainGraph.Invalidate();
-                    ReturnLoss.Invalidate();
-                    GainTable.Invalidate();
-                    GainGraph.Invalidate();
-                    GainTable.UpdateBangaloreAirlinesRout(null);
-                    SPlotFile.SPlotFileOpen = true;
-                    menuItemsConvertS2HParameterFile.Enabled = true;
-
-                    menuItem15.Visible = true;
-                    menuItem15.Enabled = false;
-                    menuItem18.Enabled = true;
-                    menuItem19.Enabled = true;
-                    menuItem20.Enabled = true;
-                    menuItem22.Enabled = true;
-                    menuItem23.Enabled = true;
-                }
-                else if (dlgOpenFile.FileName.Contains(".txt") || dlgOpenFile.FileName.Contains(".TXT"))
-                {
-                    objFile.ReadEznecFile(dlgOpenFile.FileName);
-                    SmithGlobals.SplotFileType = 4;
-                    ActualPart.ActualElement = 99;
-                    S11W.Invalidate();
-                    S22W.Invalidate();
-                    S12W.Invalidate();
-                    S21W.Invalidate();
-                    InfoWindow.Invalidate();
-
-                    GainGraph.Invalidate();
-                    ReturnLoss.Invalidate();
-                    GainTable.Invalidate();
-                    GainGraph.Invalidate();
-                    GainTable.UpdateBangaloreAirlinesRout(null);
-                    SPlotFile.SPlotFileOpen = true;
-                    menuItemsConvertS2HParameterFile.Enabled = true;
-                    menuItem15.Visible = true;
-                    menuItem15.Enabled = false;
-
-                    menuItem18.Enabled = true;
-                    menuItem19.Enabled = true;
-                    menuItem20.Enabled = true;
-                    menuItem22.Enabled = true;
-                    menuItem23.Enabled = true;
+                    // A file that can't be read is refused and everything read from it dropped.
+                    menuItemClose_Click(this, EventArgs.Empty);
+                    MessageBox.Show(Smith_Chart.Settings.Default.MessageInvalidFile, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
                 // Reached only when the dialog returned OK. Subscribers are notified whichever
                 // branch ran.

@@ -58,7 +58,7 @@ namespace SmithChart
         SPara.S11Exist = false;
         SPara.S12Exist = false;
         SPara.S21Exist = false;
-        SPara.S21Exist = false;
+        SPara.S22Exist = false;
         // Reset complete data
         m_nCount = SPlotFile.CompleteData.Count;
         SPlotFile.CompleteData.RemoveRange(0, m_nCount);

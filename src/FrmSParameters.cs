@@ -128,6 +128,8 @@ namespace SmithChart
 				dataGridView1.Columns[4].SortMode = DataGridViewColumnSortMode.NotSortable;
 				dataGridView1.Columns[5].SortMode = DataGridViewColumnSortMode.NotSortable;
 				dataGridView1.Columns[6].SortMode = DataGridViewColumnSortMode.NotSortable;
+				dataGridView1.Columns[7].SortMode = DataGridViewColumnSortMode.NotSortable;
+				dataGridView1.Columns[8].SortMode = DataGridViewColumnSortMode.NotSortable;
 
 
 				dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
@@ -305,7 +307,7 @@ namespace SmithChart
 				SPara.S11Exist = false;
 				SPara.S12Exist = false;
 				SPara.S21Exist = false;
-				SPara.S21Exist = false;
+				SPara.S22Exist = false;
 				Number = SPlotFile.CompleteData.Count;
 				SPlotFile.CompleteData.RemoveRange(0, Number);
 
@@ -405,6 +407,8 @@ namespace SmithChart
 				dataGridView1.Columns[4].SortMode = DataGridViewColumnSortMode.NotSortable;
 				dataGridView1.Columns[5].SortMode = DataGridViewColumnSortMode.NotSortable;
 				dataGridView1.Columns[6].SortMode = DataGridViewColumnSortMode.NotSortable;
+				dataGridView1.Columns[7].SortMode = DataGridViewColumnSortMode.NotSortable;
+				dataGridView1.Columns[8].SortMode = DataGridViewColumnSortMode.NotSortable;
 
 				dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 				dataGridView1.ReadOnly = true;
@@ -637,13 +641,10 @@ namespace SmithChart
 					double x1 = (float) Math.Sqrt(mySPara.S22Real * mySPara.S22Real + mySPara.S22Imag*mySPara.S22Imag);
 					double y1 = (float) Math.Atan2(mySPara.S22Imag, mySPara.S22Real);
 
-					// y is already in radians here, yet it is scaled by PI/180 again before the
-					// cosine, and the magnitude is divided by that cosine. For example, |S11| =
-					// 0.5 at 90 degrees gives y = 1.5708 and cos(0.02742) = 0.99962, so the cell
-					// shows about -6.017 dB. A magnitude of zero gives -Infinity.
-					double dbS11 = 20 * Math.Log10(x / Math.Cos(Math.PI * y/180));
+					// A magnitude of zero gives -Infinity.
+					double dbS11 = 20 * Math.Log10(x);
 					double angS11 = (y / PI) *180;
-					double dbS22 = 20 * Math.Log10(x1 / Math.Cos(Math.PI * y1/180));
+					double dbS22 = 20 * Math.Log10(x1);
 					double angS22 = (y1 / PI) *180;
 
 					String[] rowcontent = {    string.Format("{0:f3}",   mySPara.Freq),

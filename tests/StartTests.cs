@@ -23,6 +23,22 @@ namespace SmithChart.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
+        /// <summary>Runs the action and closes the first message box it shows; returns the box's caption.</summary>
+        public static string CloseMessageBox(Action action)
+        {
+            string caption = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name == "MessageBoxForm") { timer.Stop(); caption = f.Text; f.Close(); break; }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return caption;
+        }
+
         public static void Call(object owner, string method, params object[] args)
         {
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);

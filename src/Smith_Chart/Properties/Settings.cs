@@ -8,6 +8,17 @@ namespace Smith_Chart
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        /// <summary>
+        /// Mono writes an empty value for every setting still at its default; setting each value
+        /// again makes Save write them all.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue value in PropertyValues)
+                value.PropertyValue = value.PropertyValue;
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("Black")]
         public System.Drawing.Color ColorDatapointLines

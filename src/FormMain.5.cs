@@ -50,6 +50,7 @@ namespace SmithChart
             UpdateEvent += S22W.UpdateBangaloreAirlinesRout;
             UpdateEvent += GainTable.UpdateBangaloreAirlinesRout;
             Circles.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
+            CirclesOverview.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
             SC.UpdateEvent += DataPointsOverview.UpdateBangaloreAirlinesRout;
             DataPointsOverview.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
             Tune.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
@@ -60,7 +61,7 @@ namespace SmithChart
         /// The saved start mode picks the windows shown first; a licence-free copy keeps the
         /// toolbar Save off, as the mode switch does.
         /// </summary>
-        private void FormMain_Load(object sender, EventArgs e)
+        private void FormMain_Shown(object sender, EventArgs e)
         {
             buttonItem23.Enabled = !SmithGlobals.DemoVersion;
             if (CSettings.GetDefaultStartModeSmithChart())
@@ -145,6 +146,7 @@ namespace SmithChart
             SC.Refresh();
             schematic.UpdateBangaloreAirlinesRout(null);
             DataPointsOverview.SendDataPointToOverviewFN(CArrayList.Datapoint);
+            CirclesOverview.Refresh();
         }
 
         private void menuItemSettings_Click(object sender, EventArgs e)
@@ -172,11 +174,18 @@ namespace SmithChart
             SmithGlobals.ModeSmithChart = true;
             foreach (Form f in SPlotWindows())
                 f.Hide();
-            var settings = Smith_Chart.Settings.Default;
-            ShowAt(SC, new Point(settings.SmithChartWindowPositionX, settings.SmithChartWindowPositionY), settings.SizeSmithChartWindow);
-            ShowAt(schematic, new Point(settings.SchematicWindowPositionX, settings.SchematicWindowPositionY), settings.SizeSchematicsWindow);
-            ShowAt(DataPointsOverview, new Point(settings.DataPointsOverviewX, settings.DataPointsOverviewY), settings.SizeDataPointsOverview);
-            ShowAt(CW, new Point(settings.SmithChartWindowPositionX, settings.SmithChartWindowPositionY + settings.SizeSmithChartWindow.Height), CW.Size);
+            // The chart takes the left half of the MDI area, the cursor window below it; the
+            // schematic and the two overviews share the right half.
+            Size area = ClientSize;
+            foreach (Control c in Controls)
+                if (c is MdiClient)
+                    area = c.ClientSize;
+            int w = area.Width / 2, h = area.Height / 4;
+            ShowAt(SC, new Point(0, 0), new Size(w, 3 * h));
+            ShowAt(CW, new Point(0, 3 * h), new Size(w, h));
+            ShowAt(schematic, new Point(w, 0), new Size(w, 2 * h));
+            ShowAt(DataPointsOverview, new Point(w, 2 * h), new Size(w, h));
+            ShowAt(CirclesOverview, new Point(w, 3 * h), new Size(w, h));
             menuItem14.Enabled = false;
             SC.Activate();
         }
@@ -198,10 +207,9 @@ namespace SmithChart
 
         private static void ShowAt(Form window, Point location, Size size)
         {
-            window.StartPosition = FormStartPosition.Manual;
+            window.Show();
             window.Location = location;
             window.Size = size;
-            window.Show();
         }
     }
 }

@@ -191,7 +191,7 @@ namespace SmithChart
             WindowState = FormWindowState.Maximized;
             KeyDown += Form1_KeyDown;
             FormClosed += Form1_FormClosed;
-            Load += FormMain_Load;
+            Shown += FormMain_Shown;
             ResumeLayout(false);
             PerformLayout();
         }

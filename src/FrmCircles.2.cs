@@ -353,6 +353,10 @@ namespace SmithChart
 							num = noisePara.Freq * 1000000000.0;
 						}
 					}
+					else
+					{
+						num = noisePara.Freq;
+					}
 					if (SmithGlobals.IDataSetFromFileNoiseCircle == 1)
 					{
 						noise.F = num;

@@ -140,10 +140,6 @@ namespace SmithChart
 
             if (sShortLetter.Equals("G", StringComparison.CurrentCulture))
                 CArrayList.Gain.RemoveAt(iValue - 1);
-            else if (sShortLetter.Equals("N", StringComparison.CurrentCulture))
-                CArrayList.Noise.RemoveAt(iValue - 1);
-            else if (sShortLetter.Equals("S", StringComparison.CurrentCulture))
-                CArrayList.Stability.RemoveAt(iValue - 1);
 
             SmithGlobals.SSelectedCircleTomark = null;
             SmithGlobals.SmithNeedToBeSaved = true;

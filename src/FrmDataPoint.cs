@@ -11,7 +11,8 @@ namespace SmithChart
     /// Enters a datapoint as impedance R + jX, admittance G + jB or reflection factor, with its
     /// frequency, and appends it to CArrayList.Datapoint. The first datapoint is the start point
     /// (the load). The chosen input kind is kept in SmithGlobals.DatapointImpedance / Admittanz /
-    /// ReflectionFactor for the next time the form opens.
+    /// ReflectionFactor for the next time the form opens. FrmEditDatapoint and FrmEnterFrequency
+    /// are this dialog with fewer fields.
     /// </summary>
     public class FrmDataPoint
         : Form
@@ -21,15 +22,15 @@ namespace SmithChart
         private RadioButton radioButton1;
         private RadioButton radioButton2;
         private RadioButton radioButton3;
-        private GroupBox groupBox2;
-        private TextBox textBox1;
+        protected GroupBox groupBox2;
+        protected TextBox textBox1;
         private Label label1;
         private GroupBox groupBox3;
-        private TextBox textBox2;
+        protected TextBox textBox2;
         private Label label2;
-        private GroupBox groupBox4;
-        private TextBox textBox3;
-        private ComboBox comboBox1;
+        protected GroupBox groupBox4;
+        protected TextBox textBox3;
+        protected ComboBox comboBox1;
         private Button button1;
         private Button button2;
         private Highlighter highlighter1;
@@ -37,6 +38,25 @@ namespace SmithChart
         public FrmDataPoint()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// For FrmEditDatapoint and FrmEnterFrequency: the input kind (impedance then) and the
+        /// fields above <paramref name="first"/> are hidden, the rest moves up.
+        /// </summary>
+        protected void StartWith(GroupBox first)
+        {
+            Load -= FrmDataPoint_Load;
+            int top = first.Top;
+            int dy = top - groupBox1.Top;
+            foreach (Control c in Controls)
+            {
+                if (c.Top < top)
+                    c.Visible = false;
+                else
+                    c.Top -= dy;
+            }
+            ClientSize = new Size(ClientSize.Width, ClientSize.Height - dy);
         }
 
         private void FrmDataPoint_Load(object sender, EventArgs e)
@@ -79,12 +99,52 @@ namespace SmithChart
             }
         }
 
+        /// <summary>The fields OK reads, the frequency last.</summary>
+        internal virtual TextBox[] Fields
+        {
+            get { return new[] { textBox1, textBox2, textBox3 }; }
+        }
+
+        /// <summary>Takes the values read from Fields, the frequency in Hz: appends the datapoint.</summary>
+        internal virtual void TakeValues(double[] values, double frequency)
+        {
+            CComplex Z = new CComplex(values[0], values[1]);
+            // Admittance in mS: Z = 1/Y
+            if (radioButton2.Checked)
+                Z = CComplex.CDiv(new CComplex(1, 0), new CComplex(values[0] / 1000, values[1] / 1000));
+            // Reflection factor: Z = Z0 (1 + Γ) / (1 - Γ)
+            if (radioButton3.Checked)
+                Z = Element.Z0 * (1.0 + Z) / (1.0 - Z);
+
+            Datapoint tmpDatapoint = new Datapoint();
+            tmpDatapoint.IsRealDP = 1;
+            tmpDatapoint.IndexOfDP = CArrayList.Datapoint.Count;
+            // The first datapoint is the start point (the load).
+            if (CArrayList.Datapoint.Count == 0)
+                tmpDatapoint.StartDatapoint = 1;
+            SetImpedance(tmpDatapoint, Z, frequency);
+            CArrayList.Datapoint.Add(tmpDatapoint);
+        }
+
+        /// <summary>Writes Z and the frequency into the datapoint.</summary>
+        internal static void SetImpedance(Datapoint dp, CComplex Z, double frequency)
+        {
+            dp.R = Z.x;
+            dp.X = Z.y;
+            dp.U = SmithMath.U(Z.x / Element.Z0, Z.y / Element.Z0);
+            dp.V = SmithMath.V(Z.x / Element.Z0, Z.y / Element.Z0);
+            dp.Frequency = frequency;
+
+            SmithGlobals.SmithNeedToBeSaved = true;
+        }
+
         private void button1_Click(object sender, EventArgs e)
         {
-            double re, im, freq;
             const NumberStyles signed = NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint;
+            TextBox[] fields = Fields;
+            double[] values = new double[fields.Length];
 
-            foreach (TextBox tb in new[] { textBox1, textBox2, textBox3 })
+            foreach (TextBox tb in fields)
             {
                 if (tb.TextLength == 0)
                 {
@@ -93,52 +153,27 @@ namespace SmithChart
                     return;
                 }
             }
-            // R und G sind nie negativ, der Reflexionsfaktor und X, B duerfen es sein.
-            if (!GlobalFunctions.CheckKomma(textBox1.Text, out re, SmithGlobals.DatapointReflectionFactor ? signed : NumberStyles.AllowDecimalPoint))
+            for (int i = 0; i < fields.Length; i++)
             {
-                textBox1.Focus();
-                return;
-            }
-            if (!GlobalFunctions.CheckKomma(textBox2.Text, out im, signed))
-            {
-                textBox2.Focus();
-                return;
-            }
-            if (!GlobalFunctions.CheckKomma(textBox3.Text, out freq, NumberStyles.AllowDecimalPoint))
-            {
-                textBox3.Focus();
-                return;
+                // R und G sind nie negativ, der Reflexionsfaktor und X, B duerfen es sein.
+                NumberStyles style = fields[i] == textBox2 || (fields[i] == textBox1 && radioButton3.Checked) ? signed : NumberStyles.AllowDecimalPoint;
+                if (!GlobalFunctions.CheckKomma(fields[i].Text, out values[i], style))
+                {
+                    fields[i].Focus();
+                    return;
+                }
             }
 
-            CComplex Z = new CComplex(re, im);
-            // Admittance in mS: Z = 1/Y
-            if (SmithGlobals.DatapointAdmittanz)
-                Z = CComplex.CDiv(new CComplex(1, 0), new CComplex(re / 1000, im / 1000));
-            // Reflection factor: Z = Z0 (1 + Γ) / (1 - Γ)
-            if (SmithGlobals.DatapointReflectionFactor)
-                Z = Element.Z0 * (1.0 + Z) / (1.0 - Z);
-
-            Datapoint tmpDatapoint = new Datapoint();
-            tmpDatapoint.R = Z.x;
-            tmpDatapoint.X = Z.y;
-            tmpDatapoint.U = SmithMath.U(Z.x / Element.Z0, Z.y / Element.Z0);
-            tmpDatapoint.V = SmithMath.V(Z.x / Element.Z0, Z.y / Element.Z0);
             // Einheit: Hz, kHz, MHz, GHz
-            tmpDatapoint.Frequency = freq * Math.Pow(1000, comboBox1.SelectedIndex);
-            tmpDatapoint.IsRealDP = 1;
-            tmpDatapoint.IndexOfDP = CArrayList.Datapoint.Count;
-            // The first datapoint is the start point (the load).
-            if (CArrayList.Datapoint.Count == 0)
-                tmpDatapoint.StartDatapoint = 1;
-            CArrayList.Datapoint.Add(tmpDatapoint);
+            TakeValues(values, values[fields.Length - 1] * Math.Pow(1000, comboBox1.SelectedIndex));
 
-            SmithGlobals.SmithNeedToBeSaved = true;
-
+            DialogResult = DialogResult.OK;
             Close();
         }
 
         private void button2_Click(object sender, EventArgs e)
         {
+            DialogResult = DialogResult.Cancel;
             Close();
         }
 

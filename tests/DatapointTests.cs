@@ -10,7 +10,7 @@ namespace SmithChart.Tests
     {
         static T Ctl<T>(Form f, string name) where T : Control
         {
-            return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            return (T)typeof(FrmDataPoint).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
         }
 
         /// <summary>Opens the dialog as its caller does and presses OK once it is shown.</summary>
@@ -62,7 +62,8 @@ namespace SmithChart.Tests
         public void EnterFrequencyOkReturnsHz()
         {
             var f = new FrmEnterFrequency();
-            Assert.Equal(DialogResult.OK, ShowAndOk(f, "2.4"));
+            f.Shown += (s, e) => Ctl<TextBox>(f, "textBox3").Text = "2.4";
+            Assert.Equal(DialogResult.OK, ShowAndOk(f));
             Assert.Equal(2.4e6, f.DFrequency, 3);
         }
 

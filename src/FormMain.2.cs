@@ -384,6 +384,7 @@ namespace SmithChart
                     Temp1 = (Datapoint) CArrayList.SweepDatapoint[CArrayList.SweepDatapoint.Count - 1];
                     FreqSweepParams.StopFrequency = Convert.ToDouble(Temp1.Frequency);
                     FreqSweepParams.StepFrequency = SmithGlobals.FrequencySweepStep;
+                    FreqSweepParams.Sweeptype = SmithGlobals.FrequencySweep;
                     CopyStaticClass.CSweepDatapointParameters = FreqSweepParams;
                 }
                 CFile.BSmithChartFileOpen = true;

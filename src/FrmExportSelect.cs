@@ -153,9 +153,9 @@ namespace SmithChart
                                 System.Globalization.CultureInfo.CurrentCulture, "G" + i + c));
 
 
-                            // Typ 0 marks an input plane gain circle; any other value is written
+                            // Typ 1 marks an input plane gain circle; any other value is written
                             // as output plane.
-                            if (G.Typ == 0)
+                            if (G.Typ == 1)
                                 sw.Write("input plane const. gain circle" + c);
                             else
                                 sw.Write("output plane const. gain circle" + c);
@@ -222,8 +222,8 @@ namespace SmithChart
                         {
                             sw.Write(string.Format(
                                 System.Globalization.CultureInfo.CurrentCulture, "S" + i + c));
-                            // Stability circles use the opposite coding to gain circles: Typ 1 is
-                            // input plane and any other value is output plane.
+                            // Typ 1 is input plane and any other value is output plane, as for
+                            // gain circles.
                             if (S.Typ == 1)
                                 sw.Write(string.Format(
                                 System.Globalization.CultureInfo.CurrentCulture, "Input plane stability circle"));
@@ -231,9 +231,9 @@ namespace SmithChart
                                 sw.Write(string.Format(
                                 System.Globalization.CultureInfo.CurrentCulture, "Output plane stability circle"));
                             sw.Write(c);
-                            // Stable 0 is written as "stable inside"; any other value is written
+                            // Stable 1 is written as "stable inside"; any other value is written
                             // as "stable outside".
-                            if (S.Stable == 0)
+                            if (S.Stable == 1)
                             {
                                 sw.Write("stable inside");
                                 sw.Write(c);

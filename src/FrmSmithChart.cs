@@ -223,9 +223,10 @@ namespace SmithChart
 				SC.DrawGainCircles(e, g);
 			}
 
-			// For copy to clipboard of the SC
+			// For copy to clipboard of the SC; a copy, since Mono's clipboard keeps the image itself
+			// and mainBitmap is disposed at the end of Paint.
 			if (SmithGlobals.ICopyToClipboard == 1) {
-				Clipboard.SetImage(mainBitmap);
+				Clipboard.SetImage(new Bitmap(mainBitmap));
 				SmithGlobals.ICopyToClipboard = 0;
 			}
 
@@ -607,15 +608,10 @@ namespace SmithChart
 			
 		}
 		
-		private void Form_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
-		{
-		}
-		
 		private void SmithChart_Load(object sender, EventArgs e)
 		{
 			AllowDrop = true;
 			DragEnter += new DragEventHandler(Form_DragEnter);
-			DragDrop += new DragEventHandler(Form_DragDrop);
 			// The wheel handler is attached here rather than in the designer.
 			MouseWheel += new MouseEventHandler(SmithChart_MouseWheel);
       	}

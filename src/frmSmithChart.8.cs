@@ -572,11 +572,13 @@ namespace SmithChart
 
             // Update the Smith Chart and the Mother (parent) window
             MdiParent.Refresh();
+            SendDataPointToOverviewCallback(CArrayList.Datapoint);
 
             // The recent-files queue is kept to at most three by removing the oldest before
             // saving.
             if(SmithGlobals.QueueSmithChartFiles.Count == 3)
                 SmithGlobals.QueueSmithChartFiles.Dequeue();
+            SmithGlobals.QueueSmithChartFiles.Enqueue(CFile.CSmithChartFile);
 
             Smith_Chart.Settings.Default.RecentFilesSmithChart = SmithGlobals.QueueSmithChartFiles;
             Smith_Chart.Settings.Default.Save();

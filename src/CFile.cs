@@ -1365,7 +1365,7 @@ namespace SmithChart
                                 {
                                     R = Convert.ToDouble(inData.Substring(inData.IndexOf(",", StringComparison.CurrentCulture) + 1), NumberFormatInfo.InvariantInfo),
                                     IndexOfDP = nummerOfDP,
-                                    StartDatapoint = startnumber,
+                                    StartDatapoint = startnumber == nummerOfDP ? 1 : 0,
                                     IsRealDP = 1
                                 };
                                 nummerOfDP++;
@@ -1388,7 +1388,7 @@ namespace SmithChart
                         if (inData.Contains("VSWR="))
                         {
                             string[] split = inData.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                            CArrayList.VSWR.Add(Convert.ToDouble(split[1], NumberFormatInfo.InvariantInfo));
+                            CArrayList.VSWR.Add(split[1].Trim());
                         }
                     }
                     // Q
@@ -1397,7 +1397,7 @@ namespace SmithChart
                         if (inData.Contains("Q="))
                         {
                             string[] split = inData.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                            CArrayList.Q.Add(Convert.ToDouble(split[1], NumberFormatInfo.InvariantInfo));
+                            CArrayList.Q.Add(split[1].Trim());
                         }
                     }
                     // Stability

@@ -156,5 +156,18 @@ namespace SmithChart.Tests
             }
             finally { main.Dispose(); }
         }
-    }
+
+        [Fact]
+        public void SmcDesignMarksItsStartPointAndKeepsCirclesAsText()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "start.smc");
+            File.WriteAllLines(file, new[] { "[DATAPOINTS]", "START=2", "R,25", "X,30", "F,100000000", "R,50", "X,0", "F,100000000", "R,75", "X,0", "F,100000000", "[Q]", "Q=1,2.0", "[VSWR]", "VSWR=1,1.5" });
+            CFile.CSmithChartFile = file;
+            new CFile().ReadData();
+
+            Assert.Equal(1, GlobalFunctions.FindStartDatapointNumber());
+            Assert.Equal("2.0", CArrayList.Q[0]);
+            Assert.Equal("1.5", CArrayList.VSWR[0]);
+        }
+}
 }

@@ -58,7 +58,7 @@ namespace SmithChart
             }
 
             // The reference impedance is shown on every call, whether or not any datapoints exist.
-            tbCurrentPointZ0.Text = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0}", SmithMath.FloatToString(Smith_Chart.Settings.Default.DefaultZ0, 1, "Ω"));
+            tbCurrentPointZ0.Text = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0}", SmithMath.FloatToString(Element.Z0, 1, "Ω"));
 
 
 

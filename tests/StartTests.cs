@@ -12,6 +12,8 @@ namespace SmithChart.Tests
         public static FormMain MainWindow()
         {
             GlobalFunctions.CheckLicence();
+            ActualPart.ActualElement = 0;
+            TempCyrcle.Exist = false;
             var main = new FormMain();
             main.Show();
             Application.DoEvents();

@@ -91,5 +91,27 @@ namespace SmithChart.Tests
                 main.Dispose();
             }
         }
+
+        [Fact]
+        public void NewStartsAnEmptyDesign()
+        {
+            var main = Start.MainWindow();
+            try
+            {
+                CArrayList.Datapoint.Add(Design.Point(50, 0, 100e6, true));
+                CArrayList.Components.Add(new Element { Typ = Element.CS_FLAG, Value = 1e-9 });
+                CFile.BSmithChartFileOpen = true;
+
+                Start.Call(main, "menuItemNew_Click", main, EventArgs.Empty);
+
+                Assert.Empty(CArrayList.Datapoint);
+                Assert.Empty(CArrayList.Components);
+                Assert.False(CFile.BSmithChartFileOpen);
+            }
+            finally
+            {
+                main.Dispose();
+            }
+        }
     }
 }

@@ -408,7 +408,22 @@ namespace SmithChart
         //For printing
 		private void printDocument1_PrintPage_1(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
-			ThePrintDocument_PrintPage(sender,e);
+			// Mono hands every page the same Graphics, so a page's transform moves the next, and
+			// libgdiplus places a printer's text in points, not in the page's 1/100 inch: each page
+			// is drawn in those units on a 300 dpi bitmap of its own and printed from there.
+			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(e.PageBounds.Width * 3, e.PageBounds.Height * 3))
+			{
+				image.SetResolution(100, 100);
+				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
+				{
+					g.Clear(System.Drawing.Color.White);
+					g.ScaleTransform(3, 3);
+					PrintPageEventArgs page = new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings);
+					ThePrintDocument_PrintPage(sender, page);
+					e.HasMorePages = page.HasMorePages;
+				}
+				e.Graphics.DrawImage(image, e.PageBounds);
+			}
 		}
 
 		//For the Line Stretcher

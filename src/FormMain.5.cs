@@ -58,6 +58,17 @@ namespace SmithChart
         }
 
         /// <summary>
+        /// Mono's Refresh of an MDI parent doesn't repaint its child windows: they are refreshed
+        /// here, so each repaints at once.
+        /// </summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            foreach (Form child in MdiChildren)
+                child.Refresh();
+        }
+
+        /// <summary>
         /// The saved start mode picks the windows shown first; a licence-free copy keeps the
         /// toolbar Save off, as the mode switch does.
         /// </summary>

@@ -50,7 +50,9 @@ namespace SmithChart
             menuItemPrint = MenuItem("&Print...", menuItemPrint_Click);
             menuItemPrintPreview = MenuItem("Print pre&view...", menuItemPrintPreview_Click);
             menuItemRecentFiles = MenuItem("&Recent files", null);
-            menuItemExit = MenuItem("E&xit", (s, e) => Close());
+            // the children refuse every close but the application's own exit, and Mono's
+            // Application.Exit raises no FormClosed: Exit runs the main form's closing code itself
+            menuItemExit = MenuItem("E&xit", (s, e) => Form1_FormClosed(this, new FormClosedEventArgs(CloseReason.ApplicationExitCall)));
             menuItemSep = new ToolStripSeparator();
             menuItem28 = new ToolStripSeparator();
             menuItem26 = new ToolStripSeparator();

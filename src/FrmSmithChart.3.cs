@@ -9,6 +9,12 @@ public partial class FrmSmithChart : Form
 {
 	private void SmithChart_Mouse_Move(object sender, MouseEventArgs e)
 	{
+		// Mono queues a move for each warp of the pointer below, where Windows reports only where
+		// the pointer is now: a move from a place the pointer has left would warp it back.
+		if (PointToClient(Control.MousePosition) != e.Location)
+		{
+			return;
+		}
 		// The pointer is turned into chart coordinates: the origin is the client centre shifted by
 		// half the pan offset, and y grows upward. The element branches below compare against
 		// these values and snap them to curves.

@@ -70,6 +70,10 @@ namespace SmithChart
             // same coordinates and keeps its own transform, so the two surfaces line up only if
             // gImage's origin already sits at the chart centre.
             e.Graphics.TranslateTransform(fonttest1 / 2, fonttest2 / 2);
+            // libgdiplus intersects the paint's clip with a path as a bitmap of the path's bounds
+            // and refuses one past 256 KB (a chart zoomed past 2x): drop that clip here, as the
+            // first ResetClip below does.
+            e.Graphics.ResetClip();
             // The real axis runs from −iRadius1 to +iRadius1 along y = 0. It is drawn before the
             // zero guard below, so a zero radius reduces it to a point.
             e.Graphics.DrawLine(Pens.Red, -iRadius1, 0, iRadius1, 0);

@@ -89,6 +89,8 @@ namespace SmithChart.Tests
                 {
                     page = new PrintPageEventArgs(g, new Rectangle(100, 100, 627, 969), new Rectangle(0, 0, 827, 1169), doc.DefaultPageSettings);
                     Start.Call(doc, "OnPrintPage", page);
+                    // Mono hands each page the same Graphics: a page leaves it as it found it.
+                    Assert.True(g.Transform.IsIdentity);
                     pages++;
                 } while (page.HasMorePages);
             }

@@ -36,6 +36,8 @@ namespace SmithChart.Tests
             double radius = Start.Field<global::SmithChart.SmithChart>(sc, "SC").Radius;
             int px = sc.ClientSize.Width / 2 + (int)Math.Round(radius * SmithMath.U(r / 50, x / 50));
             int py = sc.ClientSize.Height / 2 - (int)Math.Round(radius * SmithMath.V(r / 50, x / 50));
+            // The chart takes a move only from where the pointer is.
+            Cursor.Position = sc.PointToScreen(new System.Drawing.Point(px, py));
             Start.Call(sc, "SmithChart_Mouse_Move", sc, new MouseEventArgs(MouseButtons.None, 0, px, py, 0));
             Start.Call(sc, "SmithChart_Mouse_Down", sc, new MouseEventArgs(button, 1, px, py, 0));
             Application.DoEvents();
@@ -66,6 +68,23 @@ namespace SmithChart.Tests
                 var grid = Start.Field<DataGridView>(Start.Field<FrmDataPointsOverview>(main, "DataPointsOverview"), "dataGridView1");
                 Assert.Equal(3, grid.Rows.Count);
                 Assert.Equal("TP 3", grid.Rows[2].Cells[1].Value);
+            }
+            finally { main.Dispose(); }
+        }
+
+        [Fact]
+        public void AMoveFromWhereThePointerWasLeavesThePointer()
+        {
+            var main = Main(50, 1e9);
+            try
+            {
+                Button(main, 2);
+                var sc = Start.Field<FrmSmithChart>(main, "SC");
+                var pointer = sc.PointToScreen(new System.Drawing.Point(sc.ClientSize.Width / 2 + 40, sc.ClientSize.Height / 2 - 60));
+                Cursor.Position = pointer;
+                // Mono still holds a move from before the last warp.
+                Start.Call(sc, "SmithChart_Mouse_Move", sc, new MouseEventArgs(MouseButtons.None, 0, sc.ClientSize.Width / 2 + 90, sc.ClientSize.Height / 2 - 20, 0));
+                Assert.Equal(pointer, Cursor.Position);
             }
             finally { main.Dispose(); }
         }

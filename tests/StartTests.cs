@@ -93,6 +93,36 @@ namespace SmithChart.Tests
         }
 
         [Fact]
+        public void ExitClosesTheProgram()
+        {
+            var main = Start.MainWindow();
+            Start.Field<ToolStripMenuItem>(main, "menuItemExit").PerformClick();
+            Assert.True(main.IsDisposed);
+        }
+
+        [Fact]
+        public void ZoomInTwiceRepaintsTheChartAtOnce()
+        {
+            Design.Clear();
+            var main = Start.MainWindow();
+            try
+            {
+                int paints = 0;
+                Start.Field<FrmSmithChart>(main, "SC").Paint += (s, e) => paints++;
+                var zoomIn = Start.Field<DevComponents.DotNetBar.ButtonItem>(main, "buttonItem19");
+                Start.Call(main, "dotNetBarManager1_ItemClick", zoomIn, EventArgs.Empty);
+                Start.Call(main, "dotNetBarManager1_ItemClick", zoomIn, EventArgs.Empty);
+                Assert.Equal(4, SmithGlobals.FZoomfactor);
+                Assert.Equal(2, paints);
+            }
+            finally
+            {
+                SmithGlobals.FZoomfactor = 1;
+                main.Dispose();
+            }
+        }
+
+        [Fact]
         public void NewStartsAnEmptyDesign()
         {
             var main = Start.MainWindow();

@@ -75,6 +75,8 @@ namespace SmithChart
         private void FormMain_Shown(object sender, EventArgs e)
         {
             buttonItem23.Enabled = !SmithGlobals.DemoVersion;
+            SmithGlobals.QueueSmithChartFiles = Smith_Chart.Settings.Default.RecentFilesSmithChart ?? SmithGlobals.QueueSmithChartFiles;
+            SmithGlobals.QueueSPlotFiles = Smith_Chart.Settings.Default.RecentFilesSPlot ?? SmithGlobals.QueueSPlotFiles;
             if (CSettings.GetDefaultStartModeSmithChart())
                 menuItemModeSmithChart_Click(sender, e);
             else
@@ -99,6 +101,9 @@ namespace SmithChart
             CArrayList.Components.Clear();
             CArrayList.Datapoint.Clear();
             CArrayList.SweepDatapoint.Clear();
+            CArrayList.Undo.Clear();
+            CArrayList.CUndoElement.Clear();
+            CArrayList.BackupSweepdatapoint.Clear();
             SmithGlobals.FrequencySweep = 0;
             ActualPart.ActualElement = 99;
             SmithGlobals.ButtonPressed = 0;
@@ -180,8 +185,18 @@ namespace SmithChart
             active.Refresh();
         }
 
+        /// <summary>
+        /// The menu, Ctrl+M and the start switch modes through the toolbar Mode button, which sets
+        /// the buttons and recent files of the mode and then calls this handler.
+        /// </summary>
         private void menuItemModeSmithChart_Click(object sender, EventArgs e)
         {
+            if (sender != buttonItem17)
+            {
+                SmithGlobals.ModeSmithChart = false;
+                dotNetBarManager1_ItemClick(buttonItem17, e);
+                return;
+            }
             SmithGlobals.ModeSmithChart = true;
             foreach (Form f in SPlotWindows())
                 f.Hide();
@@ -203,6 +218,12 @@ namespace SmithChart
 
         private void menuItemModeSPlot_Click(object sender, EventArgs e)
         {
+            if (sender != buttonItem17)
+            {
+                SmithGlobals.ModeSmithChart = true;
+                dotNetBarManager1_ItemClick(buttonItem17, e);
+                return;
+            }
             SmithGlobals.ModeSmithChart = false;
             foreach (Form f in new Form[] { SC, schematic, DataPointsOverview, CW, CirclesOverview })
                 f.Hide();

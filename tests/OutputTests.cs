@@ -156,10 +156,10 @@ namespace SmithChart.Tests
                 string[] shown = null;
                 Modal.Answer(() => Start.Field<ToolStripMenuItem>(main, "menuItemAboutSmithChart").PerformClick(), null, f =>
                 {
-                    shown = new[] { "labelX5", "labelX8", "labelX10" }.Select(n => Start.Field<LabelX>(f, n).Text).ToArray();
+                    shown = new[] { "labelX1", "labelX5", "labelX8", "labelX10" }.Select(n => Start.Field<LabelX>(f, n).Text).ToArray();
                     f.Close();
                 });
-                Assert.Equal(new[] { "Current assembly version: " + Application.ProductVersion, "Demo version", "- Only 5 datapoints and 5 elements." }, shown);
+                Assert.Equal(new[] { "Smith V4.1", "Current assembly version: " + Application.ProductVersion, "Demo version", "- Only 5 datapoints and 5 elements." }, shown);
             }
             finally { main.Dispose(); }
         }

@@ -44,6 +44,15 @@ namespace SmithChart.Tests
         }
 
         [Fact]
+        public void RecentFilesAreKeptForTheNextStart()
+        {
+            Smith_Chart.Settings.Default.RecentFilesSmithChart = new System.Collections.Queue(new[] { "a.xmlsc", "b.smc" });
+            Smith_Chart.Settings.Default.Save();
+            Smith_Chart.Settings.Default.RecentFilesSmithChart = null;
+            Assert.Equal(new object[] { "a.xmlsc", "b.smc" }, new Smith_Chart.Settings().RecentFilesSmithChart.ToArray());
+        }
+
+        [Fact]
         public void SmithChartSwitchesAreAppliedOnOk()
         {
             var f = Fresh();

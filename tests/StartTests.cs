@@ -76,18 +76,28 @@ namespace SmithChart.Tests
             var main = Start.MainWindow();
             try
             {
-                Start.Call(main, "menuItemModeSPlot_Click", main, EventArgs.Empty);
+                var circles = Start.Field<DevComponents.DotNetBar.ButtonItem>(main, "buttonItem18");
+                var recent = Start.Field<ToolStripMenuItem>(main, "menuItemRecentFiles");
+                Smith_Chart.Settings.Default.RecentFilesSmithChart = new System.Collections.Queue(new[] { "design.xmlsc" });
+                Smith_Chart.Settings.Default.RecentFilesSPlot = new System.Collections.Queue(new[] { "amp.s2p" });
+                Start.Field<ToolStripMenuItem>(main, "menuItemModeSPlot").PerformClick();
                 Assert.False(SmithGlobals.ModeSmithChart);
                 Assert.True(Start.Field<FrmS11>(main, "S11W").Visible);
                 Assert.False(Start.Field<FrmSmithChart>(main, "SC").Visible);
+                Assert.False(circles.Enabled);
+                Assert.Equal("amp.s2p", recent.DropDownItems[0].Text);
 
-                Start.Call(main, "menuItemModeSmithChart_Click", main, EventArgs.Empty);
+                Start.Call(main, "Form1_KeyDown", main, new KeyEventArgs(Keys.Control | Keys.M));
                 Assert.True(SmithGlobals.ModeSmithChart);
                 Assert.False(Start.Field<FrmS11>(main, "S11W").Visible);
                 Assert.True(Start.Field<FrmSmithChart>(main, "SC").Visible);
+                Assert.True(circles.Enabled);
+                Assert.Equal("design.xmlsc", recent.DropDownItems[0].Text);
             }
             finally
             {
+                Smith_Chart.Settings.Default.RecentFilesSmithChart = null;
+                Smith_Chart.Settings.Default.RecentFilesSPlot = null;
                 main.Dispose();
             }
         }
@@ -130,9 +140,12 @@ namespace SmithChart.Tests
             {
                 CArrayList.Datapoint.Add(Design.Point(50, 0, 100e6, true));
                 CArrayList.Components.Add(new Element { Typ = Element.CS_FLAG, Value = 1e-9 });
+                CArrayList.Datapoint.Add(Design.Point(50, -50, 100e6, false));
+                Start.Call(main, "menuItemUndo_Click", main, EventArgs.Empty);
                 CFile.BSmithChartFileOpen = true;
 
                 Start.Call(main, "menuItemNew_Click", main, EventArgs.Empty);
+                Start.Call(main, "menuItemRedo_Click", main, EventArgs.Empty);
 
                 Assert.Empty(CArrayList.Datapoint);
                 Assert.Empty(CArrayList.Components);

@@ -205,6 +205,13 @@ namespace SmithChart
         public static ArrayList NFmin = new ArrayList();
         public string[] sVar;
 
+        /// <summary>Empties the lists before a CITI file is read.</summary>
+        public static void Clear()
+        {
+            foreach (ArrayList list in new[] { Frequencies, S11, S12, S21, S22, Sopt1, Sopt2, Rn, NFmin })
+                list.Clear();
+        }
+
         private string sName;
 
         public string Name

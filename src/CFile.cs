@@ -376,9 +376,9 @@ namespace SmithChart
                                     // |S22|²) / (|S11 - Δ·conj(S22)| + |S21·S12|). A value above 1
                                     // indicates unconditional stability.
                                     tempCGainParams.MueSourcePlane = ((1 - Math.Pow(CComplex.Abs(S22), 2)) / (CComplex.Abs(S11 - CComplex.det(S11, S12, S21, S22) * CComplex.Conj(S22)) + CComplex.Abs(S21 * S12)));
-                                    // The Gain field holds 20·log10|S12|, which is the reverse
+                                    // The Gain field holds 20·log10|S21|, the forward
                                     // transmission in dB.
-                                    tempCGainParams.Gain = 20 * Math.Log10(CComplex.Abs(S12));
+                                    tempCGainParams.Gain = 20 * Math.Log10(CComplex.Abs(S21));
                                     tempCGainParams.ReturnLossS11 = 20 * Math.Log10(CComplex.Abs(S11));
                                     tempCGainParams.ReturnLossS22 = 20 * Math.Log10(CComplex.Abs(S22));
 
@@ -488,6 +488,8 @@ namespace SmithChart
             // Frequencies here are already scaled to Hz, so the unit exponent is 0.
             SPlotFile.FreqUnit = 0;
             SPlotFile.Rref = 50;
+            // S11 is kept as real and imaginary part.
+            SmithGlobals.Format = "RI";
             for (int csz = 0; csz < counter; csz++)
             {
                 SPara EZNECPara = new SPara();
@@ -535,6 +537,8 @@ namespace SmithChart
             int counter = 0;
 
             CCITI CITIData = new CCITI();
+            // The CITI lists are static: rows of a previous file are not to be mixed in.
+            CCITI.Clear();
             string[] column, s11, s12, s21, s22;
 
             // Each line sets typ through the first match in this chain. typ then stays in effect
@@ -802,9 +806,6 @@ namespace SmithChart
 
                 objWriter.Write(outData);
             }
-            // After the loop outData still holds the last row, so that row is written a second
-            // time.
-            objWriter.Write(outData);
 
             objWriter.Close();
 
@@ -830,6 +831,8 @@ namespace SmithChart
             StreamReader objReader = dataFile.OpenText();
 
             CCITI CITIData = new CCITI();
+            // The CITI lists are static: rows of a previous file are not to be mixed in.
+            CCITI.Clear();
 
             int temp = 0;
             while (objReader.Peek() != -1)
@@ -1173,7 +1176,7 @@ namespace SmithChart
                     if (tempCGainParams.Gpmaxstabil > 0) tempCGainParams.Gpmaxstabil = 10 * Math.Log10(tempCGainParams.Gpmaxstabil);
 
                     tempCGainParams.MueSourcePlane = ((1 - Math.Pow(CComplex.Abs(cS22), 2)) / (CComplex.Abs(cS11 - CComplex.det(cS11, cS12, cS21, cS22) * CComplex.Conj(cS22)) + CComplex.Abs(cS21 * cS12)));
-                    tempCGainParams.Gain = 20 * Math.Log10(CComplex.Abs(cS12));
+                    tempCGainParams.Gain = 20 * Math.Log10(CComplex.Abs(cS21));
                     tempCGainParams.ReturnLossS22 = 20 * Math.Log10(CComplex.Abs(cS22));
                 }
                 tempCGainParams.ReturnLossS11 = 20 * Math.Log10(CComplex.Abs(cS11));

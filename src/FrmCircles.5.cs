@@ -480,6 +480,7 @@ namespace SmithChart
       // button does nothing.
       if (btnPolar.Checked)
       {
+        bPolarTemp = true;
         groupBox13.Text = "Magnitude";
         groupBox14.Text = "Angle [°]";
         // The boxes are read as real (FIRST) and imaginary (SECOND) using invariant culture. Text
@@ -502,6 +503,7 @@ namespace SmithChart
     {
       if (btnCartesian.Checked)
       {
+        bPolarTemp = false;
         groupBox13.Text = "Re";
         groupBox14.Text = "Im";
         // The angle in degrees becomes radians through 2*pi/360. Example: 5 at 53.13 degrees gives

@@ -652,7 +652,7 @@ namespace SmithChart
                 // px and py are pixel offsets from the chart centre, corrected for the panned
                 // position. Only clicks inside the radius r are accepted.
                 px = e.X - (ClientSize.Width / 2) - SmithGlobals.MoveSmithChart.X / 2 - SmithGlobals.MoveValue;
-                py = e.Y - ((ClientSize.Height / 2));
+                py = e.Y - ((ClientSize.Height / 2)) - SmithGlobals.MoveSmithChart.Y / 2;
                 r = SC.Radius;
                 //
                 if ((px * px + py * py) < r * r)

@@ -191,6 +191,21 @@ namespace SmithChart.Tests
         }
 
         [Fact]
+        public void NoiseCircleTakesGammaOptInTheFormShown()
+        {
+            var f = Open();
+            Get<RadioButton>(f, "btnCartesian").Checked = true;
+            string[] values = { "tbMinimumNoiseFigure", "1", "tb_R_NF_MIN_FIRST", "-0.25", "tb_R_NF_MIN_SECOND", "0.433", "tb_R_NOISE", "0.2", "tb_IDC_NF", "2" };
+            for (int i = 0; i < values.Length; i += 2)
+                Get<TextBox>(f, values[i]).Text = values[i + 1];
+            Call(f, "listBox3_SelectedIndexChanged");
+            var noise = Assert.IsType<Noise>(Assert.Single(CArrayList.Noise));
+            Assert.Equal(-0.25, noise.RNFminRE, 6);
+            Assert.Equal(0.433, noise.RNFminIM, 6);
+            f.Dispose();
+        }
+
+        [Fact]
         public void ValueWithCommaIsRefusedWithTheProgramsMessage()
         {
             var f = Open();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Xunit;
@@ -34,8 +35,8 @@ namespace SmithChart.Tests
         {
             var sc = Start.Field<FrmSmithChart>(main, "SC");
             double radius = Start.Field<global::SmithChart.SmithChart>(sc, "SC").Radius;
-            int px = sc.ClientSize.Width / 2 + (int)Math.Round(radius * SmithMath.U(r / 50, x / 50));
-            int py = sc.ClientSize.Height / 2 - (int)Math.Round(radius * SmithMath.V(r / 50, x / 50));
+            int px = sc.ClientSize.Width / 2 + SmithGlobals.MoveSmithChart.X / 2 + (int)Math.Round(radius * SmithMath.U(r / 50, x / 50));
+            int py = sc.ClientSize.Height / 2 + SmithGlobals.MoveSmithChart.Y / 2 - (int)Math.Round(radius * SmithMath.V(r / 50, x / 50));
             // The chart takes a move only from where the pointer is.
             Cursor.Position = sc.PointToScreen(new System.Drawing.Point(px, py));
             Start.Call(sc, "SmithChart_Mouse_Move", sc, new MouseEventArgs(MouseButtons.None, 0, px, py, 0));
@@ -87,6 +88,25 @@ namespace SmithChart.Tests
                 Assert.Equal(pointer, Cursor.Position);
             }
             finally { main.Dispose(); }
+        }
+
+        [Fact]
+        public void DatapointClickedOnAMovedChartLandsUnderTheClick()
+        {
+            var main = Main(0, 0);
+            try
+            {
+                SmithGlobals.MoveSmithChart = new System.Drawing.Point(0, 60);
+                Button(main, 13);
+                Modal.Answer(() => Place(main, 25, 25), null, f =>
+                {
+                    ((TextBox)typeof(FrmDataPoint).GetField("textBox3", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Text = "100";
+                    ((Button)typeof(FrmDataPoint).GetField("button1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+                });
+                Assert.Equal(25, Last.R, 0);
+                Assert.Equal(25, Last.X, 0);
+            }
+            finally { SmithGlobals.MoveSmithChart = new System.Drawing.Point(0, 0); main.Dispose(); }
         }
 
         [Fact]

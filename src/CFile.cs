@@ -1197,9 +1197,10 @@ namespace SmithChart
                 RestoreDirectory = true
             };
             DialogResult file2 = openFileDialog1.ShowDialog();
-            // The file name is stored even when the dialog is cancelled, in which case it is
-            // empty.
-            CSmithChartFile = openFileDialog1.FileName;
+            // The file name is stored only when a file was chosen. After a cancel the open design
+            // keeps its name.
+            if (file2 == DialogResult.OK)
+                CSmithChartFile = openFileDialog1.FileName;
             return file2;
         }
 

@@ -415,6 +415,9 @@ namespace SmithChart
                     PrintPreview.Document = ThePrintDocument;
                     PrintPreview.FormBorderStyle = FormBorderStyle.Fixed3D;
 
+                    // Mono's preview and print dialogs leave their controllers on the shared
+                    // printDocument1: each run starts from the plain one again.
+                    printDocument1.PrintController = new StandardPrintController();
                     if (dlgPrintOut.ShowDialog() == DialogResult.OK)
                     {
                         printDocument1.Print();
@@ -435,6 +438,7 @@ namespace SmithChart
             FrmSetPrintData Dlg = new FrmSetPrintData();
             if (Dlg.ShowDialog() == DialogResult.OK)
             {
+                printDocument1.PrintController = new StandardPrintController();
                 if (dlgPreview.ShowDialog() == DialogResult.OK)
                 {
                     printDocument1.Print();

@@ -70,11 +70,12 @@ namespace SmithChart
 
         /// <summary>
         /// The saved start mode picks the windows shown first; a licence-free copy keeps the
-        /// toolbar Save off, as the mode switch does.
+        /// toolbar Save off, as the mode switch does, and the menus' Save, Save As and netlist.
         /// </summary>
         private void FormMain_Shown(object sender, EventArgs e)
         {
             buttonItem23.Enabled = !SmithGlobals.DemoVersion;
+            menuItemSave.Enabled = menuItemSaveAs.Enabled = menuItemSaveNetlist.Enabled = !SmithGlobals.DemoVersion;
             SmithGlobals.QueueSmithChartFiles = Smith_Chart.Settings.Default.RecentFilesSmithChart ?? SmithGlobals.QueueSmithChartFiles;
             SmithGlobals.QueueSPlotFiles = Smith_Chart.Settings.Default.RecentFilesSPlot ?? SmithGlobals.QueueSPlotFiles;
             if (CSettings.GetDefaultStartModeSmithChart())
@@ -94,13 +95,20 @@ namespace SmithChart
 
         /// <summary>
         /// Starts an empty design: the same lists are cleared as when S11 from file is answered
-        /// with No, and the design file is forgotten.
+        /// with No, with the circles a design file holds and the tune controls, and the design
+        /// file is forgotten.
         /// </summary>
         private void menuItemNew_Click(object sender, EventArgs e)
         {
             CArrayList.Components.Clear();
             CArrayList.Datapoint.Clear();
             CArrayList.SweepDatapoint.Clear();
+            CArrayList.Gain.Clear();
+            CArrayList.Noise.Clear();
+            CArrayList.Stability.Clear();
+            CArrayList.Q.Clear();
+            CArrayList.VSWR.Clear();
+            Tune.button1_Click_1(sender, e);
             CArrayList.Undo.Clear();
             CArrayList.CUndoElement.Clear();
             CArrayList.BackupSweepdatapoint.Clear();

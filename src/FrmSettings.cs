@@ -45,11 +45,12 @@ namespace SmithChart
             //
             InitializeComponent();
 
-            // Z0, orientation and SP labels are kept in Settings.Default (user.config); the
-            // CSettings switches start from the check boxes' states.
+            // Z0, orientation, SP labels and the start mode are kept in Settings.Default
+            // (user.config); the other CSettings switches start from the check boxes' states.
             textBoxZ0.Text = Smith_Chart.Settings.Default.DefaultZ0.ToString(CultureInfo.InvariantCulture);
             checkBoxSchematicsVertical.Checked = Smith_Chart.Settings.Default.SchematicsOrientationVertical;
             cbLabelSPOnOff.Checked = Smith_Chart.Settings.Default.cbLabelSPOnOff;
+            checkBoxDefaultStartModeSmithChart.Checked = Smith_Chart.Settings.Default.DefaultStartModeSmithChart;
             ApplySwitches();
             Element.Z0 = Smith_Chart.Settings.Default.DefaultZ0;
         }
@@ -88,6 +89,7 @@ namespace SmithChart
             Smith_Chart.Settings.Default.DefaultZ0 = z0;
             Smith_Chart.Settings.Default.SchematicsOrientationVertical = checkBoxSchematicsVertical.Checked;
             Smith_Chart.Settings.Default.cbLabelSPOnOff = cbLabelSPOnOff.Checked;
+            Smith_Chart.Settings.Default.DefaultStartModeSmithChart = checkBoxDefaultStartModeSmithChart.Checked;
             Smith_Chart.Settings.Default.Save();
 
             DialogResult = DialogResult.OK;

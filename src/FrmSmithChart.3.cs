@@ -35,7 +35,7 @@ public partial class FrmSmithChart : Form
 			int num3 = e.X;
 			float num4 = num3 - base.ClientSize.Width / 2 - SmithGlobals.MoveSmithChart.X / 2 - SmithGlobals.MoveValue;
 			int y = e.Y;
-			float num5 = y - base.ClientSize.Height / 2;
+			float num5 = y - base.ClientSize.Height / 2 - SmithGlobals.MoveSmithChart.Y / 2;
 			// Only the first datapoint that contains the pointer shows its frequency. The loop
 			// stops there.
 			if (rect1.Contains(Convert.ToInt32(num4), Convert.ToInt32(num5)))
@@ -64,7 +64,7 @@ public partial class FrmSmithChart : Form
 			int num8 = e.X;
 			float num9 = num8 - base.ClientSize.Width / 2 - SmithGlobals.MoveSmithChart.X / 2 - SmithGlobals.MoveValue;
 			int y2 = e.Y;
-			float y3 = y2 - base.ClientSize.Height / 2;
+			float y3 = y2 - base.ClientSize.Height / 2 - SmithGlobals.MoveSmithChart.Y / 2;
 			if (rect1.Contains(Convert.ToInt32(num9), Convert.ToInt32(y3)))
 			{
 				label2.Text = SmithMath.FloatToString(item.Frequency, 3, "Hz");

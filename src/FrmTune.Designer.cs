@@ -322,7 +322,7 @@ namespace SmithChart
             MyEvent2?.Invoke(this, e);
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        internal void button1_Click_1(object sender, EventArgs e)
         {
             Element removetune = new Element();
 

@@ -11,7 +11,7 @@ namespace SmithChart.Tests
     /// <summary>
     /// Answers the modal windows a job opens, one after another: a (Mono) file dialog gets the file
     /// name and its Save/Open button, a message box is closed and its text returned, any other
-    /// modal form is handed to <paramref name="answer"/>.
+    /// modal form (a print dialog too, when no file is given) is handed to <paramref name="answer"/>.
     /// </summary>
     public static class Modal
     {
@@ -25,7 +25,7 @@ namespace SmithChart.Tests
                 var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible && !done.Contains(x));
                 if (f == null) return;
                 done.Add(f);
-                if (f.GetType().Name == "DialogForm")
+                if (f.GetType().Name == "DialogForm" && file != null)
                 {
                     Controls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                     ((Button)f.AcceptButton).PerformClick();
@@ -121,10 +121,13 @@ namespace SmithChart.Tests
             try
             {
                 Assert.False(Start.Field<DevComponents.DotNetBar.ButtonItem>(main, "buttonItem23").Enabled); // demo: no toolbar save
+                Assert.DoesNotContain(new[] { "menuItemSave", "menuItemSaveAs", "menuItemSaveNetlist" }, m => Start.Field<ToolStripMenuItem>(main, m).Enabled); // nor a menu one
                 MakeDesign();
                 CArrayList.SweepDatapoint.Clear(); SmithGlobals.FrequencySweep = 0;
                 string before = Xml(), file = NewFile(".xmlsc");
                 CFile.CSmithChartFile = file; CFile.BSmithChartFileOpen = true;
+                // a cancelled Open leaves the design its file
+                Modal.Answer(() => Start.Call(main, "menuItemOpen_Click", main, EventArgs.Empty), null, f => f.Close());
                 Start.Call(main, "menuItemSave_Click", main, EventArgs.Empty);
 
                 Design.Clear(); CArrayList.Noise.Clear(); CArrayList.Q.Clear();

@@ -116,6 +116,31 @@ namespace SmithChart.Tests
             finally { main.Dispose(); }
         }
 
+        /// <summary>
+        /// Print, preview, print in one run: the preview draws on the screen and each print goes to
+        /// the printer, though Mono's dialogs leave their controllers on the shared printDocument1.
+        /// </summary>
+        [Fact]
+        public void PreviewAndPrintEachWorkAfterTheOther()
+        {
+            var main = ChartMode();
+            try
+            {
+                var doc = Start.Field<PrintDocument>(main, "printDocument1");
+                var previews = new System.Collections.Generic.List<bool>();
+                Action<Form> answer = f =>
+                {
+                    if (f is FrmSetPrintData) { Start.Field<Button>(f, "buttonOK").PerformClick(); return; }
+                    previews.Add(doc.PrintController.IsPreview);
+                    if (f is PrintPreviewDialog) f.Close(); else ((Button)f.AcceptButton).PerformClick();
+                };
+                foreach (string job in new[] { "menuItemPrint_Click", "menuItemPrintPreview_Click", "menuItemPrint_Click" })
+                    Modal.Answer(() => Start.Call(main, job, main, EventArgs.Empty), null, answer);
+                Assert.Equal(new[] { false, true, false }, previews);
+            }
+            finally { main.Dispose(); }
+        }
+
         [Fact]
         public void CopyPutsTheActiveChartOnTheClipboard()
         {

@@ -110,6 +110,20 @@ namespace SmithChart.Tests
         }
 
         [Fact]
+        public void FrequencyShowsOverADatapointOnAMovedChart()
+        {
+            var main = Main(25, 100e6);
+            try
+            {
+                SmithGlobals.MoveSmithChart = new System.Drawing.Point(0, 60);
+                Place(main, 25, 0, MouseButtons.None);
+                var label = Start.Field<Label>(Start.Field<FrmSmithChart>(main, "SC"), "label2");
+                Assert.Equal(SmithMath.FloatToString(100e6, 3, "Hz"), label.Text);
+            }
+            finally { SmithGlobals.MoveSmithChart = new System.Drawing.Point(0, 0); main.Dispose(); }
+        }
+
+        [Fact]
         public void LineIsPlacedAfterItsDialog()
         {
             var main = Main(100, 1e9);

@@ -27,6 +27,7 @@ namespace SmithChart.Tests
             Smith_Chart.Settings.Default.DefaultZ0 = 50;
             Smith_Chart.Settings.Default.SchematicsOrientationVertical = false;
             Smith_Chart.Settings.Default.cbLabelSPOnOff = true;
+            Smith_Chart.Settings.Default.DefaultStartModeSmithChart = true;
             Smith_Chart.Settings.Default.Save();
         }
 
@@ -75,6 +76,11 @@ namespace SmithChart.Tests
             Ok(f);
             Assert.False(CSettings.GetSPlotZPlaneOnOff());
             Assert.False(CSettings.GetDefaultStartModeSmithChart());
+            // the next start opens in S-parameter mode
+            Smith_Chart.Settings.Default.Reload();
+            var main = Start.MainWindow();
+            try { Assert.True(Start.Field<FrmS11>(main, "S11W").Visible); }
+            finally { main.Dispose(); Reset(); }
         }
 
         [Fact]

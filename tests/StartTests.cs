@@ -141,6 +141,10 @@ namespace SmithChart.Tests
                 CArrayList.Datapoint.Add(Design.Point(50, 0, 100e6, true));
                 CArrayList.Components.Add(new Element { Typ = Element.CS_FLAG, Value = 1e-9 });
                 CArrayList.Datapoint.Add(Design.Point(50, -50, 100e6, false));
+                CArrayList.Q.Add("1");
+                var tune = Start.Field<FrmTune>(main, "Tune");
+                TuneArray.ArrayListtuneArray.Add(CArrayList.Components[0]);
+                tune.SetParamValueCallbackTune();
                 Start.Call(main, "menuItemUndo_Click", main, EventArgs.Empty);
                 CFile.BSmithChartFileOpen = true;
 
@@ -149,6 +153,8 @@ namespace SmithChart.Tests
 
                 Assert.Empty(CArrayList.Datapoint);
                 Assert.Empty(CArrayList.Components);
+                Assert.Empty(CArrayList.Q);
+                Assert.Empty(tune.flowLayoutPanel1.Controls);
                 Assert.False(CFile.BSmithChartFileOpen);
             }
             finally

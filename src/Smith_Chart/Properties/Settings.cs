@@ -452,6 +452,14 @@ namespace Smith_Chart
         }
 
         [UserScopedSetting]
+        [DefaultSettingValue("True")]
+        public bool DefaultStartModeSmithChart
+        {
+            get => (bool)this["DefaultStartModeSmithChart"];
+            set => this["DefaultStartModeSmithChart"] = value;
+        }
+
+        [UserScopedSetting]
         [DefaultSettingValue("100, 100")]
         public System.Drawing.Point LocationCirclesForm
         {

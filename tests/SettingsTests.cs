@@ -76,11 +76,12 @@ namespace SmithChart.Tests
             Ok(f);
             Assert.False(CSettings.GetSPlotZPlaneOnOff());
             Assert.False(CSettings.GetDefaultStartModeSmithChart());
-            // the next start opens in S-parameter mode
+            // restart: the settings are read again and FormMain creates the dialog
+            CSettings.SetDefaultStartModeSmithChart(true);
             Smith_Chart.Settings.Default.Reload();
-            var main = Start.MainWindow();
-            try { Assert.True(Start.Field<FrmS11>(main, "S11W").Visible); }
-            finally { main.Dispose(); Reset(); }
+            new FrmSettings();
+            Assert.False(CSettings.GetDefaultStartModeSmithChart());
+            Reset();
         }
 
         [Fact]

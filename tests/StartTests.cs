@@ -135,6 +135,9 @@ namespace SmithChart.Tests
         [Fact]
         public void NewStartsAnEmptyDesign()
         {
+            Design.Clear();
+            SmithGlobals.FrequencySweep = 0;
+            TuneArray.ArrayListtuneArray.Clear();
             var main = Start.MainWindow();
             try
             {

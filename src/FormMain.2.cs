@@ -36,8 +36,9 @@ namespace SmithChart
             //für recent splot files
             if (SmithGlobals.QueueSPlotFiles.Count == 3)
             {
-                // With three files already queued, the oldest menu entry sits at index 0. It is
-                // removed before the new entry is appended at the end.
+                // With three files already queued, the oldest file leaves the queue and its menu
+                // entry, at index 0, is removed before the new entry is appended at the end.
+                SmithGlobals.QueueSPlotFiles.Dequeue();
                 menuItemRecentFiles.DropDownItems.RemoveAt(0);
             }
             SmithGlobals.QueueSPlotFiles.Enqueue(arg);

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SmithChart;
@@ -207,6 +208,30 @@ namespace SmithChart.Tests
             }
             finally
             {
+                main.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RecentFilesKeepTheLastThreeOpened()
+        {
+            SmithGlobals.QueueSPlotFiles = new System.Collections.Queue();
+            Smith_Chart.Settings.Default.RecentFilesSPlot = null;
+            var main = Start.MainWindow();
+            try
+            {
+                Start.Field<ToolStripMenuItem>(main, "menuItemModeSPlot").PerformClick();
+                foreach (string name in new[] { "amp.s2p", "load.s1p", "amp.cti", "dipole.txt" })
+                    Start.Call(main, "MenuItemOpenFromArgs", Data(name));
+                var expected = new[] { Data("load.s1p"), Data("amp.cti"), Data("dipole.txt") };
+                var recent = Start.Field<ToolStripMenuItem>(main, "menuItemRecentFiles");
+                Assert.Equal(expected, recent.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal(expected, Smith_Chart.Settings.Default.RecentFilesSPlot.ToArray());
+            }
+            finally
+            {
+                Smith_Chart.Settings.Default.RecentFilesSPlot = null;
+                SmithGlobals.QueueSPlotFiles = new System.Collections.Queue();
                 main.Dispose();
             }
         }

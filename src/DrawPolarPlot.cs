@@ -105,6 +105,7 @@ namespace SmithChart {
                 }
             }
             brushPolar.Dispose();
+            Schrift.Dispose();
         }
 
         public void DrawToPrinter(PrintPageEventArgs e, int iOffsetX, int iOffsetY) {

@@ -338,7 +338,7 @@ namespace SmithChart
                             double L;
                             L = (2.99792458E08 / datapoint.Frequency) * element.Value * 1000;
 
-                            outStream.WriteLine(" TLINP " + (int_sonstig) + " 99 0 Z=" + element.LineImp + " L=" + L + " K=" + element.Er + " A=0 F=0");
+                            outStream.WriteLine(" TLINP " + (int_sonstig) + " " + (count + 2 + i) + " 0 Z=" + element.LineImp + " L=" + L + " K=" + element.Er + " A=0 F=0");
                         }
                         //Ohm in parallel
                         else if (element.Typ == 7)

@@ -39,6 +39,15 @@ namespace SmithChart.Tests
                 Assert.Equal("! OUTPUT FILE: " + file, lines[2]);
                 Assert.Equal(new[] { "CKT", " IND 1 2 L=" + 100e-9 * 1e9, " CAP 2 0 C=" + 1e-12 * 1e12, " CAP 2 3 C=" + 10e-12 * 1e12,
                     " DEF2P 1 3 A ! A is actual passive Network", "!", "FREQ", " FIXED 100" }, lines.SkipWhile(l => l != "CKT"));
+
+                // Each open stub ends in a node of its own.
+                CArrayList.Components.Clear();
+                CArrayList.Components.Add(new Element { Typ = Element.LINE_PARALLEL_OPEN, LineImp = 50, Value = 0.1 });
+                CArrayList.Components.Add(new Element { Typ = Element.LINE_PARALLEL_OPEN, LineImp = 50, Value = 0.2 });
+                string stubs = NewFile(".ckt");
+                Modal.Answer(() => Start.Call(main, "menuItemSaveNetlist_Click", main, EventArgs.Empty), stubs);
+                var ends = File.ReadAllLines(stubs).Where(l => l.StartsWith(" TLINP")).Select(l => l.Split(' ')[3]);
+                Assert.Equal(2, ends.Distinct().Count());
             }
             finally { main.Dispose(); }
         }

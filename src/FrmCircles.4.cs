@@ -146,9 +146,9 @@ namespace SmithChart
                         double Magnitude2 = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, SmithGlobals.SelectedDataForNoiseCircles.S11Real);
                         double Magnitude3 = Math.Sqrt((SmithGlobals.SelectedDataForNoiseCircles.S22Real * SmithGlobals.SelectedDataForNoiseCircles.S22Real) + (SmithGlobals.SelectedDataForNoiseCircles.S22Imag * SmithGlobals.SelectedDataForNoiseCircles.S22Imag));
                         double Magnitude4 = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, SmithGlobals.SelectedDataForNoiseCircles.S22Real);
-                        Mag1 = 20 * Math.Log10(Magnitude1 / Math.Cos(Math.PI * Magnitude2 / 180));
+                        Mag1 = 20 * Math.Log10(Magnitude1);
                         Mag2 = Magnitude2 / Math.PI * 180;
-                        Mag3 = 20 * Math.Log10(Magnitude3 / Math.Cos(Math.PI * Magnitude4 / 180));
+                        Mag3 = 20 * Math.Log10(Magnitude3);
                         Mag4 = Magnitude4 / Math.PI * 180;
                         // 20*log10 gives the magnitude in dB. For example, 0.5 gives -6.021. A
                         // magnitude of zero gives negative infinity, which is formatted as the

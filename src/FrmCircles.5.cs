@@ -77,14 +77,16 @@ namespace SmithChart
         {
           file.ReadCitiFile(myDialog.FileName);
           // The first data set read from the file becomes the selection. If the reader added no
-          // rows, indexing [0] throws ArgumentOutOfRangeException.
-          SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
+          // rows, the previous selection stays.
+          if (SPlotFile.SPara.Count > 0)
+            SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
         }
         else if (myDialog.FileName.Contains(".s2p") || myDialog.FileName.Contains(".S2P"))
         {
           file.ReadSplotFile(myDialog.FileName);
           ActualPart.ActualElement = 99;
-          SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
+          if (SPlotFile.SPara.Count > 0)
+            SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
         }
 
         // Aktuelle Werte aus Datei auslesen auf den stability input screen schreiben
@@ -235,9 +237,9 @@ namespace SmithChart
             float S11Angle = (float)Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, SmithGlobals.SelectedDataForNoiseCircles.S11Real);
             float S22Mag = (float)Math.Sqrt((SmithGlobals.SelectedDataForNoiseCircles.S22Real * SmithGlobals.SelectedDataForNoiseCircles.S22Real) + (SmithGlobals.SelectedDataForNoiseCircles.S22Imag * SmithGlobals.SelectedDataForNoiseCircles.S22Imag));
             float S22Angle = (float)Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, SmithGlobals.SelectedDataForNoiseCircles.S22Real);
-            double dS11Mag = 20 * Math.Log10((double)S11Mag / Math.Cos((Math.PI * S11Angle) / 180));
+            double dS11Mag = 20 * Math.Log10((double)S11Mag);
             double dS11Angle = (S11Angle / Math.PI) * 180;
-            double dS22Mag = 20 * Math.Log10((double)S22Mag / Math.Cos((Math.PI * S22Angle) / 180));
+            double dS22Mag = 20 * Math.Log10((double)S22Mag);
             double dS22Angle = (S22Angle / Math.PI) * 180;
 
             // Aktuelle Werte aus Datei auslesen auf den gain input screen schreiben

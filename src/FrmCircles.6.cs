@@ -525,8 +525,8 @@ namespace SmithChart
             if (this.rbGainS11Carth.Checked)
             {
                 // Labels (groupBox) für Eingabe zuweisen
-                double _MagGain = Convert.ToDouble(this.textBox15.Text, System.Globalization.NumberFormatInfo.InvariantInfo) * (float)Math.Cos(2 * Math.PI * Convert.ToDouble(this.textBox14.Text, System.Globalization.NumberFormatInfo.InvariantInfo) / 360);
-                double _MagAngle = Convert.ToDouble(this.textBox15.Text, System.Globalization.NumberFormatInfo.InvariantInfo) * (float)Math.Sin(2 * Math.PI * Convert.ToDouble(this.textBox14.Text, System.Globalization.NumberFormatInfo.InvariantInfo) / 360);
+                double _MagGain = SmithGlobals.SelectedDataForNoiseCircles.S11Real;
+                double _MagAngle = SmithGlobals.SelectedDataForNoiseCircles.S11Imag;
 
                 // The results are written back in the current culture format.
                 this.textBox15.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", _MagGain);
@@ -544,7 +544,7 @@ namespace SmithChart
                 // Labels (groupBox) für Eingabe zuweisen
                 double _MGain = (float)Math.Sqrt(Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S11Real, 2) + Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, 2));
                 double _MAngle = (float)(Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, SmithGlobals.SelectedDataForNoiseCircles.S11Real));
-                this.textBox15.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(_MGain / Math.Cos(Math.PI * _MAngle / 180)));
+                this.textBox15.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(_MGain));
                 this.textBox14.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", _MAngle * 180 / Math.PI);
             }
         }
@@ -581,7 +581,7 @@ namespace SmithChart
             if (rbGainS12dB.Checked)
             {
                 // Labels (groupBox) für Eingabe zuweisen
-                this.textBox13.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S12Mag / Math.Cos(Math.PI * SmithGlobals.SelectedDataForNoiseCircles.S12Ang / 180)));
+                this.textBox13.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S12Mag));
                 this.textBox12.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", SmithGlobals.SelectedDataForNoiseCircles.S12Ang * 180 / Math.PI);
             }
         }
@@ -617,7 +617,7 @@ namespace SmithChart
             if (rbGainS21dB.Checked)
             {
                 // Labels (groupBox) für Eingabe zuweisen
-                this.textBox11.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S21Mag / Math.Cos(Math.PI * SmithGlobals.SelectedDataForNoiseCircles.S21Ang / 180)));
+                this.textBox11.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S21Mag));
                 this.textBox10.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", SmithGlobals.SelectedDataForNoiseCircles.S21Ang * 180 / Math.PI);
             }
         }
@@ -655,7 +655,7 @@ namespace SmithChart
                 // Labels (groupBox) für Eingabe zuweisen
                 double _MGain = Math.Sqrt(Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S22Real, 2) + Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, 2));
                 double _MAngle = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, SmithGlobals.SelectedDataForNoiseCircles.S22Real);
-                this.textBox9.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(_MGain / Math.Cos(Math.PI * _MAngle / 180)));
+                this.textBox9.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(_MGain));
                 this.textBox8.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", _MAngle * 180 / Math.PI);
             }
         }
@@ -706,7 +706,7 @@ namespace SmithChart
                 double _MGain = Math.Sqrt(Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S11Real, 2) + Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, 2));
                 // Labels (groupBox) für Eingabe zuweisen
                 double _MAngle = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, SmithGlobals.SelectedDataForNoiseCircles.S11Real);
-                this.textBox1.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(_MGain / Math.Cos(Math.PI * _MAngle / 180)));
+                this.textBox1.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(_MGain));
                 this.textBox2.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", _MAngle * 180 / Math.PI);
             }
         }
@@ -718,7 +718,7 @@ namespace SmithChart
             if (rbStabilityS12dB.Checked)
             {
                 // Labels (groupBox) für Eingabe zuweisen
-                this.textBox4.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S12Mag / Math.Cos(Math.PI * SmithGlobals.SelectedDataForNoiseCircles.S12Ang / 180)));
+                this.textBox4.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", 20 * Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S12Mag));
                 this.textBox3.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", SmithGlobals.SelectedDataForNoiseCircles.S12Ang * 180 / Math.PI);
             }
         }

@@ -49,12 +49,9 @@ namespace SmithChart
             gBS21Angle.Text = "Angle [°]";
             if (rbStabilityS21dB.Checked)
             {
-                // S21Ang is treated as radians here (it is converted to degrees below), yet this
-                // line scales it by PI/180 again before the cosine; the magnitude is also divided
-                // by that cosine, so a cosine near zero sends the dB value toward infinity, and
-                // Log10 of a negative or zero ratio gives NaN or negative infinity.
-                textBox6.Text = (20.0 * System.Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S21Mag /
-                    System.Math.Cos(System.Math.PI * SmithGlobals.SelectedDataForNoiseCircles.S21Ang / 180.0))).ToString("0.000",
+                // S21Ang is treated as radians here (it is converted to degrees below); the dB
+                // value is taken from the stored magnitude alone.
+                textBox6.Text = (20.0 * System.Math.Log10(SmithGlobals.SelectedDataForNoiseCircles.S21Mag)).ToString("0.000",
                     System.Globalization.CultureInfo.CurrentCulture);
                 textBox5.Text = (SmithGlobals.SelectedDataForNoiseCircles.S21Ang / System.Math.PI * 180.0).ToString("0.000",
                     System.Globalization.CultureInfo.CurrentCulture);
@@ -86,9 +83,9 @@ namespace SmithChart
                     System.Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, 2)));
                 double tmp = System.Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag,
                     SmithGlobals.SelectedDataForNoiseCircles.S22Real);
-                // tmp comes from Atan2 in radians, so the same PI/180 scaling and cosine division
-                // apply as in the S21 dB handler.
-                Magnitude.Text = (20.0 * System.Math.Log10(value / System.Math.Cos(System.Math.PI * tmp / 180.0))).ToString("0.000",
+                // tmp comes from Atan2 in radians; the dB value is taken from the magnitude alone,
+                // as in the S21 dB handler.
+                Magnitude.Text = (20.0 * System.Math.Log10(value)).ToString("0.000",
                     System.Globalization.CultureInfo.CurrentCulture);
                 textBox7.Text = (tmp / System.Math.PI * 180.0).ToString("0.000",
                     System.Globalization.CultureInfo.CurrentCulture);

@@ -41,7 +41,8 @@ namespace SmithChart
             {
                 CreateParams myCp = base.CreateParams;
                 // Adds the CS_NOCLOSE class style so the caption close button is disabled;
-                // FormClosing also cancels every close except an application exit.
+                // FormClosing also cancels every close except an application exit and the main
+                // window's close.
                 myCp.ClassStyle = myCp.ClassStyle | CPNocloseButton; //disable close button!!!!!!!
                 return myCp;
             }
@@ -590,9 +591,9 @@ namespace SmithChart
 
         private void frmDataPointsOverview_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Hides close attempts other than an application exit, keeping the single window
-            // instance alive.
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            // Hides close attempts other than an application exit or the main window's close,
+            // keeping the single window instance alive.
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
                 e.Cancel = true;
         }
     }

@@ -11,6 +11,8 @@ namespace SmithChart
     public class FrmRlc
         : Form
     {
+        /// <summary>Stands for a zero entry: the smallest normal float, whose reciprocal still fits a float.</summary>
+        private const float SmallestNormalFloat = 1.17549435E-38f;
         private IContainer components;
         protected PictureBox pictureBox1;
         private TextBox textBox1;
@@ -127,12 +129,12 @@ namespace SmithChart
             }
 
             tst = Convert.ToDouble(textBox1.Text.ToString(CultureInfo.CurrentCulture), NumberFormatInfo.InvariantInfo);
-            // A zero entry is replaced, also in the text box, by float.MinValue. Because that is
-            // not > 0, the unit switch below is skipped and the multiplier stays 1.
+            // A zero entry is replaced, also in the text box, by the smallest normal float, so the
+            // unit switch below still applies and its reciprocal stays finite.
             if (tst == 0)
             {
-                tst = float.MinValue;
-                textBox1.Text =  float.MinValue.ToString(CultureInfo.CurrentCulture);
+                tst = SmallestNormalFloat;
+                textBox1.Text =  SmallestNormalFloat.ToString(CultureInfo.CurrentCulture);
             }
             if (tst > 0)
             {
@@ -152,8 +154,8 @@ namespace SmithChart
             tst = Convert.ToDouble(textBox2.Text.ToString(CultureInfo.CurrentCulture), NumberFormatInfo.InvariantInfo);
             if (tst == 0)
             {
-                tst = float.MinValue;
-                textBox2.Text = float.MinValue.ToString(CultureInfo.CurrentCulture);
+                tst = SmallestNormalFloat;
+                textBox2.Text = SmallestNormalFloat.ToString(CultureInfo.CurrentCulture);
             }
 
             if (tst > 0)
@@ -176,8 +178,8 @@ namespace SmithChart
             tst = Convert.ToDouble(textBox3.Text.ToString(CultureInfo.CurrentCulture), NumberFormatInfo.InvariantInfo);
             if (tst == 0)
             {
-                tst = float.MinValue;
-                textBox3.Text = float.MinValue.ToString(CultureInfo.CurrentCulture);
+                tst = SmallestNormalFloat;
+                textBox3.Text = SmallestNormalFloat.ToString(CultureInfo.CurrentCulture);
             }
             if (tst > 0)
             {
@@ -209,19 +211,19 @@ namespace SmithChart
             actR = (float)(actR * Convert.ToDouble(textBox1.Text.ToString(CultureInfo.CurrentCulture), NumberFormatInfo.InvariantInfo));
             if (actR == 0)
             {
-                actR = float.MinValue;
+                actR = SmallestNormalFloat;
             }
             tmpElement.RValueRLC = actR;
             actL = (float)(actL * Convert.ToDouble(textBox2.Text.ToString(CultureInfo.CurrentCulture), NumberFormatInfo.InvariantInfo));
             if (actL == 0)
             {
-                actL = float.MinValue;
+                actL = SmallestNormalFloat;
             }
             tmpElement.LValueRLC = actL;
             actC = (float)(actC * Convert.ToDouble(textBox3.Text.ToString(CultureInfo.CurrentCulture), NumberFormatInfo.InvariantInfo));
             if (actC == 0)
             {
-                actC = float.MinValue;
+                actC = SmallestNormalFloat;
             }
             tmpElement.CValueRLC = actC;
 

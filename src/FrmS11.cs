@@ -28,7 +28,7 @@ namespace SmithChart {
 
 		/// <summary>
 		/// Win32 CS_NOCLOSE class style, which disables the window's close button. SxxWindowClosing
-		/// also cancels any close that is not an application exit.
+		/// also cancels any close that is not an application exit or the main window's close.
 		/// </summary>
 		private const int CPNocloseButton = 0x200;
 		protected override CreateParams CreateParams
@@ -175,6 +175,7 @@ namespace SmithChart {
 				SmithGlobals.ICopyToClipboard = 0;
 			}
 			gImage.Dispose();
+			b.Dispose();
 
 		}
 
@@ -346,9 +347,9 @@ namespace SmithChart {
 		private void SxxWindowClosing(object sender, FormClosingEventArgs e)
 		{
 
-			// Only an application exit closes this window. Other closes are cancelled, so the
-			// instance stays alive.
-			if (e.CloseReason != CloseReason.ApplicationExitCall)
+			// Only an application exit or the main window's close closes this window. Other closes
+			// are cancelled, so the instance stays alive.
+			if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
 			{
 				e.Cancel = true;
 			}

@@ -126,6 +126,8 @@ namespace SmithChart
                 Clipboard.SetImage(bmp);
                 SmithGlobals.ICopyToClipboard = 0;
             }
+            gImage.Dispose();
+            bmp.Dispose();
         }
 
         // Draw a circle

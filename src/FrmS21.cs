@@ -93,6 +93,7 @@ namespace SmithChart
 
             // The bitmap is 10% taller than the window so the caption drawn at Height/2 below the
             // centre still fits.
+            bmp.Dispose();
             bmp = new Bitmap(Width, Height + (Height / 10));    //Smith chart double buffering
             Graphics gImage = Graphics.FromImage(bmp);
             // Value 11 marks a pending clipboard request for this window; only then is the bitmap
@@ -125,6 +126,7 @@ namespace SmithChart
                 // Reset after one copy so later paints do not copy to the clipboard again.
                 SmithGlobals.ICopyToClipboard = 0;
             }
+            gImage.Dispose();
         }
 
         // Draw a circle

@@ -68,6 +68,8 @@ namespace SmithChart
             	Clipboard.SetImage(bitmap);
             	SmithGlobals.ICopyToClipboard = 0;
             }
+            gImaging.Dispose();
+            bitmap.Dispose();
             
         }
 
@@ -254,9 +256,10 @@ namespace SmithChart
 
         void S22Window_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The window can only be closed by application exit; any other close, including the
-            // user's, is cancelled, so the form object lives for the whole session.
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            // The window can only be closed by application exit or the main window's close; any
+            // other close, including the user's, is cancelled, so the form object lives for the
+            // whole session.
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
                 e.Cancel = true;
         }
 

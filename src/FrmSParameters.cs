@@ -428,8 +428,8 @@ namespace SmithChart
 		{
 			if (SPlotFile.SPlotFileOpen) 
             {
-				// If a click leaves no row selected, SelectedRows[0] throws, because nothing
-				// guards this access.
+				// If a click leaves no row selected, nothing is changed.
+				if (dataGridView1.SelectedRows.Count == 0) return;
 				int Select = dataGridView1.SelectedRows[0].Index;
 				SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[Select];
 				SmithGlobals.SParamFrequency = SmithGlobals.SelectedDataForNoiseCircles.Freq;
@@ -445,6 +445,7 @@ namespace SmithChart
 		{
 			if (SPlotFile.SPlotFileOpen) 
             {
+				if (dataGridView1.SelectedRows.Count == 0) return;
 				int Select = dataGridView1.SelectedRows[0].Index;
 				SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[Select];
 				SmithGlobals.SParamFrequency = SmithGlobals.SelectedDataForNoiseCircles.Freq;

@@ -248,6 +248,11 @@ namespace SmithChart.Tests
             Assert.Equal(string.Format("{0:f3}", 20 * Math.Log10(0.6)), grid.Rows[0].Cells[1].Value);
             Assert.Equal(string.Format("{0:f3}", 20 * Math.Log10(0.5)), grid.Rows[0].Cells[7].Value);
             Assert.Equal(DataGridViewColumnSortMode.NotSortable, grid.Columns[8].SortMode);
+
+            // A click that leaves no row selected, as a ctrl-click on the selected row does, changes nothing.
+            grid.ClearSelection();
+            typeof(FrmSParameters).GetMethod("dataGridView1_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(dlg, new object[] { grid, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
         }
     }
 }

@@ -1581,12 +1581,17 @@ namespace SmithChart
             }
         }
         /// <summary>
-        /// Closing is cancelled for every reason except an application exit, so the window stays
-        /// alive and can be shown again. The shared symbol bitmaps are released here before that
-        /// check.
+        /// Closing is cancelled for every reason except an application exit or the main window's
+        /// close, so the window stays alive and can be shown again. The shared symbol bitmaps are
+        /// released here only when the close goes ahead.
         /// </summary>
         private void frmSchematic_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
+            {
+                e.Cancel = true;
+                return;
+            }
             BitmapLoad.Dispose();
             BitmapSource.Dispose();
             BitmapCSerie.Dispose();
@@ -1615,8 +1620,6 @@ namespace SmithChart
             BitmapRLCSerie_horiz.Dispose();
             BitmapRLCParallel_horiz.Dispose();
             BitmapTransformerSerie_horiz.Dispose();
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
-                e.Cancel = true;
         }
 
         /// <summary>
@@ -1628,9 +1631,9 @@ namespace SmithChart
             if (Settings.Default.SchematicsOrientationVertical)
             {
                 // Maps the last mouse-down point to a 40-pixel slot. Slot 0 is the load, so slots
-                // 1 to Count address Components[slot - 1]. For example, Y = 95 with ScrollCounter
+                // 1 to Count address Components[slot - 1]. For example, Y = 95 with scroll offset
                 // 0 gives slot 2, the second component. Anything outside 1 to Count is ignored.
-                int clickedElement = (MousePoint.Y - ScrollCounter) / 40;
+                int clickedElement = (MousePoint.Y - ScrollOffset.Height) / 40;
                 if (clickedElement <= CArrayList.Components.Count && clickedElement > 0)
                 {
                     SmithGlobals.ClickedElement = clickedElement;
@@ -1669,8 +1672,7 @@ namespace SmithChart
                 if (Settings.Default.SchematicsOrientationVertical)
                 {
                     // In tune mode the vertical hit test subtracts ScrollOffset.Height, the
-                    // current scroll position. The double-click handler subtracts ScrollCounter
-                    // instead.
+                    // current scroll position, as the double-click handler does.
                     int clickedElement = (MousePoint.Y - ScrollOffset.Height) / 40;
                     if (clickedElement <= CArrayList.Components.Count && clickedElement > 0)
                     {

@@ -481,9 +481,12 @@ private void DrawElementsToPrinter(PrintPageEventArgs e, System.Drawing.Graphics
 					else
 						CyrcleSegmentOffsetToPrinter(7, e, newx1, newy1, newradius, newxend, newyend, newx, newy, 0, 0,  gImage);
 				} else {
-					// In the printer version this fallback draws only to the page, in fixed blue
-					// and without negating y.
-					e.Graphics.DrawLine(Pens.Blue, newx, newy, newxend, newyend);
+					// In the printer version this fallback draws to the page and the image, with y
+					// negated as on screen.
+					Pen pen = new Pen(Smith_Chart.Settings.Default.ColorElementLines, Smith_Chart.Settings.Default.WidthElementLines);
+					e.Graphics.DrawLine(pen, newx, -newy, newxend, -newyend);
+					gImage.DrawLine(pen, newx, -newy, newxend, -newyend);
+					pen.Dispose();
 				}
 			}
 		}
@@ -503,9 +506,11 @@ private void DrawElementsToPrinter(PrintPageEventArgs e, System.Drawing.Graphics
 					else
 						CyrcleSegmentOffsetToPrinter(6, e, newx1, newy1, newradius, newxend, newyend, newx, newy, 0, 0,  gImage);
 				} else {
-					// This fallback also uses fixed blue and y that is not negated.
-					e.Graphics.DrawLine(Pens.Blue, newx, newy, newxend, newyend);
-					gImage.DrawLine(Pens.Blue, newx, newy, newxend, newyend);
+					// This fallback also negates y as on screen.
+					Pen pen = new Pen(Smith_Chart.Settings.Default.ColorElementLines, Smith_Chart.Settings.Default.WidthElementLines);
+					e.Graphics.DrawLine(pen, newx, -newy, newxend, -newyend);
+					gImage.DrawLine(pen, newx, -newy, newxend, -newyend);
+					pen.Dispose();
 				}
 			}
 		}

@@ -508,8 +508,8 @@ public partial class FrmSmithChart : Form
 		}
 		if (ActualPart.ActualElement == 20)
 		{
-			num10 = Math.Atan2((short)ActualPart.BeginYPixels - (short)ActualPart.MiddleY, (short)ActualPart.BeginXPixels);
-			num11 = Math.Atan2((short)yCordinate - (short)ActualPart.MiddleY, (double)xCordinate);
+			num10 = Math.Atan2((short)ActualPart.BeginYPixels - ActualPart.MiddleY, (short)ActualPart.BeginXPixels);
+			num11 = Math.Atan2((short)yCordinate - ActualPart.MiddleY, (double)xCordinate);
 			if (num11 < 0.0)
 			{
 				num11 = 6.283185307179586 + num11;

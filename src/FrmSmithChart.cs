@@ -451,7 +451,7 @@ namespace SmithChart
 			}
 			
 			// The circle through both ends of the horizontal axis and the start point. F2 is X/R.
-			// The short casts wrap for very large values, which can happen when F2 is small.
+			// Very large values, which can happen when F2 is small, are limited to the int range.
 			if (ActualPart.ActualElement == 20) { //Z0
 				double F2 = 0;
 				if (Math.Abs(ActualPart.BeginX) > 0.01) {
@@ -471,13 +471,13 @@ namespace SmithChart
 							ActualPart.MiddleY = int.MaxValue;
 						}
 						else {
-							ActualPart.MiddleY = (short)(SC.Radius / -F2);
+							ActualPart.MiddleY = (int)Math.Max(Math.Min(SC.Radius / -F2, int.MaxValue), -int.MaxValue);
 						}
 						if (F2 == 0) {
 							ActualPart.Radius2 = int.MaxValue;
 						}
 						else {
-							ActualPart.Radius2 = Math.Abs((short)(SC.Radius * Math.Sqrt(F2 * F2 + 1) / F2));
+							ActualPart.Radius2 = (int)Math.Min(Math.Abs(SC.Radius * Math.Sqrt(F2 * F2 + 1) / F2), int.MaxValue);
 						}
 
 				}

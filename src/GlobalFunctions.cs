@@ -1134,8 +1134,8 @@ namespace SmithChart
 
         /// <summary>
         /// Sweeps the chain from start to stop in steps of step Hz, always beginning at the start
-        /// datapoint's impedance. The values are truncated to whole Hz. A step below 1 becomes 0
-        /// and the loop never ends.
+        /// datapoint's impedance. The values are truncated to whole Hz. A step below 1 is raised
+        /// to 1 Hz.
         /// </summary>
         public static void CalculateCircuitFrequencySweep(double start, double stop, double step)
         {
@@ -1149,7 +1149,7 @@ namespace SmithChart
             //Alle Elemente neu berechnen
             var j = 0;
             // stop is inclusive. For example, 100 to 200 in steps of 50 gives 3 points.
-            for (ulong f = (ulong)start; f <= stop; f = f + (ulong)step)
+            for (ulong f = (ulong)start; f <= stop; f = f + Math.Max((ulong)1, (ulong)step))
             {
                 j = 0;
                 dp = (Datapoint)DP.Clone();

@@ -171,20 +171,19 @@ namespace SmithChart
             ext_wert = SliderValue(i, textBoxMaxValue.Text, out d_min);
             if ((element.Typ == 6) || (element.Typ == 7)) // resistor
             {
-                // The number part comes from the new value, but the unit prefix comes from
-                // element.Value as it was before this step.
+                // The number part and the unit prefix both come from the new value.
                 textBoxAktuellerWert.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.00}{1}",
-                    SmithMath.FloatToStringSeparated(ext_wert, 2, "Ω")[0], SmithMath.FloatToStringSeparated(element.Value, 2, "Ω")[1]);
+                    SmithMath.FloatToStringSeparated(ext_wert, 2, "Ω")[0], SmithMath.FloatToStringSeparated(ext_wert, 2, "Ω")[1]);
             }
             else if ((element.Typ == 2) || (element.Typ == 3)) // capacitor
             {
                 textBoxAktuellerWert.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.00}{1}",
-                    SmithMath.FloatToStringSeparated(ext_wert, 2, "F")[0], SmithMath.FloatToStringSeparated(element.Value, 2, "F")[1]);
+                    SmithMath.FloatToStringSeparated(ext_wert, 2, "F")[0], SmithMath.FloatToStringSeparated(ext_wert, 2, "F")[1]);
             }
             else if ((element.Typ == 4) || (element.Typ == 5)) // inductor
             {
                 textBoxAktuellerWert.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.00}{1}",
-                    SmithMath.FloatToStringSeparated(ext_wert, 2, "H")[0], SmithMath.FloatToStringSeparated(element.Value, 2, "H")[1]);
+                    SmithMath.FloatToStringSeparated(ext_wert, 2, "H")[0], SmithMath.FloatToStringSeparated(ext_wert, 2, "H")[1]);
             }
             textBoxMinValue.Text = String.Format(CultureInfo.CurrentCulture, "{0:0.###E+0}", d_min);
             // A zero value is replaced by -float.MaxValue before it is stored in the element.

@@ -75,6 +75,18 @@ namespace SmithChart.Tests
         }
 
         [Fact]
+        public void SingleElementSliderShowsTheValueWithItsOwnPrefix()
+        {
+            var r = new Element { Typ = Element.RS_FLAG, Value = 900 };
+            var tune = OpenTune(r, 25);
+            var ctl = tune.flowLayoutPanel1.Controls.OfType<UserControlTuneElementSingleElement>().Single();
+            ctl.trackBar1.Value = 100;
+            ctl.trackBar1_Scroll(null, EventArgs.Empty);
+            Assert.Equal(1080, r.Value, 9);
+            Assert.Equal("1.08kΩ", ctl.textBoxAktuellerWert.Text);
+        }
+
+        [Fact]
         public void ResetMinMaxCentresRangeOnTunedValue()
         {
             var line = new Element { Typ = Element.LINE_SERIE, LineImp = 50, Value = 0.1, Lambda = 0.1 };

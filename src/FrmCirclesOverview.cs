@@ -204,8 +204,9 @@ namespace SmithChart
 
         private void frmCirclesOverview_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only an application exit closes the single window instance; otherwise it stays.
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            // Only an application exit or the main window's close closes the single window
+            // instance; otherwise it stays.
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
                 e.Cancel = true;
         }
 

@@ -175,7 +175,7 @@ namespace SmithChart
         private void FrmGainGraphs_FormClosing(object sender, FormClosingEventArgs e)
         {
             // the window lives as long as the program; FormMain shows and hides it
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
             {
                 e.Cancel = true;
             }

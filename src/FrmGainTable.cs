@@ -116,7 +116,7 @@ namespace SmithChart
 
         private void FrmGainTable_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
             {
                 e.Cancel = true;
             }

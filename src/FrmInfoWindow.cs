@@ -109,7 +109,7 @@ namespace SmithChart
 
         private void FrmInfoWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
             {
                 e.Cancel = true;
             }

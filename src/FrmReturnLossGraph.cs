@@ -113,7 +113,7 @@ namespace SmithChart
 
         private void FrmReturnLossGraph_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
             {
                 e.Cancel = true;
             }

@@ -266,9 +266,9 @@ namespace SmithChart
 
         private void S12Window_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only an application exit closes the window; the user close is cancelled so the form
-            // instance stays alive and is shown again later.
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            // Only an application exit or the main window's close closes the window; the user
+            // close is cancelled so the form instance stays alive and is shown again later.
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
             {
                 e.Cancel = true;
             }

@@ -404,9 +404,9 @@ namespace SmithChart
         #region Events
         private void frmSmithChart_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is cancelled unless the application itself is exiting, so the user cannot
-            // close this window on its own.
-            if(e.CloseReason != CloseReason.ApplicationExitCall)
+            // Closing is cancelled unless the application or the main window is closing, so the
+            // user cannot close this window on its own.
+            if(e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.MdiFormClosing)
             {
                 e.Cancel = true;
             }

@@ -108,6 +108,11 @@ namespace SmithChart.Tests
             var main = Start.MainWindow();
             Start.Field<ToolStripMenuItem>(main, "menuItemExit").PerformClick();
             Assert.True(main.IsDisposed);
+
+            // The main window's own close is not held up by the windows inside it.
+            main = Start.MainWindow();
+            main.Close();
+            Assert.True(main.IsDisposed);
         }
 
         [Fact]

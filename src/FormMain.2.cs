@@ -62,7 +62,7 @@ namespace SmithChart
                     // SPlotFileOpen and the conversion and parameter menus as they were.
                     objFile.ReadCitiFile(arg);
                     SmithGlobals.SplotFileType = 3;
-                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    GainTable.UpdateView(null);
                     menuItem15.Enabled = true;
                     menuItem15.Visible = true;
                     Refresh();
@@ -84,7 +84,7 @@ namespace SmithChart
                     ReturnLoss.Invalidate();
                     GainTable.Invalidate();
                     GainGraph.Invalidate();
-                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    GainTable.UpdateView(null);
                     SPlotFile.SPlotFileOpen = true;
                     // The H conversion and the Z conversion behind menuItem18 both read
                     // SPlotFile.SPara. They are enabled only after a non-CITI read has filled that
@@ -116,7 +116,7 @@ namespace SmithChart
                     ReturnLoss.Invalidate();
                     GainTable.Invalidate();
                     GainGraph.Invalidate();
-                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    GainTable.UpdateView(null);
                     SPlotFile.SPlotFileOpen = true;
                     menuItemsConvertS2HParameterFile.Enabled = true;
 
@@ -143,7 +143,7 @@ namespace SmithChart
                     ReturnLoss.Invalidate();
                     GainTable.Invalidate();
                     GainGraph.Invalidate();
-                    GainTable.UpdateBangaloreAirlinesRout(null);
+                    GainTable.UpdateView(null);
                     SPlotFile.SPlotFileOpen = true;
                     menuItemsConvertS2HParameterFile.Enabled = true;
 
@@ -165,7 +165,7 @@ namespace SmithChart
             }
             // UpdateEvent subscribers are notified after every load, including when no extension
             // matched.
-            AddNewRout();
+            RaiseUpdateEvent();
         }
 
         private void menuItemOpenS2PFile(object sender, EventArgs e)
@@ -197,7 +197,7 @@ namespace SmithChart
         /// <summary>
         /// Only forwards to Notify, which raises UpdateEvent with this form as the argument.
         /// </summary>
-        public void AddNewRout()
+        public void RaiseUpdateEvent()
         {
             Notify();
         }

@@ -52,7 +52,7 @@ namespace SmithChart
 						GlobalFunctions.FindStartDatapointNumber();
 						CArrayList.Undo.Add(CArrayList.Datapoint[CArrayList.Datapoint.Count-1]);
 						CArrayList.Datapoint.RemoveAt(CArrayList.Datapoint.Count-1);
-						AddNewRout();
+						RaiseUpdateEvent();
 					}
 					// Wenn Bauteil letztes Element ist
 					else 
@@ -69,8 +69,8 @@ namespace SmithChart
 					}
 				}
 				SC.Refresh();
-				schematic.UpdateBangaloreAirlinesRout(null);
-				DataPointsOverview.UpdateBangaloreAirlinesRout(null);
+				schematic.UpdateView(null);
+				DataPointsOverview.UpdateView(null);
 			}
 		}
 		/// <summary>
@@ -113,8 +113,8 @@ namespace SmithChart
 					CArrayList.CUndoElement.RemoveAt(lastElemOfCompList-1);
 					SC.Refresh();
 				}
-				schematic.UpdateBangaloreAirlinesRout(null);
-				DataPointsOverview.UpdateBangaloreAirlinesRout(null);
+				schematic.UpdateView(null);
+				DataPointsOverview.UpdateView(null);
 			}
 		}
 		private void Form1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

@@ -41,20 +41,20 @@ namespace SmithChart
             SendPrintCommandToSPlotInfo += InfoWindow.PrintDocument;
             SendPrintCommandToFileInfo += InfoWindow.PrintDocumentFileInfo;
 
-            UpdateEvent += SC.UpdateBangaloreAirlinesRout;
-            UpdateEvent += schematic.UpdateBangaloreAirlinesRout;
-            UpdateEvent += DataPointsOverview.UpdateBangaloreAirlinesRout;
-            UpdateEvent += S11W.UpdateBangaloreAirlinesRout;
-            UpdateEvent += S12W.UpdateBangaloreAirlinesRout;
-            UpdateEvent += S21W.UpdateBangaloreAirlinesRout;
-            UpdateEvent += S22W.UpdateBangaloreAirlinesRout;
-            UpdateEvent += GainTable.UpdateBangaloreAirlinesRout;
-            Circles.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
-            CirclesOverview.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
-            SC.UpdateEvent += DataPointsOverview.UpdateBangaloreAirlinesRout;
-            DataPointsOverview.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
-            Tune.UpdateEvent += SC.UpdateBangaloreAirlinesRout;
-            Tune.UpdateEvent += schematic.UpdateBangaloreAirlinesRout;
+            UpdateEvent += SC.UpdateView;
+            UpdateEvent += schematic.UpdateView;
+            UpdateEvent += DataPointsOverview.UpdateView;
+            UpdateEvent += S11W.UpdateView;
+            UpdateEvent += S12W.UpdateView;
+            UpdateEvent += S21W.UpdateView;
+            UpdateEvent += S22W.UpdateView;
+            UpdateEvent += GainTable.UpdateView;
+            Circles.UpdateEvent += SC.UpdateView;
+            CirclesOverview.UpdateEvent += SC.UpdateView;
+            SC.UpdateEvent += DataPointsOverview.UpdateView;
+            DataPointsOverview.UpdateEvent += SC.UpdateView;
+            Tune.UpdateEvent += SC.UpdateView;
+            Tune.UpdateEvent += schematic.UpdateView;
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace SmithChart
         private void RefreshDesign()
         {
             SC.Refresh();
-            schematic.UpdateBangaloreAirlinesRout(null);
+            schematic.UpdateView(null);
             DataPointsOverview.SendDataPointToOverviewFN(CArrayList.Datapoint);
             CirclesOverview.Refresh();
         }

@@ -370,7 +370,7 @@ namespace SmithChart
                 SmithGlobals.SmithNeedToBeSaved = true;
                 SmithGlobals.Iflag = 1;
                 SmithGlobals.ButtonPressed = 0;
-                schematic.UpdateBangaloreAirlinesRout(null);
+                schematic.UpdateView(null);
                 schematic.SendDataToSchematic(0);
                 Refresh();
             }
@@ -472,7 +472,7 @@ namespace SmithChart
                 TempCyrcle.Exist = true;
                 SmithGlobals.SmithNeedToBeSaved = true;
                 SmithGlobals.Iflag = 1;
-                schematic.UpdateBangaloreAirlinesRout(null);
+                schematic.UpdateView(null);
                 schematic.SendDataToSchematic(0);
                 Refresh();
                 SmithGlobals.ButtonPressed = 0;
@@ -624,7 +624,7 @@ namespace SmithChart
                 SmithGlobals.SmithNeedToBeSaved = true;
                 SmithGlobals.Iflag = 1;
                 SmithGlobals.ButtonPressed = 0;
-                schematic.UpdateBangaloreAirlinesRout(null);
+                schematic.UpdateView(null);
                 schematic.SendDataToSchematic(0);
                 Refresh();
             }

@@ -262,7 +262,7 @@ namespace SmithChart
 			}
 			SendDataPointToOverviewCallback(CArrayList.Stability);
 			SmithGlobals.SmithNeedToBeSaved = true;
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void listBox3_SelectedIndexChanged(object sender, EventArgs e)
@@ -391,7 +391,7 @@ namespace SmithChart
 			CArrayList.Noise.Add(noise);
 			SendDataPointToOverviewCallback(CArrayList.Noise);
 			SmithGlobals.SmithNeedToBeSaved = true;
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void frmCircles_Load(object sender, EventArgs e)
@@ -509,7 +509,7 @@ namespace SmithChart
 			}
 			InitStabilityCircles();
 			RecalculateValues();
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void InitGainCircles()

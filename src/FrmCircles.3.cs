@@ -417,7 +417,7 @@ namespace SmithChart
 			CArrayList.Gain.Add(gain);
 			SendDataPointToOverviewCallback(CArrayList.Gain);
 			SmithGlobals.SmithNeedToBeSaved = true;
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void button6_Click(object sender, EventArgs e)
@@ -439,7 +439,7 @@ namespace SmithChart
 			// so the list box and CArrayList.Q must hold the same text.
 			CArrayList.Q.Add(number.ToString(CultureInfo.CurrentCulture));
 			textBox16.Clear();
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void button7_Click(object sender, EventArgs e)
@@ -453,7 +453,7 @@ namespace SmithChart
 			// from each list.
 			CArrayList.Q.Remove(selectedItem.ToString());
 			listBox1.Items.Remove(selectedItem);
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void button8_Click(object sender, EventArgs e)
@@ -477,7 +477,7 @@ namespace SmithChart
 			checkBoxQ05.Checked = false;
 			checkBoxQ02.Checked = false;
 			listBox1.Items.Clear();
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void button13_Click(object sender, EventArgs e)
@@ -492,7 +492,7 @@ namespace SmithChart
 			listBox2.Items.Add(number);
 			CArrayList.VSWR.Add(number.ToString(CultureInfo.CurrentCulture));
 			textBox17.Clear();
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void button12_Click(object sender, EventArgs e)
@@ -504,7 +504,7 @@ namespace SmithChart
 			}
 			CArrayList.VSWR.Remove(selectedItem.ToString());
 			listBox2.Items.Remove(selectedItem);
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void button11_Click(object sender, EventArgs e)
@@ -522,7 +522,7 @@ namespace SmithChart
 				num2--;
 			}
 			listBox2.Items.Clear();
-			AddNewRout();
+			RaiseUpdateEvent();
 		}
 
 		private void tbMinimumNoiseFigure_TextChanged(object sender, EventArgs e)

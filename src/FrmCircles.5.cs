@@ -301,7 +301,7 @@ namespace SmithChart
         // The stored list selection is reset so that the next paint selects the first noise row of
         // the new file.
         iSelectedIndex = 0;
-        AddNewRout();
+        RaiseUpdateEvent();
         this.Refresh();
       }
 

@@ -387,7 +387,7 @@ namespace SmithChart
                 CArrayList.VSWR.Remove(cb.Text);
             }
             // Called after every toggle, whether an entry was added or removed.
-            AddNewRout();
+            RaiseUpdateEvent();
         }
 
         #region EventFromHelp

@@ -203,7 +203,7 @@ namespace SmithChart
         /// while CFile.BSmithChartFileOpen is false. When a chart file is open, the fields keep
         /// their current values.
         /// </summary>
-        public void UpdateBangaloreAirlinesRout(object traveller)
+        public void UpdateView(object sender)
         {// − Defining the Listner.
             if (!CFile.BSmithChartFileOpen)
             {
@@ -338,7 +338,7 @@ namespace SmithChart
 
         }
 
-        public void AddNewRout()
+        public void RaiseUpdateEvent()
         {
             Notify();
         }
@@ -405,7 +405,7 @@ namespace SmithChart
 
                 CArrayList.Q.Remove(chkBox.Text);
             }
-            this.AddNewRout();
+            this.RaiseUpdateEvent();
 
         }
 

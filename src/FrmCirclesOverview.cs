@@ -44,7 +44,7 @@ namespace SmithChart
         /// </summary>
         public event UpdateHandler UpdateEvent;
 
-        public void AddNewRout()
+        public void RaiseUpdateEvent()
         {
             Notify();
         }
@@ -125,7 +125,7 @@ namespace SmithChart
                     gain.Marked = SmithGlobals.SSelectedCircleTomark.Equals("G" + i.ToString(CultureInfo.InvariantCulture), StringComparison.CurrentCulture);
                     i++;
                 }
-                AddNewRout();
+                RaiseUpdateEvent();
             }
             catch { }
         }
@@ -144,13 +144,13 @@ namespace SmithChart
             SmithGlobals.SSelectedCircleTomark = null;
             SmithGlobals.SmithNeedToBeSaved = true;
             SendCirclesToOverviewFN(null);
-            AddNewRout();
+            RaiseUpdateEvent();
         }
 
         private void unselectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SmithGlobals.SSelectedCircleTomark = null;
-            AddNewRout();
+            RaiseUpdateEvent();
         }
 
         /// <summary>

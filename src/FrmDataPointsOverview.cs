@@ -56,7 +56,7 @@ namespace SmithChart
         /// <summary>
         /// notify observers that the data points changed
         /// </summary>
-        public void AddNewRout()
+        public void RaiseUpdateEvent()
         {
             Notify(); // Notify any Observers of new data
         }
@@ -74,7 +74,7 @@ namespace SmithChart
         /// <summary>
         /// Observer callback: ignores the argument and rebuilds the grid from CArrayList.Datapoint.
         /// </summary>
-        public void UpdateBangaloreAirlinesRout(Object traveller)
+        public void UpdateView(Object sender)
         {
             
             SendDataPointToOverviewFN(CArrayList.Datapoint);
@@ -294,7 +294,7 @@ namespace SmithChart
             {
                 CArrayList.Gain.RemoveAt(Convert.ToInt32(sValue, NumberFormatInfo.InvariantInfo) - 1);
                 SmithGlobals.SSelectedCircleTomark = null;
-                AddNewRout();
+                RaiseUpdateEvent();
 
             }
             
@@ -304,7 +304,7 @@ namespace SmithChart
         private void unselectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
             SmithGlobals.SSelectedCircleTomark = null;
-            AddNewRout();
+            RaiseUpdateEvent();
         }
 
         internal void PrintDocument(Object sender, System.Drawing.Printing.PrintPageEventArgs e)
@@ -362,7 +362,7 @@ namespace SmithChart
                     dataGridView1.Rows[GlobalFunctions.FindStartDatapointNumber()].Cells[0].Value = false;
                     Datapoint.SetStartDatapoint(e.RowIndex);
                     dataGridView1.Rows[GlobalFunctions.FindStartDatapointNumber()].Cells[0].Value = true;
-                    AddNewRout();
+                    RaiseUpdateEvent();
                 }
                 else if ((mDatapoint.IsRealDP != 0) && (CArrayList.Components.Count > 0))
                     MessageBox.Show(Settings.Default.MessageStartDPCantBeChanged, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -432,7 +432,7 @@ namespace SmithChart
                     value2 = Convert.ToInt32(string.Format(CultureInfo.CurrentCulture,"{0}", splitt[1], NumberFormatInfo.InvariantInfo),CultureInfo.CurrentCulture);
 
                     SmithGlobals.SelectedDataForSweep = value2;
-                    AddNewRout();
+                    RaiseUpdateEvent();
                 }
             }
             catch { }
@@ -442,7 +442,7 @@ namespace SmithChart
         {
             // Leaving the grid clears the sweep highlight.
             SmithGlobals.SelectedDataForSweep = 0;
-            AddNewRout();
+            RaiseUpdateEvent();
         }
 
         private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
@@ -494,7 +494,7 @@ namespace SmithChart
                 catch { }
 
                 // Runs whether or not the delete succeeded, so observers always refresh.
-                AddNewRout();
+                RaiseUpdateEvent();
             }
         }
 

@@ -36,7 +36,7 @@ namespace SmithChart
         }
 
         // Update the Display (called after a file was read)
-        public void UpdateBangaloreAirlinesRout(object traveller)
+        public void UpdateView(object sender)
         {
             // Größe der Tabelle für die Scrollbalken
             AutoScrollMinSize = new Size(Columns * ColumnWidth + 10, (SGain.CGainParams.Count + 1) * RowHeight + 10);

@@ -41,7 +41,7 @@ namespace SmithChart {
 			}
 		}
 
-		public void UpdateBangaloreAirlinesRout(Object traveller)
+		public void UpdateView(Object sender)
 		{
 			Refresh();			// Repaint()
 		}

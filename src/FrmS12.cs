@@ -34,7 +34,7 @@ namespace SmithChart
             Height = Parent.Height / 2;
         }
         // Update the Display
-        public void UpdateBangaloreAirlinesRout(object traveller)
+        public void UpdateView(object sender)
         {
             // Refresh repaints at once, so the plot follows the newly selected point without
             // waiting for the message loop.

@@ -28,7 +28,7 @@ namespace SmithChart
             InitializeComponent();
         }
         // Update the Display
-        public void UpdateBangaloreAirlinesRout(object traveller)
+        public void UpdateView(object sender)
         {
             Refresh();
         }

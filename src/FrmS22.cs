@@ -28,7 +28,7 @@ namespace SmithChart
             InitializeComponent();
         }
         
-        public void UpdateBangaloreAirlinesRout(Object traveller)
+        public void UpdateView(Object sender)
         {
             Refresh();
         }

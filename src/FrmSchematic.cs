@@ -511,7 +511,7 @@ namespace SmithChart
             }
         }
 
-        public void UpdateBangaloreAirlinesRout(object traveller)
+        public void UpdateView(object sender)
         {
             Refresh();
         }

@@ -87,9 +87,9 @@ namespace SmithChart
                             // later.
                             CArrayList.Datapoint.RemoveAt(CArrayList.Datapoint.Count - 1);
 
-                            // AddNewRout runs after the removal so the route is rebuilt without
+                            // RaiseUpdateEvent runs after the removal so the windows are redrawn without
                             // the dropped point.
-                            AddNewRout();
+                            RaiseUpdateEvent();
 
                             // Send cxustom data to schemtaic
                             SendDataToSchematic.Invoke(Element.ValueTemp);
@@ -114,7 +114,7 @@ namespace SmithChart
                             CArrayList.Components.RemoveAt(tCnt - 1);
 
                             MdiParent.Refresh();
-                            AddNewRout();
+                            RaiseUpdateEvent();
                         }
 
                         // The overview receives the list after the removal.
@@ -698,9 +698,9 @@ namespace SmithChart
                             tmpDatapoint.IndexOfDP = CArrayList.Datapoint.Count;
                         }
 
-                        // AddNewRout runs both before and after the add, so the route is rebuilt
+                        // RaiseUpdateEvent runs both before and after the add, so the windows are redrawn
                         // in each state.
-                        AddNewRout();
+                        RaiseUpdateEvent();
 
                         int _size = 5;
                         var p = new Point((int)e.X - ((ClientSize.Width / 2)) - _size, (int)e.Y - ((ClientSize.Height / 2)) - _size);
@@ -726,7 +726,7 @@ namespace SmithChart
                         ActualPart.BeginR = (float)x;
                         ActualPart.BeginX = (float)r;
 
-                        AddNewRout();
+                        RaiseUpdateEvent();
 
                         Invalidate();
 

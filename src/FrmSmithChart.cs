@@ -29,7 +29,7 @@ namespace SmithChart
         }
         
 		public event UpdateHandler UpdateEvent;
-        public void AddNewRout()
+        public void RaiseUpdateEvent()
 		{
 			Notify();
 		}
@@ -42,7 +42,7 @@ namespace SmithChart
 			if(UpdateEvent != null)
 				UpdateEvent(this);   // raise event
 		}
-		public void UpdateBangaloreAirlinesRout(Object traveller)
+		public void UpdateView(Object sender)
 		{
 		        Refresh();
 		}

@@ -219,7 +219,7 @@ namespace SmithChart
         }
 
 
-        public void AddNewRout()
+        public void RaiseUpdateEvent()
         {
             Notify();
         }

@@ -200,7 +200,7 @@ namespace SmithChart
         }
 
 
-        public void AddNewRout()
+        public void RaiseUpdateEvent()
         {
             Notify();
         }

@@ -144,7 +144,7 @@ namespace SmithChart.Tests
         {
             Open("amp.s2p");
             FrmGainTable table = new FrmGainTable();
-            table.UpdateBangaloreAirlinesRout(null);
+            table.UpdateView(null);
             string[][] rows = table.TableRows();
             Assert.Equal(4, rows.Length);
             Assert.Equal("3", rows[3][0]);

@@ -72,7 +72,7 @@ namespace SmithChart
                 {
                     objFile.ReadS1PFile(arg);
                     SmithGlobals.SplotFileType = 1;
-                    ActualPart.ActualElement = 99;
+                    ActualPart.ActualElement = Element.NOELEMENT;
                     S11W.Invalidate();
                     S22W.Invalidate();
                     S12W.Invalidate();
@@ -105,7 +105,7 @@ namespace SmithChart
                 {
                     objFile.ReadSplotFile(arg);
                     SmithGlobals.SplotFileType = 2;
-                    ActualPart.ActualElement = 99;
+                    ActualPart.ActualElement = Element.NOELEMENT;
                     S11W.Invalidate();
                     S22W.Invalidate();
                     S12W.Invalidate();
@@ -132,7 +132,7 @@ namespace SmithChart
                 {
                     objFile.ReadEznecFile(arg);
                     SmithGlobals.SplotFileType = 4;
-                    ActualPart.ActualElement = 99;
+                    ActualPart.ActualElement = Element.NOELEMENT;
                     S11W.Invalidate();
                     S22W.Invalidate();
                     S12W.Invalidate();

@@ -657,7 +657,7 @@ namespace SmithChart
                     if (SmithGlobals.ButtonPressed == 1)
                     {
                         buttonItem13.Image = Smith_Chart.Properties.Resources.MouseOhneHintergrund;
-                        ActualPart.ActualElement = 99;
+                        ActualPart.ActualElement = Element.NOELEMENT;
                         SmithGlobals.ButtonPressed = 0;
                     }
                 }
@@ -680,7 +680,7 @@ namespace SmithChart
                 }
                 FrmDataPoint frmDatapoint = new FrmDataPoint();
                 buttonItem13.Image = Smith_Chart.Properties.Resources.MouseOhneHintergrund;
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 SmithGlobals.ButtonPressed = 0;
                 // Pointer mode is cleared before the modal dialog opens. The design is marked
                 // unsaved whatever the dialog returned, and the overview gets the whole datapoint
@@ -702,7 +702,7 @@ namespace SmithChart
                     return;
                 }
                 SmithGlobals.ButtonPressed = 0;
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 FrmSParameters frmsp = new FrmSParameters(11);
                 if (frmsp.ShowDialog() == DialogResult.No)
                 {
@@ -714,7 +714,7 @@ namespace SmithChart
                     CArrayList.Datapoint.Clear();
                     CArrayList.SweepDatapoint.Clear();
                     SmithGlobals.FrequencySweep = 0;
-                    ActualPart.ActualElement = 99;
+                    ActualPart.ActualElement = Element.NOELEMENT;
                     SmithGlobals.ButtonPressed = 0;
                     SPlotFile.SPlotFileOpen = true;
                     SmithGlobals.SmithNeedToBeSaved = true;
@@ -732,7 +732,7 @@ namespace SmithChart
                     return;
                 }
                 SmithGlobals.ButtonPressed = 0;
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 FrmSParameters frmSp = new FrmSParameters(22);
                 DialogResult dr = frmSp.ShowDialog();
                 if (dr == DialogResult.Yes && dr == DialogResult.OK)
@@ -745,7 +745,7 @@ namespace SmithChart
                     CArrayList.Datapoint.Clear();
                     CArrayList.SweepDatapoint.Clear();
                     SmithGlobals.FrequencySweep = 0;
-                    ActualPart.ActualElement = 99;
+                    ActualPart.ActualElement = Element.NOELEMENT;
                     SmithGlobals.ButtonPressed = 0;
                     SPlotFile.SPlotFileOpen = true;
                     FrmSParameters f = new FrmSParameters(22);

@@ -113,7 +113,7 @@ namespace SmithChart
             CArrayList.CUndoElement.Clear();
             CArrayList.BackupSweepdatapoint.Clear();
             SmithGlobals.FrequencySweep = 0;
-            ActualPart.ActualElement = 99;
+            ActualPart.ActualElement = Element.NOELEMENT;
             SmithGlobals.ButtonPressed = 0;
             CFile.BSmithChartFileOpen = false;
             SmithGlobals.SmithNeedToBeSaved = false;

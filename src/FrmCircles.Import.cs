@@ -84,7 +84,7 @@ namespace SmithChart
         else if (myDialog.FileName.Contains(".s2p") || myDialog.FileName.Contains(".S2P"))
         {
           file.ReadSplotFile(myDialog.FileName);
-          ActualPart.ActualElement = 99;
+          ActualPart.ActualElement = Element.NOELEMENT;
           if (SPlotFile.SPara.Count > 0)
             SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
         }

@@ -40,7 +40,7 @@ namespace SmithChart
         private void button2_Click(System.Object sender, EventArgs e)
         {
             // Cancel leaves the same value, 99, that the OK path ends with, and adds nothing.
-            ActualPart.ActualElement = 99;
+            ActualPart.ActualElement = Element.NOELEMENT;
 
             Close();
         }
@@ -274,7 +274,7 @@ namespace SmithChart
 
             CArrayList.Components.Add(tmpElement);
 
-            ActualPart.ActualElement = 99;
+            ActualPart.ActualElement = Element.NOELEMENT;
 
             Datapoint tmpDatapoint2 = new Datapoint();
 

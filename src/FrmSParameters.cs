@@ -324,21 +324,21 @@ namespace SmithChart
 				{
 					FileRead.ReadS1PFile(openFileDialog.FileName);
 					SmithGlobals.SplotFileType = 1;
-					ActualPart.ActualElement = 99;
+					ActualPart.ActualElement = Element.NOELEMENT;
 					SPlotFile.SPlotFileOpen = true;
 				}
 				else if (openFileDialog.FileName.Contains(".s2p") || openFileDialog.FileName.Contains(".S2P"))
 				{
 					FileRead.ReadSplotFile(openFileDialog.FileName);
 					SmithGlobals.SplotFileType = 2;
-					ActualPart.ActualElement = 99;
+					ActualPart.ActualElement = Element.NOELEMENT;
 					SPlotFile.SPlotFileOpen = true;
 				}
 				else if (openFileDialog.FileName.Contains(".txt") || openFileDialog.FileName.Contains(".TXT"))
 				{
 					FileRead.ReadEznecFile(openFileDialog.FileName);
 					SmithGlobals.SplotFileType = 4;
-					ActualPart.ActualElement = 99;
+					ActualPart.ActualElement = Element.NOELEMENT;
 					// EZNEC data is always shown as magnitude and angle, because Format is
 					// overwritten here before the columns are built.
 					SmithGlobals.Format = "MA";
@@ -415,7 +415,7 @@ namespace SmithChart
 
 				// These lines mark a file as open even for the CITI branch and when no extension
 				// matched, so the grid is rebuilt from whatever SPara now holds.
-				ActualPart.ActualElement = 99;
+				ActualPart.ActualElement = Element.NOELEMENT;
 				SPlotFile.SPlotFileOpen = true;
 				this.Refresh();
 				Reload();

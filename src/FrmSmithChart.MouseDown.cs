@@ -132,7 +132,7 @@ namespace SmithChart
                 // every insert branch below also resets to 99.
                 label1.Visible = false;
                 TempCyrcle.Exist = false;
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 MdiParent.Refresh();
             }
 
@@ -170,7 +170,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -219,7 +219,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -263,7 +263,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -314,7 +314,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -364,7 +364,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -414,7 +414,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -461,7 +461,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -536,7 +536,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint
@@ -610,7 +610,7 @@ namespace SmithChart
                 ele.PosInSchematic = CArrayList.Datapoint.Count - 1;
 
                 CArrayList.Components.Add(ele);
-                ActualPart.ActualElement = 99;
+                ActualPart.ActualElement = Element.NOELEMENT;
                 TempCyrcle.Exist = false;
 
                 // Set New Datapoint

@@ -140,16 +140,15 @@ namespace SmithChart
                         double Mag2;
                         double Mag3;
                         double Mag4;
-                        // Magnitude2 and Magnitude4 are angles in radians despite their names.
-                        // Mag2 and Mag4 turn them into degrees.
+                        // Angle2 and Angle4 are in radians; Mag2 and Mag4 turn them into degrees.
                         double Magnitude1 = Math.Sqrt((SmithGlobals.SelectedDataForNoiseCircles.S11Real * SmithGlobals.SelectedDataForNoiseCircles.S11Real) + (SmithGlobals.SelectedDataForNoiseCircles.S11Imag * SmithGlobals.SelectedDataForNoiseCircles.S11Imag));
-                        double Magnitude2 = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, SmithGlobals.SelectedDataForNoiseCircles.S11Real);
+                        double Angle2 = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S11Imag, SmithGlobals.SelectedDataForNoiseCircles.S11Real);
                         double Magnitude3 = Math.Sqrt((SmithGlobals.SelectedDataForNoiseCircles.S22Real * SmithGlobals.SelectedDataForNoiseCircles.S22Real) + (SmithGlobals.SelectedDataForNoiseCircles.S22Imag * SmithGlobals.SelectedDataForNoiseCircles.S22Imag));
-                        double Magnitude4 = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, SmithGlobals.SelectedDataForNoiseCircles.S22Real);
+                        double Angle4 = Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, SmithGlobals.SelectedDataForNoiseCircles.S22Real);
                         Mag1 = 20 * Math.Log10(Magnitude1);
-                        Mag2 = Magnitude2 / Math.PI * 180;
+                        Mag2 = Angle2 / Math.PI * 180;
                         Mag3 = 20 * Math.Log10(Magnitude3);
-                        Mag4 = Magnitude4 / Math.PI * 180;
+                        Mag4 = Angle4 / Math.PI * 180;
                         // 20*log10 gives the magnitude in dB. For example, 0.5 gives -6.021. A
                         // magnitude of zero gives negative infinity, which is formatted as the
                         // culture's infinity symbol.

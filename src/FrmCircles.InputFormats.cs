@@ -525,12 +525,9 @@ namespace SmithChart
             if (this.rbGainS11Carth.Checked)
             {
                 // Labels (groupBox) für Eingabe zuweisen
-                double _MagGain = SmithGlobals.SelectedDataForNoiseCircles.S11Real;
-                double _MagAngle = SmithGlobals.SelectedDataForNoiseCircles.S11Imag;
-
                 // The results are written back in the current culture format.
-                this.textBox15.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", _MagGain);
-                this.textBox14.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", _MagAngle);
+                this.textBox15.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", SmithGlobals.SelectedDataForNoiseCircles.S11Real);
+                this.textBox14.Text = string.Format(CultureInfo.CurrentCulture, "{0:0.000}", SmithGlobals.SelectedDataForNoiseCircles.S11Imag);
             }
 
         }

@@ -30,16 +30,16 @@ namespace SmithChart
             // Start angle in degrees in (-180, 180]. The y axis grows downward, so positive angles
             // run clockwise on screen, which is the convention DrawArc uses. Dividing both offsets
             // by iRadius does not change the result. For example, an offset of (0, 50) gives 90.
-            double bi_stangam = Math.Atan2((double)(iBeginY - iCenterY) / (double)iRadius,
+            double startAngle = Math.Atan2((double)(iBeginY - iCenterY) / (double)iRadius,
                                             (double)(iBeginX - iCenterX) / (double)iRadius) / Math.PI * 180;
 
-            double en_stangam = Math.Atan2((double)(iEndY - iCenterY) / (double)iRadius,
+            double endAngle = Math.Atan2((double)(iEndY - iCenterY) / (double)iRadius,
                                             (double)(iEndX - iCenterX) / (double)iRadius) / Math.PI * 180;
 
             // This is atan2(sin(b-e), cos(b-e)) negated, i.e. the sweep from begin to end the
             // short way round, in (-180, 180]. For example, begin 10 and end 350 give -20, not
             // 340.
-            double en_kotangam = Math.Atan2((double)(iBeginY - iCenterY) / (double)iRadius * (iEndX - iCenterX) / iRadius -
+            double sweepAngle = Math.Atan2((double)(iBeginY - iCenterY) / (double)iRadius * (iEndX - iCenterX) / iRadius -
                         (double)(iBeginX - iCenterX) / (double)iRadius * (iEndY - iCenterY) / iRadius,
                         (double)(iBeginX - iCenterX) / (double)iRadius * (iEndX - iCenterX) / iRadius +
                         (double)(iBeginY - iCenterY) / (double)iRadius * (iEndY - iCenterY) / iRadius) / -Math.PI * 180;
@@ -48,11 +48,11 @@ namespace SmithChart
             // right side of the circle.
             if (TempCyrcle.Exist && component == 0 && ActualPart.ActualElement == 2)
             {
-                // bi -90 gives -270 and bi 90 gives -90; both stop at 0 or -360, the same point.
-                if (bi_stangam < 0)
-                    en_kotangam = -360 - bi_stangam;
+                // start -90 gives -270 and start 90 gives -90; both stop at 0 or -360, the same point.
+                if (startAngle < 0)
+                    sweepAngle = -360 - startAngle;
                 else
-                    en_kotangam = -bi_stangam;
+                    sweepAngle = -startAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorTemporaryLines,
                             (float)Settings.Default.WidthTemporaryLines);
@@ -61,11 +61,11 @@ namespace SmithChart
                 // holding both edge pixels.
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
@@ -75,145 +75,145 @@ namespace SmithChart
             {
                 // A positive sweep is wrapped to go the other way, so +30 becomes -330 and reaches
                 // the same end point.
-                if (en_kotangam > 0)
-                    en_kotangam = -360 + en_kotangam;
+                if (sweepAngle > 0)
+                    sweepAngle = -360 + sweepAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
             // This preview keeps the short sweep unless the end lies above the center (negative
-            // angle); then it uses en-bi directly. For example, bi 20 and en -40 give -60.
+            // angle); then it uses end-start directly. For example, start 20 and end -40 give -60.
             if (TempCyrcle.Exist && component == 0 && ActualPart.ActualElement == 3)
             {
-                if (en_stangam < 0)
-                    en_kotangam = -bi_stangam + en_stangam;
+                if (endAngle < 0)
+                    sweepAngle = -startAngle + endAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorTemporaryLines,
                             (float)Settings.Default.WidthTemporaryLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
             if (component == 3)
             {
-                if (en_kotangam > 0)
-                    en_kotangam = -360 + en_kotangam;
+                if (sweepAngle > 0)
+                    sweepAngle = -360 + sweepAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
             // Preview whose sweep runs clockwise from the begin point to angle 0.
             if (TempCyrcle.Exist && component == 0 && ActualPart.ActualElement == 4)
             {
-                // bi -90 gives +90 and bi 90 gives +270; both stop at 0 or 360.
-                if (bi_stangam < 0)
-                    en_kotangam = -bi_stangam;
+                // start -90 gives +90 and start 90 gives +270; both stop at 0 or 360.
+                if (startAngle < 0)
+                    sweepAngle = -startAngle;
                 else
-                    en_kotangam = 360 - bi_stangam;
+                    sweepAngle = 360 - startAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorTemporaryLines,
                             (float)Settings.Default.WidthTemporaryLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
             if (component == 4)
             {
-                if (en_kotangam > 0)
-                    en_kotangam = -360 + en_kotangam;
+                if (sweepAngle > 0)
+                    sweepAngle = -360 + sweepAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
-            // When the begin angle is zero or positive the sweep becomes -bi-en, ending at -en.
-            // For example, bi 30 and en 40 give -70, ending at -40. Otherwise it keeps the short
+            // When the begin angle is zero or positive the sweep becomes -start-end, ending at -end.
+            // For example, start 30 and end 40 give -70, ending at -40. Otherwise it keeps the short
             // sweep.
             if (TempCyrcle.Exist && component == 0 && ActualPart.ActualElement == 5)
             {
-                if (!(bi_stangam < 0))
-                    en_kotangam = -bi_stangam - en_stangam;
+                if (!(startAngle < 0))
+                    sweepAngle = -startAngle - endAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorTemporaryLines,
                             (float)Settings.Default.WidthTemporaryLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
             if (component == 5)
             {
-                if (en_kotangam > 0)
-                    en_kotangam = -360 + en_kotangam;
+                if (sweepAngle > 0)
+                    sweepAngle = -360 + sweepAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
@@ -226,13 +226,13 @@ namespace SmithChart
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
@@ -243,33 +243,33 @@ namespace SmithChart
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
             // Unlike the placed component 7, this preview forces a counterclockwise sweep.
             if (TempCyrcle.Exist && component == 0 && ActualPart.ActualElement == 7)
             {
-                if (en_kotangam > 0)
-                    en_kotangam = -360 + en_kotangam;
+                if (sweepAngle > 0)
+                    sweepAngle = -360 + sweepAngle;
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorTemporaryLines,
                             (float)Settings.Default.WidthTemporaryLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
@@ -280,12 +280,12 @@ namespace SmithChart
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam, (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle, (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
@@ -297,13 +297,13 @@ namespace SmithChart
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
                 penCyrcle.Dispose();
             }
 
@@ -314,16 +314,16 @@ namespace SmithChart
                     iCenterY - iRadius,
                     2 * (float)Math.Sqrt((iRadius * iRadius)) + 1,
                     2 * (float)Math.Sqrt((iRadius * iRadius)) + 1,
-                    (float)bi_stangam,
-                    (float)en_kotangam);
+                    (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(new Pen(Settings.Default.ColorElementLines, (float)Settings.Default.WidthElementLines),
                     iCenterX - iRadius,
                     iCenterY - iRadius,
                     2 * (float)Math.Sqrt((iRadius * iRadius)) + 1,
                     2 * (float)Math.Sqrt((iRadius * iRadius)) + 1,
-                    (float)bi_stangam,
-                    (float)en_kotangam);
+                    (float)startAngle,
+                    (float)sweepAngle);
             }
 
             // Preview for 8 draws the whole circle, starting at the begin angle, plus two
@@ -354,13 +354,13 @@ namespace SmithChart
                 e.Graphics.DrawArc(new Pen(Settings.Default.ColorTemporaryLines,
                             (float)Settings.Default.WidthTemporaryLines),
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
                     (float)360);
 
                 gImage.DrawArc(new Pen(Settings.Default.ColorTemporaryLines,
                             (float)Settings.Default.WidthTemporaryLines),
                     iCenterX - iRadius, iCenterY - iRadius,
-                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
+                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
                     (float)360);
                 penCyrcle.Dispose();
             }
@@ -369,35 +369,35 @@ namespace SmithChart
             // already held.
             if (component == 8)
             {
-                bi_stangam = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius,
+                startAngle = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius,
                                             ((double)iBeginX - (double)iCenterX) / iRadius) / Math.PI * 180;
 
-                en_stangam = Math.Atan2(((double)iEndY - (double)iCenterY) / iRadius,
+                endAngle = Math.Atan2(((double)iEndY - (double)iCenterY) / iRadius,
                                                 ((double)iEndX - (double)iCenterX) / iRadius) / Math.PI * 180;
 
-                en_kotangam = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius -
+                sweepAngle = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius -
                                         ((double)iBeginX - (double)iCenterX) / iRadius * ((double)iEndY - (double)iCenterY) / iRadius,
                                         ((double)iBeginX - (double)iCenterX) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius +
                                         ((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndY - (double)iCenterY) / iRadius) / -Math.PI * 180;
 
                 // The sweep is always counterclockwise from begin to end, in (-360, 0]. For
-                // example, bi 10 and en 50 give -320, and bi 50 and en 10 give -40.
-                if (bi_stangam < en_stangam)
-                    en_kotangam = en_stangam - 360 - bi_stangam;
+                // example, start 10 and end 50 give -320, and start 50 and end 10 give -40.
+                if (startAngle < endAngle)
+                    sweepAngle = endAngle - 360 - startAngle;
                 else
-                    en_kotangam = -(bi_stangam - en_stangam);
+                    sweepAngle = -(startAngle - endAngle);
 
                 e.Graphics.DrawArc(new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines),
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines),
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
             }
 
             // Same preview as 8: full circle from the begin angle, and screen-only chevrons at
@@ -430,12 +430,12 @@ namespace SmithChart
 
                 e.Graphics.DrawArc(penCyrcle2,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
                     (float)360);
 
                 gImage.DrawArc(penCyrcle2,
                     iCenterX - iRadius, iCenterY - iRadius,
-                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
+                  2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
                     (float)360);
                 penCyrcle2.Dispose();
             }
@@ -443,33 +443,33 @@ namespace SmithChart
             // Same counterclockwise sweep rule as component 8.
             if (component == 9)
             {
-                bi_stangam = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius,
+                startAngle = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius,
                                             ((double)iBeginX - (double)iCenterX) / iRadius) / Math.PI * 180;
 
-                en_stangam = Math.Atan2(((double)iEndY - (double)iCenterY) / iRadius,
+                endAngle = Math.Atan2(((double)iEndY - (double)iCenterY) / iRadius,
                                                 ((double)iEndX - (double)iCenterX) / iRadius) / Math.PI * 180;
 
-                en_kotangam = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius -
+                sweepAngle = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius -
                                         ((double)iBeginX - (double)iCenterX) / iRadius * ((double)iEndY - (double)iCenterY) / iRadius,
                                         ((double)iBeginX - (double)iCenterX) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius +
                                         ((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndY - (double)iCenterY) / iRadius) / -Math.PI * 180;
 
-                if (bi_stangam < en_stangam)
-                    en_kotangam = en_stangam - 360 - bi_stangam;
+                if (startAngle < endAngle)
+                    sweepAngle = endAngle - 360 - startAngle;
                 else
-                    en_kotangam = -(bi_stangam - en_stangam);
+                    sweepAngle = -(startAngle - endAngle);
 
                 e.Graphics.DrawArc(new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines),
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines),
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
             }
 
             // Preview for 30 mirrors 8 and 9: the chevron tails are on the opposite side, and the
@@ -513,35 +513,35 @@ namespace SmithChart
             // 9.
             if (component == 30)
             {
-                bi_stangam = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius,
+                startAngle = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius,
                                             ((double)iBeginX - (double)iCenterX) / iRadius) / Math.PI * 180;
 
-                en_stangam = Math.Atan2(((double)iEndY - (double)iCenterY) / iRadius,
+                endAngle = Math.Atan2(((double)iEndY - (double)iCenterY) / iRadius,
                                                 ((double)iEndX - (double)iCenterX) / iRadius) / Math.PI * 180;
 
-                en_kotangam = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius -
+                sweepAngle = Math.Atan2(((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius -
                                         ((double)iBeginX - (double)iCenterX) / iRadius * ((double)iEndY - (double)iCenterY) / iRadius,
                                         ((double)iBeginX - (double)iCenterX) / iRadius * ((double)iEndX - (double)iCenterX) / iRadius +
                                         ((double)iBeginY - (double)iCenterY) / iRadius * ((double)iEndY - (double)iCenterY) / iRadius) / -Math.PI * 180;
 
-                // bi 50 and en 10 give +320; bi 10 and en 50 give +40.
-                if (bi_stangam > en_stangam)
-                    en_kotangam = en_stangam + 360 - bi_stangam;
+                // start 50 and end 10 give +320; start 10 and end 50 give +40.
+                if (startAngle > endAngle)
+                    sweepAngle = endAngle + 360 - startAngle;
                 else
-                    en_kotangam = -(bi_stangam - en_stangam);
+                    sweepAngle = -(startAngle - endAngle);
 
                 Pen penCyrcle = new Pen(Settings.Default.ColorElementLines,
                             (float)Settings.Default.WidthElementLines);
 
                 e.Graphics.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                    2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
 
                 gImage.DrawArc(penCyrcle,
                     iCenterX - iRadius, iCenterY - iRadius,
-                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)bi_stangam,
-                    (float)en_kotangam);
+                   2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, 2 * (float)Math.Sqrt((iRadius * iRadius)) + 1, (float)startAngle,
+                    (float)sweepAngle);
                 penCyrcle.Dispose();
             }
         }

@@ -275,8 +275,7 @@ namespace SmithChart
                         else if (element.Typ == 8)
                         {
                             //Need for the Length
-                            Datapoint datapoint = new Datapoint();
-                            datapoint = (Datapoint)CArrayList.Datapoint[0];
+                            Datapoint datapoint = (Datapoint)CArrayList.Datapoint[0];
 
                             double L;
                             // c/f is the wavelength in metres, and ×1000 gives mm to match
@@ -321,8 +320,7 @@ namespace SmithChart
                         else if (element.Typ == 30)
                         {
                             //Need for the Length
-                            Datapoint datapoint = new Datapoint();
-                            datapoint = (Datapoint)CArrayList.Datapoint[0];
+                            Datapoint datapoint = (Datapoint)CArrayList.Datapoint[0];
 
                             double L;
                             L = (2.99792458E08 / datapoint.Frequency) * element.Value * 1000;
@@ -332,8 +330,7 @@ namespace SmithChart
                         else if (element.Typ == 9)
                         {
                             //Need for the Length
-                            Datapoint datapoint = new Datapoint();
-                            datapoint = (Datapoint)CArrayList.Datapoint[0];
+                            Datapoint datapoint = (Datapoint)CArrayList.Datapoint[0];
 
                             double L;
                             L = (2.99792458E08 / datapoint.Frequency) * element.Value * 1000;
@@ -388,8 +385,7 @@ namespace SmithChart
                     //FREQ part
                     if (count > 0)
                     {
-                        Datapoint datapoint = new Datapoint();
-                        datapoint = (Datapoint)CArrayList.Datapoint[0];
+                        Datapoint datapoint = (Datapoint)CArrayList.Datapoint[0];
 
                         outStream.WriteLine("FREQ");
                         // Hz is divided by 1e6 to match FREQ=1e6.

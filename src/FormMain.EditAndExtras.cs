@@ -28,8 +28,7 @@ namespace SmithChart
 			// With no datapoints there is nothing to undo, and no windows are refreshed.
 			if (CArrayList.Datapoint.Count > 0)
 			{
-				Datapoint iLastElement = new Datapoint();
-				iLastElement = (Datapoint)CArrayList.Datapoint[CArrayList.Datapoint.Count-1];
+				Datapoint iLastElement = (Datapoint)CArrayList.Datapoint[CArrayList.Datapoint.Count-1];
 				// A sweep is undone as a whole before any chart edit. It is kept in
 				// BackupSweepdatapoint, and datapoints and components stay as they are.
 				if (CArrayList.SweepDatapoint.Count > 0)

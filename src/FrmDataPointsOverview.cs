@@ -140,8 +140,7 @@ namespace SmithChart
                     // One-based counter; the list is read at i - 1.
                     for (int i = 1; i <= CArrayList.Datapoint.Count; i++)
                     {
-                        Datapoint mDatapoint = new Datapoint();
-                        mDatapoint = (Datapoint)CArrayList.Datapoint[i - 1];
+                        Datapoint mDatapoint = (Datapoint)CArrayList.Datapoint[i - 1];
 
                         // Q = |X/R|, shown as 99999 when R is zero or the ratio exceeds 100000;
                         // e.g. R = 50, X = 25 gives Q = 0.500.

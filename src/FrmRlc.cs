@@ -232,8 +232,7 @@ namespace SmithChart
 
             if (CArrayList.Datapoint.Count > 0)
             {
-                Datapoint tmpDatapoint = new Datapoint();
-                tmpDatapoint = (Datapoint)CArrayList.Datapoint[GlobalFunctions.FindStartDatapointNumber()];
+                Datapoint tmpDatapoint = (Datapoint)CArrayList.Datapoint[GlobalFunctions.FindStartDatapointNumber()];
                 ActualPart.BeginR = (float)tmpDatapoint.R;
                 ActualPart.BeginX = (float)tmpDatapoint.X;
 

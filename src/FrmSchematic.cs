@@ -1720,8 +1720,7 @@ namespace SmithChart
                     int clickedElement = (MousePoint.X - ScrollCounter) / 40;
                     if (clickedElement <= CArrayList.Components.Count && clickedElement > 0)
                     {
-                        var element = new Element();
-                        element = (Element)CArrayList.Components[clickedElement - 1];
+                        var element = (Element)CArrayList.Components[clickedElement - 1];
                         element.PosInSchematic = clickedElement - 1;
 
                         int Exist = 0;

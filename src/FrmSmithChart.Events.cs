@@ -460,8 +460,7 @@ namespace SmithChart
                     // Only a datapoint closer than 20 ohms to the click is opened for editing.
                     if(mindist < 20)
                     {
-                        Datapoint LDP = new Datapoint();
-                        LDP = (Datapoint)CArrayList.Datapoint[index];
+                        Datapoint LDP = (Datapoint)CArrayList.Datapoint[index];
 
                         // Only real datapoints can be edited; transformed points are left alone.
                         if(LDP.IsRealDP == 1)

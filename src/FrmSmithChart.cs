@@ -257,15 +257,13 @@ namespace SmithChart
 			if (TempCyrcle.Exist == true) {
 					if (CArrayList.Datapoint.Count > 0) {
 				//set the cursor at the startposition it has when the mouseclick is released
-				Datapoint tmpdatapoint = new Datapoint();
-				tmpdatapoint = (Datapoint) CArrayList.Datapoint[GlobalFunctions.FindStartDatapointNumber()];
+				Datapoint tmpdatapoint = (Datapoint) CArrayList.Datapoint[GlobalFunctions.FindStartDatapointNumber()];
 				ActualPart.BeginR = (float) tmpdatapoint.R;
 				ActualPart.BeginX = (float) tmpdatapoint.X;
 		
 			}
 			if (CArrayList.Components.Count > 0) {
-				Element tmpcomponent = new Element();
-				tmpcomponent = (Element) CArrayList.Components[CArrayList.Components.Count - 1];
+				Element tmpcomponent = (Element) CArrayList.Components[CArrayList.Components.Count - 1];
 				ActualPart.BeginR = (float) tmpcomponent.Rend;
 				ActualPart.BeginX = (float) tmpcomponent.Xend;
 			}

@@ -619,8 +619,7 @@ namespace SmithChart
                         // segment to the shared Path.
                         while (j1 < Attenuation.Count)
                         {
-                            var Ds1 = new Dataset();
-                            Ds1 = (Dataset)Attenuation[j1];
+                            var Ds1 = (Dataset)Attenuation[j1];
                             j1++;
                             if (SmithGlobals.Loop3 == 1)
                             {
@@ -1139,8 +1138,7 @@ namespace SmithChart
         /// </summary>
         public static void CalculateCircuitFrequencySweep(double start, double stop, double step)
         {
-            var DP = new Datapoint();
-            DP = (Datapoint)CArrayList.Datapoint[FindStartDatapointNumber()];
+            var DP = (Datapoint)CArrayList.Datapoint[FindStartDatapointNumber()];
             double w1;
             var iIndex = 0;
             var dp = new Datapoint();

@@ -424,7 +424,7 @@ namespace SmithChart
                 // origin.
                 float fU = tmousepos.X - ClientSize.Width / 2;
                 float fV = tmousepos.Y - ClientSize.Height / 2;
-                float fRadius = (float)(SC.Radius * 1.0);
+                float fRadius = (float)SC.Radius;
 
                 Datapoint nearestpoint = new Datapoint();
 
@@ -529,7 +529,7 @@ namespace SmithChart
                         // title bar.
                         float fU = tmousepos.X - Width / 2;
                         float fV = tmousepos.Y - Height / 2;
-                        float fRadius = (float)(SC.Radius * 1.0);
+                        float fRadius = (float)SC.Radius;
 
                         Datapoint nearestpoint = new Datapoint();
 

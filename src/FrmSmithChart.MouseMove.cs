@@ -104,7 +104,7 @@ public partial class FrmSmithChart : Form
 		if (ActualPart.ActualElement == 2)
 		{
 			num10 = Math.Atan2((short)ActualPart.BeginYPixels, (short)ActualPart.BeginXPixels - ((short)SC.Radius - (short)ActualPart.Radius2));
-			num11 = Math.Atan2((short)yCordinate, (short)xCordinate - ((double)SC.Radius * 1.0 - (short)ActualPart.Radius2));
+			num11 = Math.Atan2((short)yCordinate, (short)xCordinate - (SC.Radius - (short)ActualPart.Radius2));
 			// If the pointer already sits on the last snapped point, nothing is recomputed.
 			// Setting Cursor.Position below would otherwise feed the same position back in on
 			// every move.
@@ -120,7 +120,7 @@ public partial class FrmSmithChart : Form
 					// The pointer is projected onto a circle of radius Radius2 whose centre is
 					// Radius − Radius2 to the right of the chart centre. This is the curve the
 					// series capacitor follows from its start point.
-					iMouseX = (int)((double)ActualPart.Radius2 * Math.Cos(num11)) + (short)((double)SC.Radius * 1.0 - (short)ActualPart.Radius2);
+					iMouseX = (int)((double)ActualPart.Radius2 * Math.Cos(num11)) + (short)(SC.Radius - (short)ActualPart.Radius2);
 					iMouseY = (int)((double)ActualPart.Radius2 * Math.Sin(num11));
 					point.X = iMouseX + base.ClientSize.Width / 2 + SmithGlobals.MoveSmithChart.X / 2;
 					point.Y = -iMouseY + base.ClientSize.Height / 2 + SmithGlobals.MoveSmithChart.Y / 2;
@@ -161,8 +161,8 @@ public partial class FrmSmithChart : Form
 		}
 		if (ActualPart.ActualElement == 3)
 		{
-			num10 = Math.Atan2((short)ActualPart.BeginYPixels, (short)ActualPart.BeginXPixels + ((short)((double)SC.Radius * 1.0) - (short)ActualPart.Radius2));
-			num11 = Math.Atan2(yCordinate, xCordinate + ((short)((double)SC.Radius * 1.0) - (short)ActualPart.Radius2));
+			num10 = Math.Atan2((short)ActualPart.BeginYPixels, (short)ActualPart.BeginXPixels + ((short)SC.Radius - (short)ActualPart.Radius2));
+			num11 = Math.Atan2(yCordinate, xCordinate + ((short)SC.Radius - (short)ActualPart.Radius2));
 			// Both angles are mapped into [0, 2π) so the comparisons against π below do not jump
 			// at the negative x axis.
 			if (num11 < 0.0)
@@ -181,15 +181,15 @@ public partial class FrmSmithChart : Form
 				if (((!(num11 > num10) || !(num11 < Math.PI)) && num10 < Math.PI) || (num11 < num10 && num11 > Math.PI && num10 > Math.PI))
 				{
 					label1.Visible = true;
-					iMouseX = (short)((double)ActualPart.Radius2 * Math.Cos(num11)) - ((short)((double)SC.Radius * 1.0) - (short)ActualPart.Radius2);
+					iMouseX = (short)((double)ActualPart.Radius2 * Math.Cos(num11)) - ((short)SC.Radius - (short)ActualPart.Radius2);
 					iMouseY = (short)((double)ActualPart.Radius2 * Math.Sin(num11));
 					point.X = iMouseX + base.ClientSize.Width / 2 + SmithGlobals.MoveSmithChart.X / 2;
 					point.Y = -iMouseY + base.ClientSize.Height / 2 + SmithGlobals.MoveSmithChart.Y / 2;
 					Cursor.Position = PointToScreen(point);
 					p.X = point.X + 20;
 					p.Y = point.Y;
-					num12 = iMouseX / ((double)SC.Radius * 1.0);
-					num14 = iMouseY / ((double)SC.Radius * 1.0);
+					num12 = iMouseX / SC.Radius;
+					num14 = iMouseY / SC.Radius;
 					// The added susceptance is the cursor's normalised susceptance scaled by 1/Z0,
 					// minus the start point's susceptance. Its reciprocal is kept as Impedanz and
 					// clamped to be non-negative.
@@ -204,7 +204,7 @@ public partial class FrmSmithChart : Form
 				else
 				{
 					num12 = iMouseX / ((float)SC.Radius * 1f) + SmithGlobals.MoveSmithChart.X / 2;
-					num14 = iMouseY / ((double)SC.Radius * 1.0) + SmithGlobals.MoveSmithChart.Y / 2;
+					num14 = iMouseY / SC.Radius + SmithGlobals.MoveSmithChart.Y / 2;
 					ActualPart.Impedanz = (float)(1.0 / (SmithMath.B(num12, num14) / (double)Element.Z0 - (double)SmithMath.B_(ActualPart.BeginR, ActualPart.BeginX) + 0.0));
 					ActualPart.Impedanz = Math.Max(0f, ActualPart.Impedanz);
 					Element.ValueTemp = 1.0 / (Math.PI * 2.0 * GlobalFunctions.FindStartDatapoint().Frequency * (double)ActualPart.Impedanz);
@@ -216,14 +216,14 @@ public partial class FrmSmithChart : Form
 		}
 		if (ActualPart.ActualElement == 4)
 		{
-			num10 = Math.Atan2((short)ActualPart.BeginYPixels, (short)ActualPart.BeginXPixels - (short)((double)SC.Radius * 1.0 - (short)ActualPart.Radius2));
+			num10 = Math.Atan2((short)ActualPart.BeginYPixels, (short)ActualPart.BeginXPixels - (short)(SC.Radius - (short)ActualPart.Radius2));
 			num11 = Math.Atan2((short)yCordinate, (short)xCordinate - ((short)SC.Radius - (short)ActualPart.Radius2));
 			if (yCordinate != iMouseY || xCordinate != iMouseX)
 			{
 				if ((((num11 < num10 && num11 > 0.0) || (num11 > num10 && num11 < 0.0)) && num10 > 0.0) || (((num11 > num10 && num11 > 0.0) || (num11 < num10 && num11 < 0.0)) && num10 < 0.0))
 				{
 					label1.Visible = true;
-					iMouseX = (int)((double)ActualPart.Radius2 * Math.Cos(num11)) + ((short)((double)SC.Radius * 1.0) - (short)ActualPart.Radius2);
+					iMouseX = (int)((double)ActualPart.Radius2 * Math.Cos(num11)) + ((short)SC.Radius - (short)ActualPart.Radius2);
 					iMouseY = (int)((double)ActualPart.Radius2 * Math.Sin(num11));
 					point.X = iMouseX + base.ClientSize.Width / 2 + SmithGlobals.MoveSmithChart.X / 2;
 					point.Y = -iMouseY + base.ClientSize.Height / 2 + SmithGlobals.MoveSmithChart.Y / 2;
@@ -243,8 +243,8 @@ public partial class FrmSmithChart : Form
 				}
 				else
 				{
-					num12 = iMouseX / (float)((double)SC.Radius * 1.0) + SmithGlobals.MoveSmithChart.X;
-					num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+					num12 = iMouseX / (float)SC.Radius + SmithGlobals.MoveSmithChart.X;
+					num14 = iMouseY / (float)SC.Radius;
 					ActualPart.Impedanz = (int)(Element.Z0 * SmithMath.X(num12, num14) - ActualPart.BeginX);
 					ActualPart.Impedanz = Math.Max(0f, ActualPart.Impedanz);
 					Element.ValueTemp = (double)ActualPart.Impedanz / (Math.PI * 2.0 * GlobalFunctions.FindStartDatapoint().Frequency);
@@ -256,22 +256,22 @@ public partial class FrmSmithChart : Form
 		}
 		if (ActualPart.ActualElement == 5)
 		{
-			num10 = Math.Atan2(ActualPart.BeginYPixels, ActualPart.BeginXPixels + ((int)((double)SC.Radius * 1.0) - ActualPart.Radius2));
-			num11 = Math.Atan2((int)yCordinate, (int)xCordinate + ((int)((double)SC.Radius * 1.0) - ActualPart.Radius2));
+			num10 = Math.Atan2(ActualPart.BeginYPixels, ActualPart.BeginXPixels + ((int)SC.Radius - ActualPart.Radius2));
+			num11 = Math.Atan2((int)yCordinate, (int)xCordinate + ((int)SC.Radius - ActualPart.Radius2));
 			if (yCordinate != iMouseY || xCordinate != iMouseX)
 			{
 				if (((!(num11 < num10) || !(num11 > Math.PI)) && num10 > Math.PI) || (num11 > num10 && num11 < Math.PI && num10 < Math.PI))
 				{
 					label1.Visible = true;
-					iMouseX = (short)((double)ActualPart.Radius2 * Math.Cos(num11)) - ((short)((double)SC.Radius * 1.0) - (short)ActualPart.Radius2);
+					iMouseX = (short)((double)ActualPart.Radius2 * Math.Cos(num11)) - ((short)SC.Radius - (short)ActualPart.Radius2);
 					iMouseY = (short)((double)ActualPart.Radius2 * Math.Sin(num11));
 					point.X = iMouseX + base.ClientSize.Width / 2;
 					point.Y = -iMouseY + base.ClientSize.Height / 2;
 					p.X = point.X + 20;
 					p.Y = point.Y;
 					Cursor.Position = PointToScreen(point);
-					num12 = iMouseX / (float)((double)SC.Radius * 1.0);
-					num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+					num12 = iMouseX / (float)SC.Radius;
+					num14 = iMouseY / (float)SC.Radius;
 					// The smallest positive double is added so that equal susceptances do not give
 					// an exact division by zero. The result is then capped at float.MaxValue
 					// before it is narrowed to float.
@@ -287,8 +287,8 @@ public partial class FrmSmithChart : Form
 				}
 				else
 				{
-					num12 = iMouseX / (float)((double)SC.Radius * 1.0);
-					num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+					num12 = iMouseX / (float)SC.Radius;
+					num14 = iMouseY / (float)SC.Radius;
 					ActualPart.Impedanz = (float)(1.0 / (1.0 / (double)Element.Z0 * SmithMath.B(num12, num14) - (double)SmithMath.B_(ActualPart.BeginR, ActualPart.BeginX) + 2.2250738585072014E-308));
 					ActualPart.Impedanz = Math.Min(ActualPart.Impedanz, float.MaxValue);
 					Datapoint datapoint3 = new Datapoint();
@@ -302,8 +302,8 @@ public partial class FrmSmithChart : Form
 		}
 		if (ActualPart.ActualElement == 6)
 		{
-			num11 = (float)Math.Atan2((double)(yCordinate - ActualPart.MiddleY), (double)xCordinate - (double)SC.Radius * 1.0);
-			num10 = (float)Math.Atan2((double)(ActualPart.BeginYPixels - ActualPart.MiddleY), (double)ActualPart.BeginXPixels - (double)SC.Radius * 1.0);
+			num11 = (float)Math.Atan2((double)(yCordinate - ActualPart.MiddleY), (double)xCordinate - SC.Radius);
+			num10 = (float)Math.Atan2((double)(ActualPart.BeginYPixels - ActualPart.MiddleY), (double)ActualPart.BeginXPixels - SC.Radius);
 			if (num11 < 0.0)
 			{
 				num11 = 6.2831854820251465 + num11;
@@ -317,7 +317,7 @@ public partial class FrmSmithChart : Form
 				// A resistor starting on the real axis (|BeginYPixels| < 4) slides straight along
 				// the axis toward the right edge. Otherwise the cursor has to move around the
 				// circle in the direction given by the sign of BeginX.
-				if ((num11 > num10 && num11 < 4.71238899230957 && ActualPart.BeginX > 0f) || (num11 < num10 && num11 > 1.5707963705062866 && ActualPart.BeginX < 0f) || (Math.Abs(ActualPart.BeginYPixels) < 4 && xCordinate > ActualPart.BeginXPixels && xCordinate < (int)((double)SC.Radius * 1.0)))
+				if ((num11 > num10 && num11 < 4.71238899230957 && ActualPart.BeginX > 0f) || (num11 < num10 && num11 > 1.5707963705062866 && ActualPart.BeginX < 0f) || (Math.Abs(ActualPart.BeginYPixels) < 4 && xCordinate > ActualPart.BeginXPixels && xCordinate < (int)SC.Radius))
 				{
 					label1.Visible = true;
 					// On the real axis the pointer keeps its x and y is pinned to zero, instead of
@@ -329,7 +329,7 @@ public partial class FrmSmithChart : Form
 					}
 					else
 					{
-						iMouseX = (int)((double)ActualPart.Radius2 * Math.Cos(num11)) + (int)((double)SC.Radius * 1.0);
+						iMouseX = (int)((double)ActualPart.Radius2 * Math.Cos(num11)) + (int)SC.Radius;
 						iMouseY = (int)((double)ActualPart.Radius2 * Math.Sin(num11)) + ActualPart.MiddleY;
 					}
 					point.X = iMouseX + base.ClientSize.Width / 2;
@@ -337,8 +337,8 @@ public partial class FrmSmithChart : Form
 					p.X = point.X + 20;
 					p.Y = point.Y + 20;
 					Cursor.Position = PointToScreen(point);
-					num12 = iMouseX / (float)((double)SC.Radius * 1.0);
-					num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+					num12 = iMouseX / (float)SC.Radius;
+					num14 = iMouseY / (float)SC.Radius;
 					// The added series resistance is Z0·r − BeginR, floored at zero. For example,
 					// with Z0 = 50 and r = 1.5 it is 75 Ω − BeginR.
 					Element.ValueTemp = (double)Element.Z0 * SmithMath.R(num12, num14) - (double)ActualPart.BeginR;
@@ -350,8 +350,8 @@ public partial class FrmSmithChart : Form
 				}
 				else
 				{
-					num12 = iMouseX / (float)((double)SC.Radius * 1.0);
-					num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+					num12 = iMouseX / (float)SC.Radius;
+					num14 = iMouseY / (float)SC.Radius;
 					Element.ValueTemp = (double)Element.Z0 * SmithMath.R(num12, num14) - (double)ActualPart.BeginR;
 					Element.ValueTemp = Math.Max(0.0, Element.ValueTemp);
 					point.X = iMouseX + base.ClientSize.Width / 2;
@@ -362,8 +362,8 @@ public partial class FrmSmithChart : Form
 		}
 		if (ActualPart.ActualElement == 7)
 		{
-			num10 = (float)Math.Atan2((double)(ActualPart.BeginYPixels - ActualPart.MiddleY), (double)ActualPart.BeginXPixels + (double)SC.Radius * 1.0);
-			num11 = (float)Math.Atan2((double)(yCordinate - ActualPart.MiddleY), (double)xCordinate + (double)SC.Radius * 1.0);
+			num10 = (float)Math.Atan2((double)(ActualPart.BeginYPixels - ActualPart.MiddleY), (double)ActualPart.BeginXPixels + SC.Radius);
+			num11 = (float)Math.Atan2((double)(yCordinate - ActualPart.MiddleY), (double)xCordinate + SC.Radius);
 			if (num11 < 0.0)
 			{
 				num11 = 6.2831854820251465 + num11;
@@ -377,7 +377,7 @@ public partial class FrmSmithChart : Form
 				// For the parallel resistor, forward movement is judged against 3π/2 for inductive
 				// start points and against π/2 for capacitive ones. The last clause is the same
 				// real-axis slide as above, this time toward the left edge.
-				if ((num11 < num10 && num11 > 4.71238898038469 && ActualPart.BeginX > 0f && num10 > 4.71238898038469) || ((num11 < num10 || num11 > 4.71238898038469) && ActualPart.BeginX > 0f && num10 < 4.71238898038469) || (num11 > num10 && num11 < 1.5707963267948966 && ActualPart.BeginX < 0f && num10 < 1.5707963267948966) || ((num11 > num10 || num11 < 1.5707963267948966) && ActualPart.BeginX < 0f && num10 > 1.5707963267948966) || (Math.Abs(ActualPart.BeginYPixels) < 4 && xCordinate < ActualPart.BeginXPixels && xCordinate > -(int)((double)SC.Radius * 1.0)))
+				if ((num11 < num10 && num11 > 4.71238898038469 && ActualPart.BeginX > 0f && num10 > 4.71238898038469) || ((num11 < num10 || num11 > 4.71238898038469) && ActualPart.BeginX > 0f && num10 < 4.71238898038469) || (num11 > num10 && num11 < 1.5707963267948966 && ActualPart.BeginX < 0f && num10 < 1.5707963267948966) || ((num11 > num10 || num11 < 1.5707963267948966) && ActualPart.BeginX < 0f && num10 > 1.5707963267948966) || (Math.Abs(ActualPart.BeginYPixels) < 4 && xCordinate < ActualPart.BeginXPixels && xCordinate > -(int)SC.Radius))
 				{
 					label1.Visible = true;
 					if (Math.Abs(ActualPart.BeginYPixels) < 4)
@@ -387,7 +387,7 @@ public partial class FrmSmithChart : Form
 					}
 					else
 					{
-						iMouseX = (short)((double)ActualPart.Radius2 * Math.Cos(num11)) - (short)((double)SC.Radius * 1.0);
+						iMouseX = (short)((double)ActualPart.Radius2 * Math.Cos(num11)) - (short)SC.Radius;
 						iMouseY = (short)((double)ActualPart.Radius2 * Math.Sin(num11)) + (short)ActualPart.MiddleY;
 					}
 					point.X = iMouseX + base.ClientSize.Width / 2;
@@ -395,8 +395,8 @@ public partial class FrmSmithChart : Form
 					p.X = point.X + 20;
 					p.Y = point.Y - 20;
 					Cursor.Position = PointToScreen(point);
-					num12 = iMouseX / (float)((double)SC.Radius * 1.0);
-					num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+					num12 = iMouseX / (float)SC.Radius;
+					num14 = iMouseY / (float)SC.Radius;
 					// The parallel resistance is the reciprocal of the added conductance: the
 					// cursor's conductance scaled by 1/Z0 minus the start point's conductance.
 					// Negative results are floored at zero.
@@ -436,8 +436,8 @@ public partial class FrmSmithChart : Form
 				p.X = point.X + 20;
 				p.Y = point.Y;
 				Cursor.Position = PointToScreen(point);
-				num12 = iMouseX / (float)((double)SC.Radius * 1.0);
-				num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+				num12 = iMouseX / (float)SC.Radius;
+				num14 = iMouseY / (float)SC.Radius;
 				ActualPart.Impedanz = (float)((double)Element.Z0 * SmithMath.X(num12, num14) - (double)ActualPart.BeginX);
 				CComplex cComplex3 = new CComplex((double)Element.Z0 * SmithMath.R(num12, num14), (double)Element.Z0 * SmithMath.X(num12, num14));
 				// The electrical length in wavelengths is Re(atan(−j·(Zb − Zc)·Z_L / (Zc·Zb −
@@ -471,8 +471,8 @@ public partial class FrmSmithChart : Form
 				p.X = point.X + 20;
 				p.Y = point.Y;
 				Cursor.Position = PointToScreen(point);
-				num12 = iMouseX / (float)((double)SC.Radius * 1.0);
-				num14 = iMouseY / (float)((double)SC.Radius * 1.0);
+				num12 = iMouseX / (float)SC.Radius;
+				num14 = iMouseY / (float)SC.Radius;
 				double value = SmithMath.B(num12, num14) / (double)Element.Z0 - (double)SmithMath.B_(ActualPart.BeginR, ActualPart.BeginX);
 				// A zero susceptance difference is replaced by −float.MaxValue so that 1/value
 				// stays finite for atan2.
@@ -522,7 +522,7 @@ public partial class FrmSmithChart : Form
 			{
 				// The transformer cursor must stay on the same half of the chart as the start
 				// reactance's sign and inside the chart's horizontal extent.
-				if (((ActualPart.BeginX >= 0f && yCordinate >= 0) || (ActualPart.BeginX <= 0f && yCordinate <= 0)) && xCordinate < (int)((double)SC.Radius * 1.0) && xCordinate > -(int)((double)SC.Radius * 1.0))
+				if (((ActualPart.BeginX >= 0f && yCordinate >= 0) || (ActualPart.BeginX <= 0f && yCordinate <= 0)) && xCordinate < (int)SC.Radius && xCordinate > -(int)SC.Radius)
 				{
 					// A start point on the real axis makes the path the axis itself, so only x
 					// follows the pointer.
@@ -546,7 +546,7 @@ public partial class FrmSmithChart : Form
 					// The turns ratio is the square root of |Zstart / Zcursor|, which is then
 					// inverted. For example, |Zstart/Zcursor| = 4 gives √4 = 2 and a ratio of
 					// 1:0.5.
-					Element.ValueTemp = (float)Math.Sqrt(CComplex.AbsComplexDiv(ActualPart.BeginR, ActualPart.BeginX, (float)((double)Element.Z0 * SmithMath.R((float)iMouseX / ((double)SC.Radius * 1.0), (float)iMouseY / ((double)SC.Radius * 1.0))), (float)((double)Element.Z0 * SmithMath.X((float)iMouseX / ((double)SC.Radius * 1.0), (float)iMouseY / ((double)SC.Radius * 1.0)))));
+					Element.ValueTemp = (float)Math.Sqrt(CComplex.AbsComplexDiv(ActualPart.BeginR, ActualPart.BeginX, (float)((double)Element.Z0 * SmithMath.R((float)iMouseX / SC.Radius, (float)iMouseY / SC.Radius)), (float)((double)Element.Z0 * SmithMath.X((float)iMouseX / SC.Radius, (float)iMouseY / SC.Radius))));
 					// A zero magnitude would divide by zero, so it is shown as the cap value
 					// instead.
 					if (Element.ValueTemp != 0.0)

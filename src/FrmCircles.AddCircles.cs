@@ -69,8 +69,8 @@ namespace SmithChart
 			}
 			else if (rbStabilityS11dB.Checked)
 			{
-				s11reTemp = (float)Math.Pow(10.0, Convert.ToDouble(textBox1.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(6.2831853071795862 * Convert.ToDouble(textBox2.Text, NumberFormatInfo.InvariantInfo) / 360.0);
-				s11imTemp = (float)Math.Pow(10.0, Convert.ToDouble(textBox1.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(6.2831853071795862 * Convert.ToDouble(textBox2.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s11reTemp = (float)Math.Pow(10.0, Convert.ToDouble(textBox1.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(2 * Math.PI * Convert.ToDouble(textBox2.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s11imTemp = (float)Math.Pow(10.0, Convert.ToDouble(textBox1.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(2 * Math.PI * Convert.ToDouble(textBox2.Text, NumberFormatInfo.InvariantInfo) / 360.0);
 			}
 			// For S12 the magnitude (or re) is read from textBox4 and the angle (or im) from
 			// textBox3. S21 and S22 follow the same swapped box order as here.
@@ -86,8 +86,8 @@ namespace SmithChart
 			}
 			else if (rbStabilityS12dB.Checked)
 			{
-				s12reTemp = Math.Pow(10.0, Convert.ToDouble(textBox4.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(6.2831853071795862 * Convert.ToDouble(textBox3.Text, NumberFormatInfo.InvariantInfo) / 360.0);
-				s12imTemp = Math.Pow(10.0, Convert.ToDouble(textBox4.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(6.2831853071795862 * Convert.ToDouble(textBox3.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s12reTemp = Math.Pow(10.0, Convert.ToDouble(textBox4.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(2 * Math.PI * Convert.ToDouble(textBox3.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s12imTemp = Math.Pow(10.0, Convert.ToDouble(textBox4.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(2 * Math.PI * Convert.ToDouble(textBox3.Text, NumberFormatInfo.InvariantInfo) / 360.0);
 			}
 			if (rbStabilityS21Polar.Checked)
 			{
@@ -101,8 +101,8 @@ namespace SmithChart
 			}
 			else if (rbStabilityS21dB.Checked)
 			{
-				s21reTemp = Math.Pow(10.0, Convert.ToDouble(textBox6.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(6.2831853071795862 * Convert.ToDouble(textBox5.Text, NumberFormatInfo.InvariantInfo) / 360.0);
-				s21imTemp = Math.Pow(10.0, Convert.ToDouble(textBox6.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(6.2831853071795862 * Convert.ToDouble(textBox5.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s21reTemp = Math.Pow(10.0, Convert.ToDouble(textBox6.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(2 * Math.PI * Convert.ToDouble(textBox5.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s21imTemp = Math.Pow(10.0, Convert.ToDouble(textBox6.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(2 * Math.PI * Convert.ToDouble(textBox5.Text, NumberFormatInfo.InvariantInfo) / 360.0);
 			}
 			if (rbStabilityS22Polar.Checked)
 			{
@@ -116,8 +116,8 @@ namespace SmithChart
 			}
 			else if (rbStabilityS22dB.Checked)
 			{
-				s22reTemp = Math.Pow(10.0, Convert.ToDouble(Magnitude.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(6.2831853071795862 * Convert.ToDouble(textBox7.Text, NumberFormatInfo.InvariantInfo) / 360.0);
-				s22imTemp = Math.Pow(10.0, Convert.ToDouble(Magnitude.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(6.2831853071795862 * Convert.ToDouble(textBox7.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s22reTemp = Math.Pow(10.0, Convert.ToDouble(Magnitude.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Cos(2 * Math.PI * Convert.ToDouble(textBox7.Text, NumberFormatInfo.InvariantInfo) / 360.0);
+				s22imTemp = Math.Pow(10.0, Convert.ToDouble(Magnitude.Text, NumberFormatInfo.InvariantInfo) / 20.0) * Math.Sin(2 * Math.PI * Convert.ToDouble(textBox7.Text, NumberFormatInfo.InvariantInfo) / 360.0);
 			}
 
 			if (SmithGlobals.INextSParaTyp == 22)
@@ -292,8 +292,8 @@ namespace SmithChart
 				// default.
 				if (!(fValue < 0.0) && !(fValue > 1.0))
 				{
-					noise.RNFminRE = fValue * Math.Cos(6.2831853071795862 * fValue2 / 360.0);
-					noise.RNFminIM = fValue * Math.Sin(6.2831853071795862 * fValue2 / 360.0);
+					noise.RNFminRE = fValue * Math.Cos(2 * Math.PI * fValue2 / 360.0);
+					noise.RNFminIM = fValue * Math.Sin(2 * Math.PI * fValue2 / 360.0);
 				}
 			}
 			else if (!(Math.Sqrt(fValue * fValue + fValue2 * fValue2) > 1.0))

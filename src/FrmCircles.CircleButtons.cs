@@ -208,8 +208,8 @@ namespace SmithChart
 			{
 				// dB magnitude is converted to linear with 10^(dB/20). For −6 dB that gives about
 				// 0.501.
-				s11reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(6.2831853071795862 * (double)num2 / 360.0);
-				s11imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(6.2831853071795862 * (double)num2 / 360.0);
+				s11reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(2 * Math.PI * (double)num2 / 360.0);
+				s11imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(2 * Math.PI * (double)num2 / 360.0);
 			}
 			num = (float)Convert.ToDouble(textBox13.Text, NumberFormatInfo.InvariantInfo);
 			num2 = (float)Convert.ToDouble(textBox12.Text, NumberFormatInfo.InvariantInfo);
@@ -225,8 +225,8 @@ namespace SmithChart
 			}
 			else if (rbGainS12dB.Checked)
 			{
-				s12reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(6.2831853071795862 * (double)num2 / 360.0);
-				s12imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(6.2831853071795862 * (double)num2 / 360.0);
+				s12reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(2 * Math.PI * (double)num2 / 360.0);
+				s12imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(2 * Math.PI * (double)num2 / 360.0);
 			}
 			num = (float)Convert.ToDouble(textBox11.Text, NumberFormatInfo.InvariantInfo);
 			num2 = (float)Convert.ToDouble(textBox10.Text, NumberFormatInfo.InvariantInfo);
@@ -242,8 +242,8 @@ namespace SmithChart
 			}
 			else if (rbGainS21dB.Checked)
 			{
-				s21reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(6.2831853071795862 * (double)num2 / 360.0);
-				s21imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(6.2831853071795862 * (double)num2 / 360.0);
+				s21reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(2 * Math.PI * (double)num2 / 360.0);
+				s21imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(2 * Math.PI * (double)num2 / 360.0);
 			}
 			num = (float)Convert.ToDouble(textBox9.Text, NumberFormatInfo.InvariantInfo);
 			num2 = (float)Convert.ToDouble(textBox8.Text, NumberFormatInfo.InvariantInfo);
@@ -259,8 +259,8 @@ namespace SmithChart
 			}
 			else if (rbGainS22dB.Checked)
 			{
-				s22reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(6.2831853071795862 * (double)num2 / 360.0);
-				s22imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(6.2831853071795862 * (double)num2 / 360.0);
+				s22reTemp = Math.Pow(10.0, num / 20f) * Math.Cos(2 * Math.PI * (double)num2 / 360.0);
+				s22imTemp = Math.Pow(10.0, num / 20f) * Math.Sin(2 * Math.PI * (double)num2 / 360.0);
 			}
 			// The complex fields are loaded from the static temporaries so the formulas below and
 			// InitStabilityCircles both see the same values.

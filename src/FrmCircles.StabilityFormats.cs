@@ -66,9 +66,8 @@ namespace SmithChart
                 Magnitude.Text = System.Math.Sqrt((System.Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S22Imag, 2) +
                     System.Math.Pow(SmithGlobals.SelectedDataForNoiseCircles.S22Real, 2))).ToString("0.000",
                     System.Globalization.CultureInfo.CurrentCulture);
-                // This factor is 180/PI and turns the Atan2 result from radians into degrees in
-                // the range -180 to 180.
-                textBox7.Text = (57.2957795130823208 * System.Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag,
+                // 180/PI turns the Atan2 result from radians into degrees in the range -180 to 180.
+                textBox7.Text = (180 / System.Math.PI * System.Math.Atan2(SmithGlobals.SelectedDataForNoiseCircles.S22Imag,
                     SmithGlobals.SelectedDataForNoiseCircles.S22Real)).ToString("0.000",
                     System.Globalization.CultureInfo.CurrentCulture);
             }

@@ -27,7 +27,7 @@ namespace SmithChart
                 string s = FileDialog.FileName;
 				FileInfo fInfo =new FileInfo(s);
 
-                string FDsfn = String.Concat(@"", FileDialog.FileName); // Results are in independed string
+                string FDsfn = FileDialog.FileName;
                 StreamWriter writer = new StreamWriter(FDsfn);
 
                 writer.WriteLine("! Y-Parameter");
@@ -133,7 +133,7 @@ namespace SmithChart
                 string s = FileDialog.FileName;
 				FileInfo fInfo =new FileInfo(s);
 
-                string FDsfn = String.Concat(@"", FileDialog.FileName); // Results are in independed string
+                string FDsfn = FileDialog.FileName;
                 StreamWriter writer = new StreamWriter(FDsfn);
 
                 writer.WriteLine("! A-Parameter");
@@ -232,7 +232,7 @@ namespace SmithChart
                 string s = FileDialog.FileName;
                 FileInfo fInfo = new FileInfo(s);
 
-                string FDsfn = String.Concat(@"", FileDialog.FileName); // Results are in independed string
+                string FDsfn = FileDialog.FileName;
                 StreamWriter outStream = new StreamWriter(FDsfn);
 
                 outStream.WriteLine("! SMITH-CHART NETLIST GENERATOR VERSION 1.0"); //Introduction

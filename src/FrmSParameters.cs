@@ -253,7 +253,7 @@ namespace SmithChart
                         Dp1.Frequency = SPs.Freq * Math.Pow(10,SPlotFile.FreqUnit);
                         CArrayList.Datapoint.Add(Dp1); 
                         SmithGlobals.SmithNeedToBeSaved = true; 
-                        Close();;
+                        Close();
                     }
                 }
             }

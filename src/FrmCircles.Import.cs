@@ -76,18 +76,16 @@ namespace SmithChart
         if (myDialog.FileName.Contains(".CITI") || myDialog.FileName.Contains(".citi") || myDialog.FileName.Contains(".CTI") || myDialog.FileName.Contains(".cti"))
         {
           file.ReadCitiFile(myDialog.FileName);
-          // The first data set read from the file becomes the selection. If the reader added no
-          // rows, the previous selection stays.
-          if (SPlotFile.SPara.Count > 0)
-            SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
         }
         else if (myDialog.FileName.Contains(".s2p") || myDialog.FileName.Contains(".S2P"))
         {
           file.ReadSplotFile(myDialog.FileName);
           ActualPart.ActualElement = Element.NOELEMENT;
-          if (SPlotFile.SPara.Count > 0)
-            SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
         }
+        // The first data set read from the file becomes the selection. SPara was emptied above,
+        // so if no reader added rows, the previous selection stays.
+        if (SPlotFile.SPara.Count > 0)
+          SmithGlobals.SelectedDataForNoiseCircles = (SPara)SPlotFile.SPara[0];
 
         // Aktuelle Werte aus Datei auslesen auf den stability input screen schreiben
         if (SmithGlobals.SelectedDataForNoiseCircles != null)

@@ -38,134 +38,142 @@ namespace SmithChart
 
             string inData;
             StreamReader objReader = dataFile.OpenText();
-            double fmax = 0;
-            string[] column = null;
-
-            while (objReader.Peek() != -1)
+            try
             {
-                inData = objReader.ReadLine();
+                double fmax = 0;
+                string[] column = null;
 
-                // A line counts as the option line only if it contains '#' and no '!'. Option text
-                // that carries a trailing comment falls through to the data branch.
-                if (inData.Contains("#") && !inData.Contains("!"))
+                while (objReader.Peek() != -1)
                 {
-                    inData = inData.ToUpper(CultureInfo.CurrentCulture);
-                    // The option line is expected to have the layout "# unit S format R value".
-                    // The unit is read from token 1, the format from token 3, the 'R' from token 4
-                    // and the impedance from token 5. A shorter line throws on the index.
-                    column = inData.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    inData = objReader.ReadLine();
 
-                    // Frequency unit
-                    if (column[1].Equals("GHZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 9;
-                    else if (column[1].Equals("MHZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 6;
-                    else if (column[1].Equals("KHZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 3;
-                    else if (column[1].Equals("HZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 0;
+                    // A line counts as the option line only if it contains '#' and no '!'. Option text
+                    // that carries a trailing comment falls through to the data branch.
+                    if (inData.Contains("#") && !inData.Contains("!"))
+                    {
+                        inData = inData.ToUpper(CultureInfo.CurrentCulture);
+                        // The option line is expected to have the layout "# unit S format R value".
+                        // The unit is read from token 1, the format from token 3, the 'R' from token 4
+                        // and the impedance from token 5; a line without them keeps 50 Ω. A line
+                        // without a format throws on the index.
+                        column = inData.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 
-                    // Format type
-                    if (column[3].Equals("MA", StringComparison.CurrentCulture))
-                    {
-                        typ = 1;
-                        SmithGlobals.Format = "MA";
-                    }
-                    else if (column[3].Equals("DB", StringComparison.CurrentCulture))
-                    {
-                        typ = 2;
-                        SmithGlobals.Format = "DB";
-                    }
-                    else if (column[3].Equals("RI", StringComparison.CurrentCulture))
-                    {
-                        typ = 4;
-                        SmithGlobals.Format = "RI";
-                    }
+                        // Frequency unit
+                        if (column[1].Equals("GHZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 9;
+                        else if (column[1].Equals("MHZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 6;
+                        else if (column[1].Equals("KHZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 3;
+                        else if (column[1].Equals("HZ", StringComparison.CurrentCulture)) SPlotFile.FreqUnit = 0;
 
-                    // Reference impedance
-                    if (column[4].Equals("R", StringComparison.CurrentCulture))
-                        SPlotFile.Rref = Convert.ToDouble(column[5], NumberFormatInfo.InvariantInfo);
-                    SPlotFile.CompleteData.Add(inData);
-                }
-                else
-                {
-                    SPlotFile.CompleteData.Add(inData);
-                    if (inData.Length > 0)
-                    {
-                        if (inData[0] != '!')
+                        // Format type
+                        if (column[3].Equals("MA", StringComparison.CurrentCulture))
                         {
-                            SPara tempSPara = new SPara();
-                            column = inData.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                            typ = 1;
+                            SmithGlobals.Format = "MA";
+                        }
+                        else if (column[3].Equals("DB", StringComparison.CurrentCulture))
+                        {
+                            typ = 2;
+                            SmithGlobals.Format = "DB";
+                        }
+                        else if (column[3].Equals("RI", StringComparison.CurrentCulture))
+                        {
+                            typ = 4;
+                            SmithGlobals.Format = "RI";
+                        }
 
-                            // A data line that splits into a single token ends the whole read, so
-                            // nothing after it is parsed, including any noise rows.
-                            if (column.GetLength(0) == 1) break;
-
-                            tempSPara.Freq = Convert.ToDouble(column[0], NumberFormatInfo.InvariantInfo);
-                            // A data row whose frequency is not above the highest frequency seen
-                            // so far is read as a noise-parameter row instead of an S-parameter
-                            // row. The S-parameter block must therefore be in strictly rising
-                            // frequency order, and the noise block starts at the first frequency
-                            // that drops back.
-                            if (tempSPara.Freq > fmax)
+                        // Reference impedance
+                        if (column.Length > 5 && column[4].Equals("R", StringComparison.CurrentCulture))
+                            SPlotFile.Rref = Convert.ToDouble(column[5], NumberFormatInfo.InvariantInfo);
+                        SPlotFile.CompleteData.Add(inData);
+                    }
+                    else
+                    {
+                        SPlotFile.CompleteData.Add(inData);
+                        if (inData.Length > 0)
+                        {
+                            if (inData[0] != '!')
                             {
-                                fmax = tempSPara.Freq;
-                                // The first pair of a one-port row is the S11 value. The float
-                                // cast cuts the parsed value to single precision before it is
-                                // used.
-                                tempS21 = (float)Convert.ToDouble(column[1], NumberFormatInfo.InvariantInfo);
-                                tempS22 = (float)Convert.ToDouble(column[2], NumberFormatInfo.InvariantInfo);
-                                if (typ == 1)
-                                {
-                                    // Magnitude/angle pairs are turned into Cartesian form with
-                                    // the angle given in degrees. For example, 0.5 at 90° gives
-                                    // real ≈ 0 and imaginary 0.5.
-                                    tempSPara.S11Real = (tempS21 * Math.Cos(2 * Math.PI * tempS22 / 360));
-                                    tempSPara.S11Imag = (tempS21 * Math.Sin(2 * Math.PI * tempS22 / 360));
-                                }
-                                else if (typ == 2)
-                                {
-                                    // In the dB form the magnitude is first converted to linear
-                                    // with 10^(dB/20). For example, -6 dB gives about 0.501, so
-                                    // with 0° the real part is 0.501.
-                                    tempSPara.S11Real = (Math.Pow(10, tempS21 / 20) * Math.Cos(2 * Math.PI * tempS22 / 360));
-                                    tempSPara.S11Imag = (Math.Pow(10, tempS21 / 20) * Math.Sin(2 * Math.PI * tempS22 / 360));
-                                }
-                                else if (typ == 4)
-                                {
-                                    tempSPara.S11Real = tempS21;
-                                    tempSPara.S11Imag = tempS22;
-                                }
-                                GainParams tempCGainParams = new GainParams();
-                                // Return loss is 20·log10|S11| in dB, so it is negative for a
-                                // passive load. For example, |S11| = 0.1 gives -20 dB. A zero
-                                // magnitude gives negative infinity.
-                                tempCGainParams.ReturnLossS11 = 20 * Math.Log10(CComplex.Abs(tempSPara.S11Real, tempSPara.S11Imag));
-
-                                // The S-parameter list and the gain list are filled in step, so
-                                // the same index refers to the same frequency in both.
-                                SPlotFile.SPara.Add(tempSPara);
-                                SGain.CGainParams.Add(tempCGainParams);
-
-                                SPlotFileOpen = true;
-                            }
-                            else
-                            {
-                                // The noise row is expected to hold, in order, frequency, minimum
-                                // noise figure, the two optimum-reflection values and Rn, in
-                                // columns 0 to 4.
-                                SNoisePara tempSNP = new SNoisePara();
-                                inData = inData.ToUpper(CultureInfo.CurrentCulture);
+                                SPara tempSPara = new SPara();
                                 column = inData.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                                tempSNP.Freq = Convert.ToDouble(column[0].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
-                                tempSNP.FMin = Convert.ToDouble(column[1].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
-                                tempSNP.GammaOpt1 = Convert.ToDouble(column[2].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
-                                tempSNP.GammaOpt2 = Convert.ToDouble(column[3].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
-                                tempSNP.Rn = Convert.ToDouble(column[4].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
-                                SPlotFile.SNoisePara.Add(tempSNP);
+
+                                // A data line that splits into a single token ends the whole read, so
+                                // nothing after it is parsed, including any noise rows.
+                                if (column.GetLength(0) == 1) break;
+
+                                tempSPara.Freq = Convert.ToDouble(column[0], NumberFormatInfo.InvariantInfo);
+                                // A data row whose frequency is not above the highest frequency seen
+                                // so far is read as a noise-parameter row instead of an S-parameter
+                                // row. The S-parameter block must therefore be in strictly rising
+                                // frequency order, and the noise block starts at the first frequency
+                                // that drops back.
+                                if (tempSPara.Freq > fmax)
+                                {
+                                    fmax = tempSPara.Freq;
+                                    // The first pair of a one-port row is the S11 value. The float
+                                    // cast cuts the parsed value to single precision before it is
+                                    // used.
+                                    tempS21 = (float)Convert.ToDouble(column[1], NumberFormatInfo.InvariantInfo);
+                                    tempS22 = (float)Convert.ToDouble(column[2], NumberFormatInfo.InvariantInfo);
+                                    if (typ == 1)
+                                    {
+                                        // Magnitude/angle pairs are turned into Cartesian form with
+                                        // the angle given in degrees. For example, 0.5 at 90° gives
+                                        // real ≈ 0 and imaginary 0.5.
+                                        tempSPara.S11Real = (tempS21 * Math.Cos(2 * Math.PI * tempS22 / 360));
+                                        tempSPara.S11Imag = (tempS21 * Math.Sin(2 * Math.PI * tempS22 / 360));
+                                    }
+                                    else if (typ == 2)
+                                    {
+                                        // In the dB form the magnitude is first converted to linear
+                                        // with 10^(dB/20). For example, -6 dB gives about 0.501, so
+                                        // with 0° the real part is 0.501.
+                                        tempSPara.S11Real = (Math.Pow(10, tempS21 / 20) * Math.Cos(2 * Math.PI * tempS22 / 360));
+                                        tempSPara.S11Imag = (Math.Pow(10, tempS21 / 20) * Math.Sin(2 * Math.PI * tempS22 / 360));
+                                    }
+                                    else if (typ == 4)
+                                    {
+                                        tempSPara.S11Real = tempS21;
+                                        tempSPara.S11Imag = tempS22;
+                                    }
+                                    GainParams tempCGainParams = new GainParams();
+                                    // Return loss is 20·log10|S11| in dB, so it is negative for a
+                                    // passive load. For example, |S11| = 0.1 gives -20 dB. A zero
+                                    // magnitude gives negative infinity.
+                                    tempCGainParams.ReturnLossS11 = 20 * Math.Log10(CComplex.Abs(tempSPara.S11Real, tempSPara.S11Imag));
+
+                                    // The S-parameter list and the gain list are filled in step, so
+                                    // the same index refers to the same frequency in both.
+                                    SPlotFile.SPara.Add(tempSPara);
+                                    SGain.CGainParams.Add(tempCGainParams);
+
+                                    SPlotFileOpen = true;
+                                }
+                                else
+                                {
+                                    // The noise row is expected to hold, in order, frequency, minimum
+                                    // noise figure, the two optimum-reflection values and Rn, in
+                                    // columns 0 to 4.
+                                    SNoisePara tempSNP = new SNoisePara();
+                                    inData = inData.ToUpper(CultureInfo.CurrentCulture);
+                                    column = inData.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                                    tempSNP.Freq = Convert.ToDouble(column[0].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
+                                    tempSNP.FMin = Convert.ToDouble(column[1].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
+                                    tempSNP.GammaOpt1 = Convert.ToDouble(column[2].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
+                                    tempSNP.GammaOpt2 = Convert.ToDouble(column[3].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
+                                    tempSNP.Rn = Convert.ToDouble(column[4].ToString(NumberFormatInfo.InvariantInfo), NumberFormatInfo.InvariantInfo);
+                                    SPlotFile.SNoisePara.Add(tempSNP);
+                                }
                             }
                         }
                     }
                 }
-            }
 
-            return 0;
+                return 0;
+            }
+            finally
+            {
+                objReader?.Dispose();
+            }
         }
 
         // 2p from smith chart
@@ -227,10 +235,11 @@ namespace SmithChart
                         }
 
                         // impedance of system
-                        if (inData.Contains("R"))
+                        if (System.Text.RegularExpressions.Regex.IsMatch(inData, @"\bR\b"))
                         {
                             // The reference impedance is taken from token 5 of the option line. A
-                            // line whose 'R' value is elsewhere throws or reads the wrong token.
+                            // line whose 'R' value is elsewhere throws or reads the wrong token. The
+                            // R of the format RI is no R token: such a line without one keeps 50 Ω.
                             column = inData.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                             SPlotFile.Rref = Convert.ToDouble(column[5], NumberFormatInfo.InvariantInfo);
                         }
@@ -532,285 +541,292 @@ namespace SmithChart
 
 
             objReader = dataFile.OpenText();
-
-            int check = 0;
-            int counter = 0;
-
-            CCITI CITIData = new CCITI();
-            // The CITI lists are static: rows of a previous file are not to be mixed in.
-            CCITI.Clear();
-            string[] column, s11, s12, s21, s22;
-
-            // Each line sets typ through the first match in this chain. typ then stays in effect
-            // for the following lines until another keyword appears.
-            while (objReader.Peek() != -1)
+            try
             {
-                inData = objReader.ReadLine();
 
-                if (inData.Contains("CITIFILE"))
-                {
-                    typ = 1;
-                }
-                else if ((inData.Contains("NAME")))
-                {
-                    typ = 2;
-                }
-                else if ((inData.Contains("VAR_LIST_BEGIN")))
-                {
+                int check = 0;
+                int counter = 0;
 
-                    typ = 5;
-                }
-                else if ((inData.Contains("VAR_LIST_END")))
-                {
-                    typ = 7;
-                }
-                else if (inData.IndexOf("VAR", 0, StringComparison.CurrentCulture) == 0)
-                {
-                    typ = 3;
-                }
-                else if (inData.Contains("DATA"))
-                {
-                    typ = 4;
-                }
-                else if ((inData.IndexOf("BEGIN", 0, StringComparison.CurrentCulture) == 0))
-                {
-                    typ = 6;
-                }
-                else if (inData.IndexOf("END", 0, StringComparison.CurrentCulture) == 0)
-                {
-                    typ = 8;
-                }
+                CCITI CITIData = new CCITI();
+                // The CITI lists are static: rows of a previous file are not to be mixed in.
+                CCITI.Clear();
+                string[] column, s11, s12, s21, s22;
 
-
-                if (typ == 2)
+                // Each line sets typ through the first match in this chain. typ then stays in effect
+                // for the following lines until another keyword appears.
+                while (objReader.Peek() != -1)
                 {
-                    string[] help = inData.Split(' ');
-                    CITIData.Name = help[1];
-                }
+                    inData = objReader.ReadLine();
 
-                if (typ == 3)
-                {
-                    string[] help = inData.Split(' ');
-                    // sVar keeps the space-split VAR line. Token 3 is used everywhere as the
-                    // number of frequency points.
-                    CITIData.sVar = help;
-                }
-
-
-                if (typ == 5)
-                {
-                    // After VAR_LIST_BEGIN, exactly sVar[3] lines are read as frequency values,
-                    // one per line.
-                    for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                    if (inData.Contains("CITIFILE"))
                     {
-
-                        inData = objReader.ReadLine();
-                        inData = inData.Trim();
-
-
-                        double d = double.Parse(inData, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowExponent, CultureInfo.CurrentCulture);
-
-                        CCITI.Frequencies.Add(d);
+                        typ = 1;
                     }
-                }
-
-                // counter counts the S-parameter DATA declarations. It limits how many BEGIN
-                // blocks are taken as S-parameter blocks.
-                if (typ == 4 && ((inData.Contains("S[1,1]")) | (inData.Contains("S[1,2]")) | (inData.Contains("S[2,1]")) | (inData.Contains("S[2,2]"))))
-                {
-                    counter++;
-                }
-
-                if (typ == 6)
-                {
-                    // The BEGIN blocks are assigned purely by order: S11, S12, S21, S22, two
-                    // skipped blocks, then Sopt, Rn and NFmin. A file with a different block order
-                    // fills the wrong lists.
-                    if ((check == 0) && (check < counter))
+                    else if ((inData.Contains("NAME")))
                     {
+                        typ = 2;
+                    }
+                    else if ((inData.Contains("VAR_LIST_BEGIN")))
+                    {
+
+                        typ = 5;
+                    }
+                    else if ((inData.Contains("VAR_LIST_END")))
+                    {
+                        typ = 7;
+                    }
+                    else if (inData.IndexOf("VAR", 0, StringComparison.CurrentCulture) == 0)
+                    {
+                        typ = 3;
+                    }
+                    else if (inData.Contains("DATA"))
+                    {
+                        typ = 4;
+                    }
+                    else if ((inData.IndexOf("BEGIN", 0, StringComparison.CurrentCulture) == 0))
+                    {
+                        typ = 6;
+                    }
+                    else if (inData.IndexOf("END", 0, StringComparison.CurrentCulture) == 0)
+                    {
+                        typ = 8;
+                    }
+
+
+                    if (typ == 2)
+                    {
+                        string[] help = inData.Split(' ');
+                        CITIData.Name = help[1];
+                    }
+
+                    if (typ == 3)
+                    {
+                        string[] help = inData.Split(' ');
+                        // sVar keeps the space-split VAR line. Token 3 is used everywhere as the
+                        // number of frequency points.
+                        CITIData.sVar = help;
+                    }
+
+
+                    if (typ == 5)
+                    {
+                        // After VAR_LIST_BEGIN, exactly sVar[3] lines are read as frequency values,
+                        // one per line.
                         for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
                         {
-                            S11 temp11 = new S11();
-                            inData = objReader.ReadLine();
-                            s11 = inData.Split(',');
-                            s11[0] = s11[0].Trim();
-                            s11[1] = s11[1].Trim();
 
-                            temp11.MAG = Convert.ToDouble(s11[0], NumberFormatInfo.InvariantInfo);
-                            temp11.Angle = Convert.ToDouble(s11[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S11.Add(temp11);
+                            inData = objReader.ReadLine();
+                            inData = inData.Trim();
+
+
+                            double d = double.Parse(inData, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowExponent, CultureInfo.CurrentCulture);
+
+                            CCITI.Frequencies.Add(d);
                         }
-                        check = 1;
                     }
-                    else if ((check == 1) && (check < counter))
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
-                        {
-                            S12 temp12 = new S12();
-                            inData = objReader.ReadLine();
-                            s12 = inData.Split(',');
-                            s12[0] = s12[0].Trim();
-                            s12[1] = s12[1].Trim();
 
-                            temp12.MAG = Convert.ToDouble(s12[0], NumberFormatInfo.InvariantInfo);
-                            temp12.Angle = Convert.ToDouble(s12[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S12.Add(temp12);
-                        }
-                        check = 2;
+                    // counter counts the S-parameter DATA declarations. It limits how many BEGIN
+                    // blocks are taken as S-parameter blocks.
+                    if (typ == 4 && ((inData.Contains("S[1,1]")) | (inData.Contains("S[1,2]")) | (inData.Contains("S[2,1]")) | (inData.Contains("S[2,2]"))))
+                    {
+                        counter++;
                     }
-                    else if ((check == 2) && (check < counter))
+
+                    if (typ == 6)
                     {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        // The BEGIN blocks are assigned purely by order: S11, S12, S21, S22, two
+                        // skipped blocks, then Sopt, Rn and NFmin. A file with a different block order
+                        // fills the wrong lists.
+                        if ((check == 0) && (check < counter))
                         {
-                            S21 temp21 = new S21();
-                            inData = objReader.ReadLine();
-                            s21 = inData.Split(',');
-                            s21[0] = s21[0].Trim();
-                            s21[1] = s21[1].Trim();
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S11 temp11 = new S11();
+                                inData = objReader.ReadLine();
+                                s11 = inData.Split(',');
+                                s11[0] = s11[0].Trim();
+                                s11[1] = s11[1].Trim();
 
-                            temp21.MAG = Convert.ToDouble(s21[0], NumberFormatInfo.InvariantInfo);
-                            temp21.Angle = Convert.ToDouble(s21[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S21.Add(temp21);
+                                temp11.MAG = Convert.ToDouble(s11[0], NumberFormatInfo.InvariantInfo);
+                                temp11.Angle = Convert.ToDouble(s11[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S11.Add(temp11);
+                            }
+                            check = 1;
                         }
-                        check = 3;
-                    }
-                    else if ((check == 3) && (check < counter))
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if ((check == 1) && (check < counter))
                         {
-                            S22 temp22 = new S22();
-                            inData = objReader.ReadLine();
-                            s22 = inData.Split(',');
-                            s22[0] = s22[0].Trim();
-                            s22[1] = s22[1].Trim();
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S12 temp12 = new S12();
+                                inData = objReader.ReadLine();
+                                s12 = inData.Split(',');
+                                s12[0] = s12[0].Trim();
+                                s12[1] = s12[1].Trim();
 
-                            temp22.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
-                            temp22.Angle = Convert.ToDouble(s22[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S22.Add(temp22);
+                                temp12.MAG = Convert.ToDouble(s12[0], NumberFormatInfo.InvariantInfo);
+                                temp12.Angle = Convert.ToDouble(s12[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S12.Add(temp12);
+                            }
+                            check = 2;
                         }
-                        check = 4;
-                    }
-                    else if (check == 4)
-                    {
-                        // These two blocks are read and discarded without being stored.
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if ((check == 2) && (check < counter))
                         {
-                            inData = objReader.ReadLine();
-                        }
-                        check = 5;
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S21 temp21 = new S21();
+                                inData = objReader.ReadLine();
+                                s21 = inData.Split(',');
+                                s21[0] = s21[0].Trim();
+                                s21[1] = s21[1].Trim();
 
-                    }
-                    else if (check == 5)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                                temp21.MAG = Convert.ToDouble(s21[0], NumberFormatInfo.InvariantInfo);
+                                temp21.Angle = Convert.ToDouble(s21[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S21.Add(temp21);
+                            }
+                            check = 3;
+                        }
+                        else if ((check == 3) && (check < counter))
                         {
-                            inData = objReader.ReadLine();
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S22 temp22 = new S22();
+                                inData = objReader.ReadLine();
+                                s22 = inData.Split(',');
+                                s22[0] = s22[0].Trim();
+                                s22[1] = s22[1].Trim();
+
+                                temp22.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
+                                temp22.Angle = Convert.ToDouble(s22[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S22.Add(temp22);
+                            }
+                            check = 4;
                         }
-                        check = 6;
-                    }
-                    else if (check == 6)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (check == 4)
                         {
-                            S22 tempso = new S22();
-                            inData = objReader.ReadLine();
-                            s22 = inData.Split(',');
-                            s22[0] = s22[0].Trim();
-                            s22[1] = s22[1].Trim();
+                            // These two blocks are read and discarded without being stored.
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                inData = objReader.ReadLine();
+                            }
+                            check = 5;
 
-                            tempso.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
-                            tempso.Angle = Convert.ToDouble(s22[1], NumberFormatInfo.InvariantInfo);
-                            // For Sopt the two values of each line are kept as separate magnitude
-                            // and angle lists.
-                            CCITI.Sopt1.Add(tempso.MAG);
-                            CCITI.Sopt2.Add(tempso.Angle);
                         }
-                        check = 7;
-                    }
-                    else if (check == 7)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (check == 5)
                         {
-                            S22 tempRn = new S22();
-                            inData = objReader.ReadLine();
-                            s22 = inData.Split(',');
-                            s22[0] = s22[0].Trim();
-
-                            tempRn.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
-
-                            CCITI.Rn.Add(tempRn.MAG);
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                inData = objReader.ReadLine();
+                            }
+                            check = 6;
                         }
-                        check = 8;
-                    }
-                    else if (check == 8)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (check == 6)
                         {
-                            S22 tempNFmin = new S22();
-                            inData = objReader.ReadLine();
-                            s22 = inData.Split(',');
-                            s22[0] = s22[0].Trim();
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S22 tempso = new S22();
+                                inData = objReader.ReadLine();
+                                s22 = inData.Split(',');
+                                s22[0] = s22[0].Trim();
+                                s22[1] = s22[1].Trim();
 
-                            tempNFmin.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
-
-                            CCITI.NFmin.Add(tempNFmin.MAG);
+                                tempso.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
+                                tempso.Angle = Convert.ToDouble(s22[1], NumberFormatInfo.InvariantInfo);
+                                // For Sopt the two values of each line are kept as separate magnitude
+                                // and angle lists.
+                                CCITI.Sopt1.Add(tempso.MAG);
+                                CCITI.Sopt2.Add(tempso.Angle);
+                            }
+                            check = 7;
                         }
-                        check = 9;
+                        else if (check == 7)
+                        {
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S22 tempRn = new S22();
+                                inData = objReader.ReadLine();
+                                s22 = inData.Split(',');
+                                s22[0] = s22[0].Trim();
+
+                                tempRn.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
+
+                                CCITI.Rn.Add(tempRn.MAG);
+                            }
+                            check = 8;
+                        }
+                        else if (check == 8)
+                        {
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S22 tempNFmin = new S22();
+                                inData = objReader.ReadLine();
+                                s22 = inData.Split(',');
+                                s22[0] = s22[0].Trim();
+
+                                tempNFmin.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
+
+                                CCITI.NFmin.Add(tempNFmin.MAG);
+                            }
+                            check = 9;
+                        }
                     }
                 }
-            }
 
-            StreamWriter objWriter = new StreamWriter(citifileout);
-            string outData = "";
+                StreamWriter objWriter = new StreamWriter(citifileout);
+                string outData = "";
 
-            // Schreibe headerdaten in file
+                // Schreibe headerdaten in file
 
-            outData = string.Format(NumberFormatInfo.InvariantInfo, "!");
-            outData += string.Format(NumberFormatInfo.InvariantInfo, CITIData.Name);
-            outData += string.Format(NumberFormatInfo.InvariantInfo, "\n");
-            // The output header declares Hz, magnitude/angle format and a 50 ohm reference,
-            // matching how the rows below are written.
-            outData += string.Format(NumberFormatInfo.InvariantInfo, "# Hz S MA R 50\n");
-            outData += string.Format(NumberFormatInfo.InvariantInfo, "!Freq S11 S21 S12 S22\n");
-
-            objWriter.Write(outData);
-
-
-            // Schreibe Daten in file
-            int datapoints = Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo);
-            for (int i = 0; i < datapoints; i++)
-            {
-                outData = "";
-                S11 tempS11 = new S11();
-                S12 tempS12 = new S12();
-                S21 tempS21 = new S21();
-                S22 tempS22 = new S22();
-
-                {
-                    tempS11 = (S11)CCITI.S11[i];
-                    tempS12 = (S12)CCITI.S12[i];
-                    tempS21 = (S21)CCITI.S21[i];
-                    tempS22 = (S22)CCITI.S22[i];
-                }
-
-                // Values are written with two decimals, so smaller magnitudes and frequency
-                // fractions are rounded. For example, 0.004 is written as 0.00.
-                outData = string.Format(NumberFormatInfo.InvariantInfo, "{0:0.00} ", CCITI.Frequencies[i]);
-
-                // The columns are written in Touchstone two-port order S11, S21, S12, S22, which
-                // differs from the S11, S12, S21, S22 order in which the blocks were read.
-                outData += string.Format(NumberFormatInfo.InvariantInfo,
-                    "{0:0.00} {1:0.00} {2:0.00} {3:0.00} {4:0.00} {5:0.00} {6:0.00} {7:0.00} \n",
-                    tempS11.MAG, tempS11.Angle, tempS21.MAG, tempS21.Angle,
-                    tempS12.MAG, tempS12.Angle, tempS22.MAG, tempS22.Angle);
+                outData = string.Format(NumberFormatInfo.InvariantInfo, "!");
+                outData += string.Format(NumberFormatInfo.InvariantInfo, CITIData.Name);
+                outData += string.Format(NumberFormatInfo.InvariantInfo, "\n");
+                // The output header declares Hz, magnitude/angle format and a 50 ohm reference,
+                // matching how the rows below are written.
+                outData += string.Format(NumberFormatInfo.InvariantInfo, "# Hz S MA R 50\n");
+                outData += string.Format(NumberFormatInfo.InvariantInfo, "!Freq S11 S21 S12 S22\n");
 
                 objWriter.Write(outData);
+
+
+                // Schreibe Daten in file
+                int datapoints = Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo);
+                for (int i = 0; i < datapoints; i++)
+                {
+                    outData = "";
+                    S11 tempS11 = new S11();
+                    S12 tempS12 = new S12();
+                    S21 tempS21 = new S21();
+                    S22 tempS22 = new S22();
+
+                    {
+                        tempS11 = (S11)CCITI.S11[i];
+                        tempS12 = (S12)CCITI.S12[i];
+                        tempS21 = (S21)CCITI.S21[i];
+                        tempS22 = (S22)CCITI.S22[i];
+                    }
+
+                    // The frequency is written in Hz with two decimals, the S-parameters with six
+                    // as the program's other converted files, so 0.004 stays 0.004000.
+                    outData = string.Format(NumberFormatInfo.InvariantInfo, "{0:0.00} ", CCITI.Frequencies[i]);
+
+                    // The columns are written in Touchstone two-port order S11, S21, S12, S22, which
+                    // differs from the S11, S12, S21, S22 order in which the blocks were read.
+                    outData += string.Format(NumberFormatInfo.InvariantInfo,
+                        "{0:0.000000} {1:0.000000} {2:0.000000} {3:0.000000} {4:0.000000} {5:0.000000} {6:0.000000} {7:0.000000} \n",
+                        tempS11.MAG, tempS11.Angle, tempS21.MAG, tempS21.Angle,
+                        tempS12.MAG, tempS12.Angle, tempS22.MAG, tempS22.Angle);
+
+                    objWriter.Write(outData);
+                }
+
+                objWriter.Close();
+
+
+                return 0;
             }
-
-            objWriter.Close();
-
-
-            return 0;
+            finally
+            {
+                objReader?.Dispose();
+            }
         }
 
         public int ReadCitiFile(string file)
@@ -829,364 +845,371 @@ namespace SmithChart
             FileInfo dataFile = new FileInfo(file);
             string inData;
             StreamReader objReader = dataFile.OpenText();
-
-            CCITI CITIData = new CCITI();
-            // The CITI lists are static: rows of a previous file are not to be mixed in.
-            CCITI.Clear();
-
-            int temp = 0;
-            while (objReader.Peek() != -1)
+            try
             {
-                inData = objReader.ReadLine();
-                SPlotFile.CompleteData.Add(inData);
 
-                if (inData.Contains("CITIFILE"))
-                {
-                    typ = 1;
-                }
-                else if ((inData.Contains("NAME")))
-                {
-                    typ = 2;
-                }
-                else if ((inData.Contains("VAR_LIST_BEGIN")))
-                {
-                    typ = 5;
-                }
-                else if ((inData.Contains("VAR_LIST_END")))
-                {
-                    typ = 7;
-                }
-                else if (inData.IndexOf("VAR", 0, StringComparison.CurrentCulture) == 0)
-                {
-                    typ = 3;
-                }
-                else if (inData.Contains("DATA"))
-                {
-                    typ = 4;
-                }
-                else if ((inData.IndexOf("BEGIN", 0, StringComparison.CurrentCulture) == 0))
-                {
-                    typ = 6;
-                }
-                else if (inData.IndexOf("END", 0, StringComparison.CurrentCulture) == 0)
-                {
-                    typ = 8;
-                }
+                CCITI CITIData = new CCITI();
+                // The CITI lists are static: rows of a previous file are not to be mixed in.
+                CCITI.Clear();
 
-
-                if (typ == 2)
+                int temp = 0;
+                while (objReader.Peek() != -1)
                 {
-                    string[] help = inData.Split(' ');
-                    CITIData.Name = help[1];
-                }
+                    inData = objReader.ReadLine();
+                    SPlotFile.CompleteData.Add(inData);
 
-                // Only the first VAR line is kept, because temp latches after it.
-                if (typ == 3 && temp == 0)
-                {
-                    string[] help = inData.Split(' ');
-                    CITIData.sVar = help;
-                    temp = 1;
-                }
+                    if (inData.Contains("CITIFILE"))
+                    {
+                        typ = 1;
+                    }
+                    else if ((inData.Contains("NAME")))
+                    {
+                        typ = 2;
+                    }
+                    else if ((inData.Contains("VAR_LIST_BEGIN")))
+                    {
+                        typ = 5;
+                    }
+                    else if ((inData.Contains("VAR_LIST_END")))
+                    {
+                        typ = 7;
+                    }
+                    else if (inData.IndexOf("VAR", 0, StringComparison.CurrentCulture) == 0)
+                    {
+                        typ = 3;
+                    }
+                    else if (inData.Contains("DATA"))
+                    {
+                        typ = 4;
+                    }
+                    else if ((inData.IndexOf("BEGIN", 0, StringComparison.CurrentCulture) == 0))
+                    {
+                        typ = 6;
+                    }
+                    else if (inData.IndexOf("END", 0, StringComparison.CurrentCulture) == 0)
+                    {
+                        typ = 8;
+                    }
 
 
-                if (typ == 5)
-                {
-                    for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                    if (typ == 2)
                     {
-                        inData = objReader.ReadLine();
-                        SPlotFile.CompleteData.Add(inData);
-                        inData = inData.Trim();
-                        double d = double.Parse(inData, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowExponent, CultureInfo.CurrentCulture);
+                        string[] help = inData.Split(' ');
+                        CITIData.Name = help[1];
+                    }
 
-                        CCITI.Frequencies.Add(d);
+                    // Only the first VAR line is kept, because temp latches after it.
+                    if (typ == 3 && temp == 0)
+                    {
+                        string[] help = inData.Split(' ');
+                        CITIData.sVar = help;
+                        temp = 1;
                     }
-                }
 
-                // The DATA lines only raise flags. The following BEGIN blocks are then matched to
-                // these flags in a fixed priority order, not in file order.
-                if (typ == 4)
-                {
-                    if (inData.Contains("S[1,1]"))
-                    {
-                        S11num = 1;
-                    }
-                    if (inData.Contains("S[1,2]"))
-                    {
-                        S12num = 1;
-                    }
-                    if (inData.Contains("S[2,1]"))
-                    {
-                        S21num = 1;
-                    }
-                    if (inData.Contains("S[2,2]"))
-                    {
-                        S22num = 1;
-                    }
-                    if (inData.Contains("PortZ[1]"))
-                    {
-                        PortZ1 = 1;
-                    }
-                    if (inData.Contains("PortZ[2]"))
-                    {
-                        PortZ2 = 1;
-                    }
-                    if (inData.Contains("MAGANGLE"))
-                    {
-                        SmithGlobals.Format = "MA";
-                    }
-                    if (inData.Contains("Sopt"))
-                    {
-                        SoptNum = 1;
-                    }
-                    if (inData.Contains("Rn"))
-                    {
-                        RnNum = 1;
-                    }
-                    if (inData.Contains("NFmin"))
-                    {
-                        NFminNum = 1;
-                    }
-                }
 
-                if (typ == 6)
-                {
-                    // Each BEGIN block takes the highest-priority flag still set and clears it.
-                    // The order of the DATA declarations does not change which list a block fills.
-                    if (S11num == 1)
+                    if (typ == 5)
                     {
                         for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
                         {
-                            S11 temp11 = new S11();
                             inData = objReader.ReadLine();
                             SPlotFile.CompleteData.Add(inData);
-                            // Values in a data line may be separated by commas, spaces or tabs.
-                            // Empty tokens are dropped so that ", " works.
-                            string[] s11 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                            inData = inData.Trim();
+                            double d = double.Parse(inData, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowExponent, CultureInfo.CurrentCulture);
 
-                            temp11.MAG = Convert.ToDouble(s11[0], NumberFormatInfo.InvariantInfo);
-                            temp11.Angle = Convert.ToDouble(s11[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S11.Add(temp11);
-                            SPara.S11Exist = true;
+                            CCITI.Frequencies.Add(d);
                         }
-
-                        S11num = 0;
                     }
-                    else if (S12num == 1)
+
+                    // The DATA lines only raise flags. The following BEGIN blocks are then matched to
+                    // these flags in a fixed priority order, not in file order.
+                    if (typ == 4)
                     {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        if (inData.Contains("S[1,1]"))
                         {
-                            S12 temp12 = new S12();
-                            inData = objReader.ReadLine();
-                            SPlotFile.CompleteData.Add(inData);
-                            string[] s12 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-
-                            temp12.MAG = Convert.ToDouble(s12[0], NumberFormatInfo.InvariantInfo);
-                            temp12.Angle = Convert.ToDouble(s12[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S12.Add(temp12);
-                            SPara.S12Exist = true;
+                            S11num = 1;
                         }
-
-                        S12num = 0;
+                        if (inData.Contains("S[1,2]"))
+                        {
+                            S12num = 1;
+                        }
+                        if (inData.Contains("S[2,1]"))
+                        {
+                            S21num = 1;
+                        }
+                        if (inData.Contains("S[2,2]"))
+                        {
+                            S22num = 1;
+                        }
+                        if (inData.Contains("PortZ[1]"))
+                        {
+                            PortZ1 = 1;
+                        }
+                        if (inData.Contains("PortZ[2]"))
+                        {
+                            PortZ2 = 1;
+                        }
+                        if (inData.Contains("MAGANGLE"))
+                        {
+                            SmithGlobals.Format = "MA";
+                        }
+                        if (inData.Contains("Sopt"))
+                        {
+                            SoptNum = 1;
+                        }
+                        if (inData.Contains("Rn"))
+                        {
+                            RnNum = 1;
+                        }
+                        if (inData.Contains("NFmin"))
+                        {
+                            NFminNum = 1;
+                        }
                     }
-                    else if (S21num == 1)
+
+                    if (typ == 6)
                     {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        // Each BEGIN block takes the highest-priority flag still set and clears it.
+                        // The order of the DATA declarations does not change which list a block fills.
+                        if (S11num == 1)
                         {
-                            S21 temp21 = new S21();
-                            inData = objReader.ReadLine();
-                            SPlotFile.CompleteData.Add(inData);
-                            string[] s21 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S11 temp11 = new S11();
+                                inData = objReader.ReadLine();
+                                SPlotFile.CompleteData.Add(inData);
+                                // Values in a data line may be separated by commas, spaces or tabs.
+                                // Empty tokens are dropped so that ", " works.
+                                string[] s11 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 
-                            temp21.MAG = Convert.ToDouble(s21[0], NumberFormatInfo.InvariantInfo);
-                            temp21.Angle = Convert.ToDouble(s21[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S21.Add(temp21);
-                            SPara.S21Exist = true;
+                                temp11.MAG = Convert.ToDouble(s11[0], NumberFormatInfo.InvariantInfo);
+                                temp11.Angle = Convert.ToDouble(s11[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S11.Add(temp11);
+                                SPara.S11Exist = true;
+                            }
+
+                            S11num = 0;
                         }
-
-                        S21num = 0;
-                    }
-                    else if (S22num == 1)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (S12num == 1)
                         {
-                            S22 temp22 = new S22();
-                            inData = objReader.ReadLine();
-                            SPlotFile.CompleteData.Add(inData);
-                            string[] s22 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S12 temp12 = new S12();
+                                inData = objReader.ReadLine();
+                                SPlotFile.CompleteData.Add(inData);
+                                string[] s12 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 
-                            temp22.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
-                            temp22.Angle = Convert.ToDouble(s22[1], NumberFormatInfo.InvariantInfo);
-                            CCITI.S22.Add(temp22);
-                            SPara.S22Exist = true;
+                                temp12.MAG = Convert.ToDouble(s12[0], NumberFormatInfo.InvariantInfo);
+                                temp12.Angle = Convert.ToDouble(s12[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S12.Add(temp12);
+                                SPara.S12Exist = true;
+                            }
+
+                            S12num = 0;
                         }
-
-                        S22num = 0;
-                    }
-                    else if (PortZ1 == 1)
-                    {
-                        // The port impedance blocks are consumed only to keep the reader aligned
-                        // and are not stored.
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (S21num == 1)
                         {
-                            inData = objReader.ReadLine();
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S21 temp21 = new S21();
+                                inData = objReader.ReadLine();
+                                SPlotFile.CompleteData.Add(inData);
+                                string[] s21 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+
+                                temp21.MAG = Convert.ToDouble(s21[0], NumberFormatInfo.InvariantInfo);
+                                temp21.Angle = Convert.ToDouble(s21[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S21.Add(temp21);
+                                SPara.S21Exist = true;
+                            }
+
+                            S21num = 0;
                         }
-
-                        PortZ1 = 0;
-
-                    }
-                    else if (PortZ2 == 1)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (S22num == 1)
                         {
-                            inData = objReader.ReadLine();
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                S22 temp22 = new S22();
+                                inData = objReader.ReadLine();
+                                SPlotFile.CompleteData.Add(inData);
+                                string[] s22 = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+
+                                temp22.MAG = Convert.ToDouble(s22[0], NumberFormatInfo.InvariantInfo);
+                                temp22.Angle = Convert.ToDouble(s22[1], NumberFormatInfo.InvariantInfo);
+                                CCITI.S22.Add(temp22);
+                                SPara.S22Exist = true;
+                            }
+
+                            S22num = 0;
                         }
-
-                        PortZ2 = 0;
-                    }
-                    else if (SoptNum == 1)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (PortZ1 == 1)
                         {
-                            Sopt tempso = new Sopt();
-                            inData = objReader.ReadLine();
-                            string[] soptarray = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                            tempso.MAG = Convert.ToDouble(soptarray[0], NumberFormatInfo.InvariantInfo);
-                            tempso.Angle = Convert.ToDouble(soptarray[1], NumberFormatInfo.InvariantInfo);
+                            // The port impedance blocks are consumed only to keep the reader aligned
+                            // and are not stored.
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                inData = objReader.ReadLine();
+                            }
 
-                            CCITI.Sopt1.Add(tempso.MAG);
-                            CCITI.Sopt2.Add(tempso.Angle);
+                            PortZ1 = 0;
+
                         }
-
-                        SoptNum = 0;
-                    }
-                    else if (RnNum == 1)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (PortZ2 == 1)
                         {
-                            Rn tempRn = new Rn();
-                            inData = objReader.ReadLine();
-                            string[] Rnarray = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                            tempRn.MAG = Convert.ToDouble(Rnarray[0], NumberFormatInfo.InvariantInfo);
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                inData = objReader.ReadLine();
+                            }
 
-                            CCITI.Rn.Add(tempRn.MAG);
+                            PortZ2 = 0;
                         }
-
-                        RnNum = 0;
-                    }
-                    else if (NFminNum == 1)
-                    {
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (SoptNum == 1)
                         {
-                            NFmin tempNFmin = new NFmin();
-                            inData = objReader.ReadLine();
-                            string[] NFminarr = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                            tempNFmin.MAG = Convert.ToDouble(NFminarr[0], NumberFormatInfo.InvariantInfo);
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                Sopt tempso = new Sopt();
+                                inData = objReader.ReadLine();
+                                string[] soptarray = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                                tempso.MAG = Convert.ToDouble(soptarray[0], NumberFormatInfo.InvariantInfo);
+                                tempso.Angle = Convert.ToDouble(soptarray[1], NumberFormatInfo.InvariantInfo);
 
-                            CCITI.NFmin.Add(tempNFmin.MAG);
+                                CCITI.Sopt1.Add(tempso.MAG);
+                                CCITI.Sopt2.Add(tempso.Angle);
+                            }
+
+                            SoptNum = 0;
                         }
-
-                        NFminNum = 0;
-
-                        // Noise records are built only once the NFmin block is read. Sopt, Rn and
-                        // frequency lists must already hold at least sVar[3] entries, or the index
-                        // throws.
-                        for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                        else if (RnNum == 1)
                         {
-                            SNoisePara tempsnpara = new SNoisePara();
-                            // Each value is turned back into text and reparsed invariantly. This
-                            // assumes ToString gives a '.' decimal separator under the current
-                            // culture.
-                            tempsnpara.Freq = Convert.ToDouble(CCITI.Frequencies[i].ToString(), NumberFormatInfo.InvariantInfo);
-                            tempsnpara.GammaOpt1 = Convert.ToDouble(CCITI.Sopt1[i].ToString(), NumberFormatInfo.InvariantInfo);
-                            tempsnpara.GammaOpt2 = Convert.ToDouble(CCITI.Sopt2[i].ToString(), NumberFormatInfo.InvariantInfo);
-                            tempsnpara.Rn = Convert.ToDouble(CCITI.Rn[i].ToString(), NumberFormatInfo.InvariantInfo);
-                            tempsnpara.FMin = Convert.ToDouble(CCITI.NFmin[i].ToString(), NumberFormatInfo.InvariantInfo);
-                            SPlotFile.SNoisePara.Add(tempsnpara);
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                Rn tempRn = new Rn();
+                                inData = objReader.ReadLine();
+                                string[] Rnarray = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                                tempRn.MAG = Convert.ToDouble(Rnarray[0], NumberFormatInfo.InvariantInfo);
+
+                                CCITI.Rn.Add(tempRn.MAG);
+                            }
+
+                            RnNum = 0;
+                        }
+                        else if (NFminNum == 1)
+                        {
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                NFmin tempNFmin = new NFmin();
+                                inData = objReader.ReadLine();
+                                string[] NFminarr = inData.Split(new[] { ',', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                                tempNFmin.MAG = Convert.ToDouble(NFminarr[0], NumberFormatInfo.InvariantInfo);
+
+                                CCITI.NFmin.Add(tempNFmin.MAG);
+                            }
+
+                            NFminNum = 0;
+
+                            // Noise records are built only once the NFmin block is read. Sopt, Rn and
+                            // frequency lists must already hold at least sVar[3] entries, or the index
+                            // throws.
+                            for (int i = 0; i < Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo); i++)
+                            {
+                                SNoisePara tempsnpara = new SNoisePara();
+                                // Each value is turned back into text and reparsed invariantly. This
+                                // assumes ToString gives a '.' decimal separator under the current
+                                // culture.
+                                tempsnpara.Freq = Convert.ToDouble(CCITI.Frequencies[i].ToString(), NumberFormatInfo.InvariantInfo);
+                                tempsnpara.GammaOpt1 = Convert.ToDouble(CCITI.Sopt1[i].ToString(), NumberFormatInfo.InvariantInfo);
+                                tempsnpara.GammaOpt2 = Convert.ToDouble(CCITI.Sopt2[i].ToString(), NumberFormatInfo.InvariantInfo);
+                                tempsnpara.Rn = Convert.ToDouble(CCITI.Rn[i].ToString(), NumberFormatInfo.InvariantInfo);
+                                tempsnpara.FMin = Convert.ToDouble(CCITI.NFmin[i].ToString(), NumberFormatInfo.InvariantInfo);
+                                SPlotFile.SNoisePara.Add(tempsnpara);
+                            }
                         }
                     }
                 }
+
+                int datapoints = Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo);
+                SPlotFile.FileName = file;
+                SPlotFile.FreqUnit = 0;
+                SPlotFile.Rref = 50;
+                for (int i = 0; i < datapoints; i++)
+                {
+                    SPara tempCITISolution = new SPara();
+                    S11 tempS11 = new S11();
+                    S12 tempS12 = new S12();
+                    S21 tempS21 = new S21();
+                    S22 tempS22 = new S22();
+
+                    tempCITISolution.Freq = Convert.ToDouble(CCITI.Frequencies[i], NumberFormatInfo.InvariantInfo);
+
+                    tempS11 = (S11)CCITI.S11[i];
+                    // CITI angles are in degrees and are converted here. For example, magnitude 1 at
+                    // 180° gives -1 + 0j.
+                    tempCITISolution.S11Real = tempS11.MAG * Math.Cos(2 * Math.PI * tempS11.Angle / 360);
+                    tempCITISolution.S11Imag = tempS11.MAG * Math.Sin(2 * Math.PI * tempS11.Angle / 360);
+
+                    // Two-port data is used only when both S11 and S22 were found. S12 and S21 are
+                    // then assumed to be loaded as well.
+                    if ((SPara.S11Exist) && (SPara.S22Exist))
+                    {
+                        tempS12 = (S12)CCITI.S12[i];
+                        tempCITISolution.S12Mag = tempS12.MAG;
+                        // The transmission angles are stored in radians. For example, 90° becomes
+                        // 1.571.
+                        tempCITISolution.S12Ang = (tempS12.Angle / 180.0) * Math.PI;
+                        tempS21 = (S21)CCITI.S21[i];
+                        tempCITISolution.S21Mag = tempS21.MAG;
+                        tempCITISolution.S21Ang = (tempS21.Angle / 180.0) * Math.PI;
+                        tempS22 = (S22)CCITI.S22[i];
+                        tempCITISolution.S22Real = tempS22.MAG * Math.Cos(2 * Math.PI * tempS22.Angle / 360);
+                        tempCITISolution.S22Imag = tempS22.MAG * Math.Sin(2 * Math.PI * tempS22.Angle / 360);
+                    }
+
+                    CComplex cS11 = new CComplex(tempCITISolution.S11Real, tempCITISolution.S11Imag);
+                    CComplex cS22 = new CComplex(tempCITISolution.S22Real, tempCITISolution.S22Imag);
+                    // For a one-port file these transmission values are built from default fields and
+                    // are not used for any stored figure.
+                    CComplex cS12 = CComplex.cart(tempCITISolution.S12Mag, tempCITISolution.S12Ang);
+                    CComplex cS21 = CComplex.cart(tempCITISolution.S21Mag, tempCITISolution.S21Ang);
+
+                    GainParams tempCGainParams = new GainParams();
+
+                    // Stability and gain figures are produced only for two-port data. A one-port load
+                    // leaves them at their defaults and stores only the S11 return loss.
+                    if ((SPara.S11Exist) && (SPara.S22Exist))
+                    {
+                        if (CComplex.Abs(cS12 * cS21) != 0)
+                        {
+                            tempCGainParams.K = (1 - Math.Pow(CComplex.Abs(cS22), 2) - Math.Pow(CComplex.Abs(cS11), 2) + Math.Pow(CComplex.Abs(CComplex.det(cS11, cS12, cS21, cS22)), 2)) / (2 * CComplex.Abs(cS12 * cS21));
+                        }
+
+                        if (CComplex.Abs(cS12) != 0)
+                        {
+                            tempCGainParams.Gpmax = CComplex.Abs(cS21) / CComplex.Abs(cS12) * (tempCGainParams.K - Math.Sqrt(Math.Pow(tempCGainParams.K, 2) - 1));
+                        }
+
+                        if (CComplex.Abs(cS12) != 0)
+                        {
+                            tempCGainParams.Gpmaxstabil = CComplex.Abs(cS21) / CComplex.Abs(cS12);
+                        }
+
+                        if (tempCGainParams.Gpmax > 0) tempCGainParams.Gpmax = 10 * Math.Log10(tempCGainParams.Gpmax);
+                        if (tempCGainParams.Gpmaxstabil > 0) tempCGainParams.Gpmaxstabil = 10 * Math.Log10(tempCGainParams.Gpmaxstabil);
+
+                        tempCGainParams.MueSourcePlane = ((1 - Math.Pow(CComplex.Abs(cS22), 2)) / (CComplex.Abs(cS11 - CComplex.det(cS11, cS12, cS21, cS22) * CComplex.Conj(cS22)) + CComplex.Abs(cS21 * cS12)));
+                        tempCGainParams.Gain = 20 * Math.Log10(CComplex.Abs(cS21));
+                        tempCGainParams.ReturnLossS22 = 20 * Math.Log10(CComplex.Abs(cS22));
+                    }
+                    tempCGainParams.ReturnLossS11 = 20 * Math.Log10(CComplex.Abs(cS11));
+                    SPlotFile.SPara.Add(tempCITISolution);
+                    SGain.CGainParams.Add(tempCGainParams);
+                    SPlotFileOpen = true;
+                    SPlotFile.SPlotFileOpen = true;
+                }
+
+                return 0;
             }
-
-            int datapoints = Convert.ToInt32(CITIData.sVar[3], NumberFormatInfo.InvariantInfo);
-            SPlotFile.FileName = file;
-            SPlotFile.FreqUnit = 0;
-            SPlotFile.Rref = 50;
-            for (int i = 0; i < datapoints; i++)
+            finally
             {
-                SPara tempCITISolution = new SPara();
-                S11 tempS11 = new S11();
-                S12 tempS12 = new S12();
-                S21 tempS21 = new S21();
-                S22 tempS22 = new S22();
-
-                tempCITISolution.Freq = Convert.ToDouble(CCITI.Frequencies[i], NumberFormatInfo.InvariantInfo);
-
-                tempS11 = (S11)CCITI.S11[i];
-                // CITI angles are in degrees and are converted here. For example, magnitude 1 at
-                // 180° gives -1 + 0j.
-                tempCITISolution.S11Real = tempS11.MAG * Math.Cos(2 * Math.PI * tempS11.Angle / 360);
-                tempCITISolution.S11Imag = tempS11.MAG * Math.Sin(2 * Math.PI * tempS11.Angle / 360);
-
-                // Two-port data is used only when both S11 and S22 were found. S12 and S21 are
-                // then assumed to be loaded as well.
-                if ((SPara.S11Exist) && (SPara.S22Exist))
-                {
-                    tempS12 = (S12)CCITI.S12[i];
-                    tempCITISolution.S12Mag = tempS12.MAG;
-                    // The transmission angles are stored in radians. For example, 90° becomes
-                    // 1.571.
-                    tempCITISolution.S12Ang = (tempS12.Angle / 180.0) * Math.PI;
-                    tempS21 = (S21)CCITI.S21[i];
-                    tempCITISolution.S21Mag = tempS21.MAG;
-                    tempCITISolution.S21Ang = (tempS21.Angle / 180.0) * Math.PI;
-                    tempS22 = (S22)CCITI.S22[i];
-                    tempCITISolution.S22Real = tempS22.MAG * Math.Cos(2 * Math.PI * tempS22.Angle / 360);
-                    tempCITISolution.S22Imag = tempS22.MAG * Math.Sin(2 * Math.PI * tempS22.Angle / 360);
-                }
-
-                CComplex cS11 = new CComplex(tempCITISolution.S11Real, tempCITISolution.S11Imag);
-                CComplex cS22 = new CComplex(tempCITISolution.S22Real, tempCITISolution.S22Imag);
-                // For a one-port file these transmission values are built from default fields and
-                // are not used for any stored figure.
-                CComplex cS12 = CComplex.cart(tempCITISolution.S12Mag, tempCITISolution.S12Ang);
-                CComplex cS21 = CComplex.cart(tempCITISolution.S21Mag, tempCITISolution.S21Ang);
-
-                GainParams tempCGainParams = new GainParams();
-
-                // Stability and gain figures are produced only for two-port data. A one-port load
-                // leaves them at their defaults and stores only the S11 return loss.
-                if ((SPara.S11Exist) && (SPara.S22Exist))
-                {
-                    if (CComplex.Abs(cS12 * cS21) != 0)
-                    {
-                        tempCGainParams.K = (1 - Math.Pow(CComplex.Abs(cS22), 2) - Math.Pow(CComplex.Abs(cS11), 2) + Math.Pow(CComplex.Abs(CComplex.det(cS11, cS12, cS21, cS22)), 2)) / (2 * CComplex.Abs(cS12 * cS21));
-                    }
-
-                    if (CComplex.Abs(cS12) != 0)
-                    {
-                        tempCGainParams.Gpmax = CComplex.Abs(cS21) / CComplex.Abs(cS12) * (tempCGainParams.K - Math.Sqrt(Math.Pow(tempCGainParams.K, 2) - 1));
-                    }
-
-                    if (CComplex.Abs(cS12) != 0)
-                    {
-                        tempCGainParams.Gpmaxstabil = CComplex.Abs(cS21) / CComplex.Abs(cS12);
-                    }
-
-                    if (tempCGainParams.Gpmax > 0) tempCGainParams.Gpmax = 10 * Math.Log10(tempCGainParams.Gpmax);
-                    if (tempCGainParams.Gpmaxstabil > 0) tempCGainParams.Gpmaxstabil = 10 * Math.Log10(tempCGainParams.Gpmaxstabil);
-
-                    tempCGainParams.MueSourcePlane = ((1 - Math.Pow(CComplex.Abs(cS22), 2)) / (CComplex.Abs(cS11 - CComplex.det(cS11, cS12, cS21, cS22) * CComplex.Conj(cS22)) + CComplex.Abs(cS21 * cS12)));
-                    tempCGainParams.Gain = 20 * Math.Log10(CComplex.Abs(cS21));
-                    tempCGainParams.ReturnLossS22 = 20 * Math.Log10(CComplex.Abs(cS22));
-                }
-                tempCGainParams.ReturnLossS11 = 20 * Math.Log10(CComplex.Abs(cS11));
-                SPlotFile.SPara.Add(tempCITISolution);
-                SGain.CGainParams.Add(tempCGainParams);
-                SPlotFileOpen = true;
-                SPlotFile.SPlotFileOpen = true;
+                objReader?.Dispose();
             }
-
-            return 0;
         }
 
         public DialogResult FileSelect()
@@ -1598,7 +1621,7 @@ namespace SmithChart
                                 }
                                 if (inData.Contains("RS"))
                                 {
-                                    tempCComp.Typ = 8;
+                                    tempCComp.Typ = 6;
                                 }
                                 if (inData.Contains("IS"))
                                 {

@@ -164,13 +164,15 @@ namespace SmithChart.Tests
         public void SmcDesignMarksItsStartPointAndKeepsCirclesAsText()
         {
             string file = Path.Combine(Path.GetTempPath(), "start.smc");
-            File.WriteAllLines(file, new[] { "[DATAPOINTS]", "START=2", "R,25", "X,30", "F,100000000", "R,50", "X,0", "F,100000000", "R,75", "X,0", "F,100000000", "[Q]", "Q=1,2.0", "[VSWR]", "VSWR=1,1.5" });
+            File.WriteAllLines(file, new[] { "[DATAPOINTS]", "START=2", "R,25", "X,30", "F,100000000", "R,50", "X,0", "F,100000000", "R,75", "X,0", "F,100000000", "[Q]", "Q=1,2.0", "[VSWR]", "VSWR=1,1.5",
+                "[ELEMENTS]", "TYP,RS", "VAL,25", "RBEGIN,50", "XBEGIN,0", "REND,75", "XEND,0" });
             CFile.CSmithChartFile = file;
             new CFile().ReadData();
 
             Assert.Equal(1, GlobalFunctions.FindStartDatapointNumber());
             Assert.Equal("2.0", CArrayList.Q[0]);
             Assert.Equal("1.5", CArrayList.VSWR[0]);
+            Assert.Equal(Element.RS_FLAG, ((Element)CArrayList.Components[0]).Typ);
         }
 }
 }

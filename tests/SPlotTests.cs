@@ -123,7 +123,38 @@ namespace SmithChart.Tests
             string file = Path.Combine(Path.GetTempPath(), "amp" + Guid.NewGuid() + ".s2p");
             new CFile().ReadCitiFileInTos2p(file, file);
             string[] rows = Array.FindAll(File.ReadAllLines(file), l => l.Length > 0 && l[0] != '!' && l[0] != '#');
-            Assert.Equal(new[] { "1000000000.00 0.60 -120.00 4.00 100.00 0.10 50.00 0.50 -40.00 ", "2000000000.00 0.55 -160.00 3.00 75.00 0.10 45.00 0.40 -55.00 " }, rows);
+            Assert.Equal(new[] { "1000000000.00 0.600000 -120.000000 4.000000 100.000000 0.100000 50.000000 0.500000 -40.000000 ",
+                                 "2000000000.00 0.550000 -160.000000 3.000000 75.000000 0.100000 45.000000 0.400000 -55.000000 " }, rows);
+            Released(Data("amp.cti"));
+        }
+
+        /// <summary>A file the program read is no longer held open: it can be opened unshared.</summary>
+        static void Released(string path) => new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+
+        [Fact]
+        public void FilesAreReleasedAfterReading()
+        {
+            foreach (string name in new[] { "load.s1p", "amp.cti" })
+            {
+                Open(name);
+                Released(Data(name));
+            }
+        }
+
+        [Fact]
+        public void OptionLineWithoutReferenceKeeps50Ohm()
+        {
+            string s2p = Path.Combine(Path.GetTempPath(), "ri.s2p"), s1p = Path.Combine(Path.GetTempPath(), "ri.s1p");
+            File.WriteAllText(s2p, "# GHz S RI\n1 0.5 0 2 0 0.1 0 0.4 0\n");
+            File.WriteAllText(s1p, "# GHz S RI\n1 0.5 0.1\n");
+            foreach (string file in new[] { s2p, s1p })
+            {
+                Reset();
+                SPlotFile.Rref = 75;
+                if (file == s1p) new CFile().ReadS1PFile(file); else new CFile().ReadSplotFile(file);
+                Assert.Equal(0.5, ((SPara)Assert.Single(SPlotFile.SPara.ToArray())).S11Real, 6);
+                Assert.Equal(50, SPlotFile.Rref);
+            }
         }
 
         [Fact]

@@ -172,7 +172,8 @@ namespace SmithChart
         {
             // All S-parameter flags and lists are reset first, so a file with fewer parameters,
             // such as a one-port file, shows no data from the previous file. The reset happens
-            // before the dialog opens, so cancelling it still leaves the earlier data cleared.
+            // before the dialog opens, so cancelling it still leaves the earlier data cleared,
+            // and the conversions that read it are off until a file fills it again.
             SPara.S11Exist = false;
             SPara.S12Exist = false;
             SPara.S21Exist = false;
@@ -184,6 +185,10 @@ namespace SmithChart
             SGain.CGainParams.Clear();
             SPlotFile.CompleteData.Clear();
             SPlotFile.SNoisePara.Clear();
+            menuItemsConvertS2HParameterFile.Enabled = false;
+            menuItem18.Enabled = false;
+            menuItem19.Enabled = false;
+            menuItem20.Enabled = false;
 
             OpenFileDialog dlgOpenFile = new OpenFileDialog();
             dlgOpenFile.Filter = "Snp-files(*.s1p;*.s2p)|*.s1p;*.s2p|EZNEC-files|*.txt|CITI-Files|*.CITI;*.CTI;";

@@ -73,6 +73,23 @@ namespace SmithChart.Tests
         }
 
         [Fact]
+        public void ACancelledOpenTurnsTheConversionsOff()
+        {
+            var inFile = Path.Combine(Path.GetTempPath(), "conv.s2p");
+            File.WriteAllText(inFile, S2p);
+            var main = Start.MainWindow();
+            try
+            {
+                Start.Call(main, "OpenFromArgs", inFile);
+                Modal.Answer(() => Start.Call(main, "menuItemOpenS2PFile", main, EventArgs.Empty), answer: f => f.DialogResult = DialogResult.Cancel);
+                Assert.Empty(SPlotFile.CompleteData);
+                foreach (string item in new[] { "menuItemsConvertS2HParameterFile", "menuItem18", "menuItem19", "menuItem20" })
+                    Assert.False(Start.Field<ToolStripMenuItem>(main, item).Enabled, item);
+            }
+            finally { main.Dispose(); }
+        }
+
+        [Fact]
         public void ZFileInOhms()
         {
             var z = Z();

@@ -429,9 +429,11 @@ namespace SmithChart
 			if (SPlotFile.SPlotFileOpen)
 			{
 				// An open S-Plot file forces normalized mode, because the file's rn column is a
-				// normalized noise resistance.
+				// normalized noise resistance. The flag is set too, as the button's handler sets it
+				// only when the button was not checked already.
 				bNormalizedTemp = true;
 				btnNormalized.Checked = true;
+				SmithGlobals.Normalized = true;
 			}
 			if (SmithGlobals.Normalized)
 			{

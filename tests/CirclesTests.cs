@@ -191,6 +191,19 @@ namespace SmithChart.Tests
         }
 
         [Fact]
+        public void AnOpenFileShowsTheNoiseResistanceNormalised()
+        {
+            SmithGlobals.Normalized = false;
+            SPlotFile.SPlotFileOpen = true;
+            var f = new FrmCircles();
+            f.Show();
+            Assert.True(Get<RadioButton>(f, "btnNormalized").Checked);
+            Assert.Equal(string.Format(CultureInfo.InvariantCulture, "{0:0.000}", Get<double>(f, "fRnoise")), Get<TextBox>(f, "tb_R_NOISE").Text);
+            SPlotFile.SPlotFileOpen = false;
+            f.Dispose();
+        }
+
+        [Fact]
         public void NoiseCircleTakesGammaOptInTheFormShown()
         {
             var f = Open();

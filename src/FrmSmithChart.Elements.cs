@@ -205,8 +205,8 @@ private void DrawElements(PaintEventArgs e, System.Drawing.Graphics gImage)
 
 		//Draw SC and OC lines
 		if (element2.Typ == 20) {
-			// For near-zero reactance the centre and radius are not recomputed, and the values set
-			// for the previous element are used.
+			// For near-zero reactance there is no circle: the path stays on the real axis and is
+			// drawn as a line below.
 			if (Math.Abs(element2.Xbegin) > 0.01) {
 				// With zero resistance the ratio is infinite, so float.MaxValue stands in to keep
 				// the division below finite.
@@ -233,7 +233,12 @@ private void DrawElements(PaintEventArgs e, System.Drawing.Graphics gImage)
 
 			// The sweep direction depends on the reactance sign and on whether ValueTemp is above
 			// or below 1.
-			if ((element2.Xbegin > 0.0 && Element.ValueTemp > 1.0) | (element2.Xbegin < 0.0 && Element.ValueTemp < 1.0))
+			if (Math.Abs(element2.Xbegin) <= 0.01) {
+				Pen pen = new Pen(Smith_Chart.Settings.Default.ColorElementLines, Smith_Chart.Settings.Default.WidthElementLines);
+				e.Graphics.DrawLine(pen, newx, -newy, newxend, -newyend);
+				gImage.DrawLine(pen, newx, -newy, newxend, -newyend);
+				pen.Dispose();
+			} else if ((element2.Xbegin > 0.0 && Element.ValueTemp > 1.0) | (element2.Xbegin < 0.0 && Element.ValueTemp < 1.0))
 				CyrcleSegmentOffset(20, e, newx1, newy1, newradius, newxend, newyend, newx, newy, 0, 0,  gImage);
 			else
 				CyrcleSegmentOffset(20, e, newx1, newy1, newradius, newx, newy, newxend, newyend, 0, 0,  gImage);
@@ -556,7 +561,12 @@ private void DrawElementsToPrinter(PrintPageEventArgs e, System.Drawing.Graphics
 			newxend = (int)(SC.Radius * SmithMath.U(element2.Rend / Element.Z0, element2.Xend / Element.Z0)) + xoffset;
 			newyend = (int)(SC.Radius * SmithMath.V(element2.Rend / Element.Z0, element2.Xend / Element.Z0)) + yoffset;
 
-			if ((element2.Xbegin > 0.0 && Element.ValueTemp > 1.0) | (element2.Xbegin < 0.0 && Element.ValueTemp < 1.0))
+			if (Math.Abs(element2.Xbegin) <= 0.01) {
+				Pen pen = new Pen(Smith_Chart.Settings.Default.ColorElementLines, Smith_Chart.Settings.Default.WidthElementLines);
+				e.Graphics.DrawLine(pen, newx, -newy, newxend, -newyend);
+				gImage.DrawLine(pen, newx, -newy, newxend, -newyend);
+				pen.Dispose();
+			} else if ((element2.Xbegin > 0.0 && Element.ValueTemp > 1.0) | (element2.Xbegin < 0.0 && Element.ValueTemp < 1.0))
 				CyrcleSegmentOffsetToPrinter(20, e, newx1, newy1, newradius, newxend, newyend, newx, newy, 0, 0,  gImage);
 			else
 				CyrcleSegmentOffsetToPrinter(20, e, newx1, newy1, newradius, newx, newy, newxend, newyend, 0, 0,  gImage);

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -69,6 +70,31 @@ namespace SmithChart.Tests
                 var grid = Start.Field<DataGridView>(Start.Field<FrmDataPointsOverview>(main, "DataPointsOverview"), "dataGridView1");
                 Assert.Equal(3, grid.Rows.Count);
                 Assert.Equal("TP 3", grid.Rows[2].Cells[1].Value);
+            }
+            finally { main.Dispose(); }
+        }
+
+        [Fact]
+        public void TransformerFromTheRealAxisIsDrawnAlongIt()
+        {
+            var main = Main(25, 100e6);
+            try
+            {
+                Button(main, 5);
+                Place(main, 50, 0);
+                Assert.Equal(Element.TR_FLAG, ((Element)CArrayList.Components[0]).Typ);
+                var sc = Start.Field<FrmSmithChart>(main, "SC");
+                using (var bmp = new Bitmap(sc.ClientSize.Width, sc.ClientSize.Height))
+                using (var g = Graphics.FromImage(bmp))
+                {
+                    typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(sc, new object[] { new PaintEventArgs(g, new Rectangle(Point.Empty, bmp.Size)) });
+                    int ink = 0;
+                    for (int x = 0; x < bmp.Width; x++)
+                        for (int y = 0; y < bmp.Height; y++)
+                            if (bmp.GetPixel(x, y).ToArgb() == Smith_Chart.Settings.Default.ColorElementLines.ToArgb()) ink++;
+                    Assert.True(ink > 0);
+                }
             }
             finally { main.Dispose(); }
         }

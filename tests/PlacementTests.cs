@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -83,18 +82,8 @@ namespace SmithChart.Tests
                 Button(main, 5);
                 Place(main, 50, 0);
                 Assert.Equal(Element.TR_FLAG, ((Element)CArrayList.Components[0]).Typ);
-                var sc = Start.Field<FrmSmithChart>(main, "SC");
-                using (var bmp = new Bitmap(sc.ClientSize.Width, sc.ClientSize.Height))
-                using (var g = Graphics.FromImage(bmp))
-                {
-                    typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(sc, new object[] { new PaintEventArgs(g, new Rectangle(Point.Empty, bmp.Size)) });
-                    int ink = 0;
-                    for (int x = 0; x < bmp.Width; x++)
-                        for (int y = 0; y < bmp.Height; y++)
-                            if (bmp.GetPixel(x, y).ToArgb() == Smith_Chart.Settings.Default.ColorElementLines.ToArgb()) ink++;
-                    Assert.True(ink > 0);
-                }
+                using (var bmp = SPlotTests.Paint(Start.Field<FrmSmithChart>(main, "SC")))
+                    Assert.True(SPlotTests.Pixels(bmp, Smith_Chart.Settings.Default.ColorElementLines) > 0);
             }
             finally { main.Dispose(); }
         }

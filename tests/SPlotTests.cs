@@ -44,7 +44,7 @@ namespace SmithChart.Tests
         }
 
         /// <summary>Paints the window through its Paint event into a bitmap.</summary>
-        static Bitmap Paint(Form form)
+        internal static Bitmap Paint(Form form)
         {
             Bitmap bmp = new Bitmap(form.ClientSize.Width, form.ClientSize.Height);
             using (Graphics g = Graphics.FromImage(bmp))
@@ -56,7 +56,7 @@ namespace SmithChart.Tests
             return bmp;
         }
 
-        static int Pixels(Bitmap bmp, Color c)
+        internal static int Pixels(Bitmap bmp, Color c)
         {
             int n = 0;
             for (int x = 0; x < bmp.Width; x++)
